@@ -1,0 +1,59 @@
+namespace PrivoRo.DataAccessLayer.DataModel
+{
+    using System;
+    
+    public partial class USP_GetFindSpaceList_Filter_Result
+    {
+        /// <summary>
+        /// This has the same shape as the unfiltered space result, except that AvgRating is a
+        /// non-nullable double. Keep the two in step when columns change.
+        /// </summary>
+        public long SpaceId { get; set; }
+        public string Title { get; set; }
+        public string Description { get; set; }
+        public string Space_Area { get; set; }
+        public string Capacity { get; set; }
+        public Nullable<bool> Wifi { get; set; }
+        public Nullable<bool> Parking { get; set; }
+        public string TimingFrom { get; set; }
+        public string TimingTo { get; set; }
+        public Nullable<System.DateTime> AvailableFrom { get; set; }
+        public long UserId { get; set; }
+        public bool Publish { get; set; }
+        /// <summary>
+        /// CreatedDate is a DateTimeOffset here, while other result types use int dates, so callers
+        /// cannot treat the two alike.
+        /// </summary>
+        public Nullable<System.DateTimeOffset> CreatedDate { get; set; }
+        public Nullable<long> LocationId { get; set; }
+        public Nullable<int> CountryId { get; set; }
+        public string CountryName { get; set; }
+        public Nullable<int> CityId { get; set; }
+        public string City { get; set; }
+        public Nullable<int> StateId { get; set; }
+        public string StateName { get; set; }
+        public string Street { get; set; }
+        public string Zip { get; set; }
+        public Nullable<bool> IsPrimary { get; set; }
+        public Nullable<decimal> Latitude { get; set; }
+        public Nullable<decimal> Logitude { get; set; }
+        public Nullable<long> EmailContactDetailId { get; set; }
+        public string EmailAddress { get; set; }
+        public Nullable<long> PhoneContactDetailId { get; set; }
+        public string PhoneNo { get; set; }
+        public string RentDetail { get; set; }
+        public string Media { get; set; }
+        /// <summary>
+        /// Non-nullable double, so the filtered procedure must return a number for spaces with no
+        /// ratings, or materialization throws.
+        /// </summary>
+        public double AvgRating { get; set; }
+        public string UserRating { get; set; }
+        /// <summary>
+        /// Non-nullable, so a value is required on every row.
+        /// </summary>
+        public long FavouriteId { get; set; }
+        public string OwnerName { get; set; }
+        public string MeetingScheduled { get; set; }
+    }
+}
