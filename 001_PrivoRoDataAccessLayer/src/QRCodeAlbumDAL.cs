@@ -5,15 +5,8 @@ using System.Linq;
 using PrivoRo.DataAccessLayer.DataModel;
 using PrivoRo.Utilities;
 using PrivoRo.Models.Common;
-using PrivoRo.Models.Community;
 using System.Data.Entity.Core.Objects;
 using PrivoRo.Models;
-using PrivoRo.Models.Navigation;
-using PrivoRo.Models.Blog;
-using PrivoRo.Models.Settings;
-using PrivoRo.Models.Impression;
-using PrivoRo.Models.Music;
-using PrivoRo.Models.Tip;
 using PrivoRo.Models.QRCode;
 using System.Web;
 namespace PrivoRo.DataAccessLayer

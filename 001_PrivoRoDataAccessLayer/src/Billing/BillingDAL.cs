@@ -1,7 +1,5 @@
 using PrivoRo.DataAccessLayer.DataModel;
-using PrivoRo.Models.Billing;
 using PrivoRo.Models.Common;
-using PrivoRo.Models.CommunityAdminPanel;
 using PrivoRo.Utilities;
 using NLog;
 using System.Data.SqlClient;

@@ -1,6 +1,5 @@
 using PrivoRo.DataAccessLayer.DataModel;
 using PrivoRo.Models.BandBox;
-using PrivoRo.Models.Billing;
 using PrivoRo.Models.Booking;
 using PrivoRo.Models.Common;
 using PrivoRo.Models.Media;

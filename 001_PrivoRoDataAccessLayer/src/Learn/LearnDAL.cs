@@ -1,6 +1,5 @@
 using PrivoRo.DataAccessLayer.DataModel;
 using PrivoRo.Models.Common;
-using PrivoRo.Models.General;
 using PrivoRo.Models.Learn;
 using PrivoRo.Models.Media;
 using PrivoRo.Models.Rating;

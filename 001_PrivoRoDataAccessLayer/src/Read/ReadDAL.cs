@@ -5,7 +5,6 @@ using PrivoRo.Models.Common;
 using PrivoRo.Models.Read;
 using PrivoRo.DataAccessLayer.DataModel;
 using System.Data.Entity.Core.Objects;
-using PrivoRo.Models.Dashboard;
 using PrivoRo.Models.Rating;
 
 namespace PrivoRo.DataAccessLayer.Read

@@ -1,7 +1,6 @@
 using PrivoRo.DataAccessLayer.DataModel;
 using PrivoRo.Models.Common;
 using PrivoRo.Models.ManageLocation;
-using PrivoRo.Models.Messages;
 using PrivoRo.Models.User;
 using PrivoRo.Utilities;
 using NLog;

@@ -1,0 +1,6 @@
+namespace PrivoRo.DataAccessLayer.DataModel
+{
+    public partial class USP_GetListServiceDetail_Result
+    {
+    }
+}

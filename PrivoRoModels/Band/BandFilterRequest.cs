@@ -1,0 +1,6 @@
+namespace PrivoRo.Models.Band
+{
+    public class BandFilterRequest
+    {
+    }
+}

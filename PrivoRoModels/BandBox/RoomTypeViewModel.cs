@@ -1,0 +1,6 @@
+namespace PrivoRo.Models.BandBox
+{
+    public class RoomTypeViewModel
+    {
+    }
+}

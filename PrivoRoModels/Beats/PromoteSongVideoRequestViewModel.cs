@@ -1,0 +1,6 @@
+namespace PrivoRo.Models.Beats
+{
+    public class PromoteSongVideoRequestViewModel
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrivoRo.Models.Booking
+{
+    public class MyRoomViewModel
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrivoRo.Models.Calender
+{
+    public class EventMemberViewModel
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace PrivoRo.Models.Common
+{
+    public class CommonPagingFilterRequest<T>
+    {
+        public int PageIndex { get; set; }
+        public T Filter { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace PrivoRo.Models.Common
+{
+    public class CommonPagingResultContainer<T>
+    {
+        public T SearchResult { get; set; }
+        public int PageIndex { get; set; }
+        public int RecordsPerPage { get; set; }
+        public int TotalRecords { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace PrivoRo.Models.Common
+{
+    public enum CurrenyCodes
+    {
+        USD = 1
+    }
+}

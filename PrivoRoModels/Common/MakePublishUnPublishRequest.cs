@@ -1,0 +1,6 @@
+namespace PrivoRo.Models.Common
+{
+    public class MakePublishUnPublishRequest
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrivoRo.Models.DeviceInfo
+{
+    public class DeviceInfoViewModel
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrivoRo.Models.Discuss
+{
+    public class TopicViewModel
+    {
+    }
+}

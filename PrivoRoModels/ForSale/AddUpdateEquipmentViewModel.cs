@@ -1,0 +1,6 @@
+namespace PrivoRo.Models.ForSale
+{
+    public class AddUpdateEquipmentViewModel
+    {
+    }
+}

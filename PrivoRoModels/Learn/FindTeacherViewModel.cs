@@ -1,0 +1,6 @@
+namespace PrivoRo.Models.Learn
+{
+    public class FindTeacherViewModel
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrivoRo.Models.Lute
+{
+    public class SellLuteInquiryViewModel
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrivoRo.Models.ManageLocation
+{
+    public class CountryViewModel
+    {
+    }
+}

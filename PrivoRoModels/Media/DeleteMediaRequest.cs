@@ -1,0 +1,6 @@
+namespace PrivoRo.Models.Media
+{
+    public class DeleteMediaRequest
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrivoRo.Models.Patronage
+{
+    public class PatronViewModel
+    {
+    }
+}

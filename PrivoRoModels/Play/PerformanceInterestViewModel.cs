@@ -1,0 +1,6 @@
+namespace PrivoRo.Models.Play
+{
+    public class PerformanceInterestViewModel
+    {
+    }
+}

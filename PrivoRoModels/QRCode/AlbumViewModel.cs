@@ -1,0 +1,6 @@
+namespace PrivoRo.Models.QRCode
+{
+    public class AlbumViewModel
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrivoRo.Models.Rating
+{
+    public class RatingResultViewModel
+    {
+    }
+}

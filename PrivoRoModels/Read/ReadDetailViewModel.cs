@@ -1,0 +1,6 @@
+namespace PrivoRo.Models.Read
+{
+    public class ReadDetailViewModel
+    {
+    }
+}

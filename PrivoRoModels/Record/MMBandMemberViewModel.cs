@@ -1,0 +1,6 @@
+namespace PrivoRo.Models.Record
+{
+    public class MMBandMemberViewModel
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace PrivoRo.Models.Space
+{
+    public class AdvancedSpaceViewModel
+    {
+    }
+}

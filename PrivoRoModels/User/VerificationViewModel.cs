@@ -1,0 +1,6 @@
+namespace PrivoRo.Models.User
+{
+    public class VerificationViewModel
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace PrivoRo.Utilities
+{
+    public enum LookupValues
+    {
+        ZERO = 0,
+        ONE = 1
+    }
+}
