@@ -13,5 +13,16 @@ namespace PrivoRo.Utilities
             Common_DefaultError = 101,
             Common_FunctionError = 102
         }
+
+        /// <summary>
+        /// Module numbers as stored in ModuleType columns; same values as PrivoRo.Models.Common.CMModules.
+        /// </summary>
+        public enum CMModules
+        {
+            Producers = 9,
+            Collaborators = 13,
+            Projects = 14,
+            Rappers = 15
+        }
     }
 }

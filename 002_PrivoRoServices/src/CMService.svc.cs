@@ -4,7 +4,6 @@ using PrivoRo.BusinessLayer.User;
 using PrivoRo.BusinessLayer.Learn;
 using PrivoRo.Models;
 using PrivoRo.Models.Beats;
-using Models.NewsFeed;
 using PrivoRo.Models.User;
 using System;
 using System.Collections.Generic;

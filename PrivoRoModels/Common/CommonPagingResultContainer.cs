@@ -6,5 +6,7 @@ namespace PrivoRo.Models.Common
         public int PageIndex { get; set; }
         public int RecordsPerPage { get; set; }
         public int TotalRecords { get; set; }
+        public int LatestCount { get; set; }
+        public double LuteBalance { get; set; }
     }
 }

@@ -6,7 +6,7 @@ namespace PrivoRo.Models.Common
     /// </summary>
     public class CommonServiceResponse<T>
     {
-        public int Result { get; set; }
+        public long Result { get; set; }
         public T Result_value { get; set; }
         public CommonCustomError Error_value { get; set; }
     }

@@ -5,6 +5,13 @@ namespace PrivoRo.Models.Common
     /// </summary>
     public class Money
     {
+        /// <summary>
+        /// XmlSerializer needs this to read and write lists that hold a Money (e.g. space rents).
+        /// </summary>
+        public Money()
+        {
+        }
+
         public Money(double Amount, CurrenyCodes Currency)
         {
             this.Amount = Amount;

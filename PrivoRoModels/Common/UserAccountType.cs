@@ -4,6 +4,7 @@ namespace PrivoRo.Models.Common
     {
         Email = 1,
         Facebook = 2,
-        Twitter = 3
+        Twitter = 3,
+        Noida = 4
     }
 }

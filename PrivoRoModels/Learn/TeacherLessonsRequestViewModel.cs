@@ -2,5 +2,7 @@ namespace PrivoRo.Models.Learn
 {
     public class TeacherLessonsRequestViewModel
     {
+        public long TeacherUserId { get; set; }
+        public int Type { get; set; }
     }
 }

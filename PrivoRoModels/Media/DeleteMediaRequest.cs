@@ -1,6 +1,10 @@
+using PrivoRo.Models.Common;
+
 namespace PrivoRo.Models.Media
 {
     public class DeleteMediaRequest
     {
+        public CMModules Module { get; set; }
+        public long UserId { get; set; }
     }
 }

@@ -2,5 +2,9 @@ namespace PrivoRo.Models.Media
 {
     public class ShareMediaRequestViewModel
     {
+        public long MediaId { get; set; }
+        public int MediaType { get; set; }
+        public long SharedId { get; set; }
+        public long ShareWithId { get; set; }
     }
 }

@@ -2,5 +2,6 @@ namespace PrivoRo.Models.Record
 {
     public class MyMusicFilterViewModel
     {
+        public long SharedId { get; set; }
     }
 }

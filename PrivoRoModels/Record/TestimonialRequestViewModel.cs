@@ -2,5 +2,7 @@ namespace PrivoRo.Models.Record
 {
     public class TestimonialRequestViewModel
     {
+        public long ProducerId { get; set; }
+        public long TestimonialId { get; set; }
     }
 }

@@ -2,5 +2,6 @@ namespace PrivoRo.Models.User
 {
     public class FilterViewModel
     {
+        public int ModuleId { get; set; }
     }
 }

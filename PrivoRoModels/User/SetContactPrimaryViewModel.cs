@@ -2,5 +2,8 @@ namespace PrivoRo.Models.User
 {
     public class SetContactPrimaryViewModel
     {
+        public int ContactType { get; set; }
+        public long ContactId { get; set; }
+        public string ContactIds { get; set; }
     }
 }

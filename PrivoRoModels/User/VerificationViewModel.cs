@@ -2,5 +2,7 @@ namespace PrivoRo.Models.User
 {
     public class VerificationViewModel
     {
+        public long UserId { get; set; }
+        public string VerificationToken { get; set; }
     }
 }

@@ -566,9 +566,9 @@ namespace PrivoRo.DataAccessLayer.DataModel
         public Nullable<System.DateTime> AvailableFrom { get; set; }
         public bool Publish { get; set; }
         /// <summary>
-        /// Non-nullable DateTimeOffset, unlike the int dates in most other rows here.
+        /// Non-nullable long, unlike the int dates in most other rows here.
         /// </summary>
-        public System.DateTimeOffset CreatedDate { get; set; }
+        public long CreatedDate { get; set; }
         public Nullable<long> LocationId { get; set; }
         public Nullable<int> CountryId { get; set; }
         public string CountryName { get; set; }

@@ -21,10 +21,10 @@ namespace PrivoRo.DataAccessLayer.DataModel
         public long UserId { get; set; }
         public bool Publish { get; set; }
         /// <summary>
-        /// CreatedDate is a DateTimeOffset here, while other result types use int dates, so callers
+        /// CreatedDate is a long here, while other result types use int dates, so callers
         /// cannot treat the two alike.
         /// </summary>
-        public Nullable<System.DateTimeOffset> CreatedDate { get; set; }
+        public Nullable<long> CreatedDate { get; set; }
         public Nullable<long> LocationId { get; set; }
         public Nullable<int> CountryId { get; set; }
         public string CountryName { get; set; }

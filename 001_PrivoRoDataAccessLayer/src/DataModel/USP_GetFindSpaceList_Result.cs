@@ -21,10 +21,10 @@ namespace PrivoRo.DataAccessLayer.DataModel
         public long UserId { get; set; }
         public bool Publish { get; set; }
         /// <summary>
-        /// This is a nullable DateTimeOffset, while the last-visit space result declares it
+        /// This is a nullable long, while the last-visit space result declares it
         /// non-nullable, so those rows differ on a NULL created date.
         /// </summary>
-        public Nullable<System.DateTimeOffset> CreatedDate { get; set; }
+        public Nullable<long> CreatedDate { get; set; }
         public Nullable<long> LocationId { get; set; }
         public Nullable<int> CountryId { get; set; }
         public string CountryName { get; set; }

@@ -24,7 +24,7 @@ namespace PrivoRo.DataAccessLayer.DataModel
         /// Non-nullable here, unlike the nullable CreatedDate in the find-space results, so a NULL
         /// created date throws.
         /// </summary>
-        public System.DateTimeOffset CreatedDate { get; set; }
+        public long CreatedDate { get; set; }
         public Nullable<long> LocationId { get; set; }
         public Nullable<int> CountryId { get; set; }
         public string CountryName { get; set; }

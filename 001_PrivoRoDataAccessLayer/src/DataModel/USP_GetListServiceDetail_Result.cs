@@ -1,6 +1,40 @@
 namespace PrivoRo.DataAccessLayer.DataModel
 {
+    using System;
+
     public partial class USP_GetListServiceDetail_Result
     {
+        public long ProducerId { get; set; }
+        public string ProducerName { get; set; }
+        public string CompanyName { get; set; }
+        public string CompanyDetail { get; set; }
+        public string ProfileImageURL { get; set; }
+        public string ProfileImageURL_T { get; set; }
+        public Nullable<int> ProfileImageLastUpdated { get; set; }
+        public string LinkedInProfileId { get; set; }
+        public string FacebookProfileId { get; set; }
+        public string WebsiteLink { get; set; }
+        public string OtherLink { get; set; }
+        public string IPAddress { get; set; }
+        public int CreatedDate { get; set; }
+        public Nullable<float> AvgRating { get; set; }
+        public long LocationId { get; set; }
+        public Nullable<int> CountryId { get; set; }
+        public string CountryName { get; set; }
+        public Nullable<int> StateId { get; set; }
+        public string StateName { get; set; }
+        public Nullable<int> CityId { get; set; }
+        public string City { get; set; }
+        public string Street { get; set; }
+        public string Zip { get; set; }
+        public Nullable<decimal> Latitude { get; set; }
+        public Nullable<decimal> Logitude { get; set; }
+        public Nullable<long> ContactEmailId { get; set; }
+        public string EmailAddress { get; set; }
+        public Nullable<long> ContactPhoneId { get; set; }
+        public string PhoneNo { get; set; }
+        public string SoundCloudTrackList { get; set; }
+        public string YouTubeVideoList { get; set; }
+        public string ServiceList { get; set; }
     }
 }

@@ -144,7 +144,7 @@ namespace PrivoRo.DataAccessLayer.DataModel
         public Nullable<System.DateTime> AvailableFrom { get; set; }
         public long UserId { get; set; }
         public bool Publish { get; set; }
-        public Nullable<System.DateTimeOffset> CreatedDate { get; set; }
+        public Nullable<long> CreatedDate { get; set; }
         public Nullable<long> LocationId { get; set; }
         public Nullable<int> CountryId { get; set; }
         public string CountryName { get; set; }

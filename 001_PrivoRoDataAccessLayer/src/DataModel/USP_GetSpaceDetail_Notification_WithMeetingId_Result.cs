@@ -11,7 +11,7 @@ namespace PrivoRo.DataAccessLayer.DataModel
 {
     /// <summary>
     /// Row shape returned by USP_GetSpaceDetail_Notification_WithMeetingId. It mixes DateTime and
-    /// DateTimeOffset columns, unlike the int dates used elsewhere.
+    /// long columns, unlike the int dates used elsewhere.
     /// </summary>
     public class USP_GetSpaceDetail_Notification_WithMeetingId_Result
     {
@@ -28,10 +28,10 @@ namespace PrivoRo.DataAccessLayer.DataModel
         public bool IsDeleted { get; set; }
         public bool Publish { get; set; }
         /// <summary>
-        /// CreatedDate is a non-nullable DateTimeOffset here, but nullable in the redeem-beat space
+        /// CreatedDate is a non-nullable long here, but nullable in the redeem-beat space
         /// result.
         /// </summary>
-        public System.DateTimeOffset CreatedDate { get; set; }
+        public long CreatedDate { get; set; }
         public long UserId { get; set; }
         public string OwnerName { get; set; }
         public Nullable<bool> OwnerDeleted { get; set; }

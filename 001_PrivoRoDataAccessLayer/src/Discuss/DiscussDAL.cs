@@ -175,7 +175,7 @@ namespace PrivoRo.DataAccessLayer.Discuss
                         // keeps its default date instead of failing on the cast.
                         if (topic.CreatedDate != null)
                         {
-                            obj.CreatedDate = (DateTime)topic.CreatedDate;
+                            obj.CreatedDate = (int)topic.CreatedDate;
                         }
                         // A missing Publish value is reported as 0, so callers always see a
                         // number.
@@ -271,7 +271,7 @@ namespace PrivoRo.DataAccessLayer.Discuss
                         obj.CommentCount = Convert.ToInt32(topic.CommentCount);
                         if (topic.CreatedDate != null)
                         {
-                            obj.CreatedDate = (DateTime)topic.CreatedDate;
+                            obj.CreatedDate = (int)topic.CreatedDate;
                         }
                         if (topic.Publish != null)
                         {
@@ -578,7 +578,7 @@ namespace PrivoRo.DataAccessLayer.Discuss
                         obj.CommentCount = Convert.ToInt32(topic.CommentCount);
                         if (topic.CreatedDate != null)
                         {
-                            obj.CreatedDate = (DateTime)topic.CreatedDate;
+                            obj.CreatedDate = (int)topic.CreatedDate;
                         }
                         if (topic.Publish != null)
                         {
@@ -975,7 +975,7 @@ namespace PrivoRo.DataAccessLayer.Discuss
                         obj.CommentCount = Convert.ToInt32(topic.CommentCount);
                         if (topic.CreatedDate != null)
                         {
-                            obj.CreatedDate = (DateTime)topic.CreatedDate;
+                            obj.CreatedDate = (int)topic.CreatedDate;
                         }
                         if (topic.Publish != null)
                         {
@@ -1054,7 +1054,7 @@ namespace PrivoRo.DataAccessLayer.Discuss
                         obj.CommentCount = Convert.ToInt32(topic.CommentCount);
                         if (topic.CreatedDate != null)
                         {
-                            obj.CreatedDate = (DateTime)topic.CreatedDate;
+                            obj.CreatedDate = (int)topic.CreatedDate;
                         }
                         if (topic.Publish != null)
                         {
@@ -1133,7 +1133,7 @@ namespace PrivoRo.DataAccessLayer.Discuss
                         obj.CommentCount = Convert.ToInt32(topic.CommentCount);
                         if (topic.CreatedDate != null)
                         {
-                            obj.CreatedDate = (DateTime)topic.CreatedDate;
+                            obj.CreatedDate = (int)topic.CreatedDate;
                         }
                         if (topic.Publish != null)
                         {

@@ -1228,7 +1228,7 @@ namespace PrivoRo.DataAccessLayer.Patronage
                         _resModel.UnReadCommentCount = Convert.ToInt32(item.UnReadCommentCount);
                         if (item.CreatedDate != null)
                         {
-                            _resModel.CreatedDate = (DateTime)item.CreatedDate;
+                            _resModel.CreatedDate = (int)item.CreatedDate;
                         }
                         if(item.Publish != null)
                         {

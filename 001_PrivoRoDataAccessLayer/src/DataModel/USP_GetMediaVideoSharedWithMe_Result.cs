@@ -1,0 +1,18 @@
+namespace PrivoRo.DataAccessLayer.DataModel
+{
+    using System;
+
+    public partial class USP_GetMediaVideoSharedWithMe_Result
+    {
+        public long ModuleYouTubeVideoId { get; set; }
+        public string YouTubeVideoId { get; set; }
+        public string Title { get; set; }
+        public string Artist { get; set; }
+        public string URL { get; set; }
+        public Nullable<long> ModuleId { get; set; }
+        public Nullable<short> ModuleType { get; set; }
+        public int AddedDate { get; set; }
+        public long TopicId { get; set; }
+        public Nullable<int> DiscussCount { get; set; }
+    }
+}

@@ -1,6 +1,0 @@
-namespace PrivoRo.Models.Beats
-{
-    public class UpdateSoundCloudTrackViewModel
-    {
-    }
-}

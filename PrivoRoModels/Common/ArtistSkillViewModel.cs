@@ -1,6 +1,0 @@
-namespace PrivoRo.Models.Common
-{
-    public class ArtistSkillViewModel
-    {
-    }
-}

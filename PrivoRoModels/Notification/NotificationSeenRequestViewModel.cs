@@ -1,0 +1,7 @@
+namespace PrivoRo.Models.Notification
+{
+    public class NotificationSeenRequestViewModel
+    {
+        public long NotificationToId { get; set; }
+    }
+}

@@ -1,6 +1,0 @@
-namespace PrivoRo.Models.User
-{
-    public class UserLessonDetailViewModel
-    {
-    }
-}

@@ -1,0 +1,7 @@
+namespace PrivoRo.Utilities
+{
+    public enum ResendVerificationType
+    {
+        SignUpVerification = 1
+    }
+}

@@ -1,0 +1,56 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using PrivoRo.Models.Common;
+using PrivoRo.Models.User;
+using PrivoRo.Services;
+using Xunit;
+
+namespace PrivoRo.Tests
+{
+    /// <summary>
+    /// Makes its own users through the service, as a client would, and reads the codes the
+    /// business layer mails from the pickup folder.
+    /// </summary>
+    public static class Accounts
+    {
+        public static string NewUserName()
+        {
+            return "u" + Guid.NewGuid().ToString("N").Substring(0, 12) + "@example.com";
+        }
+
+        public static string LastCodeMailedTo(string Address)
+        {
+            FileInfo _Mail = new DirectoryInfo("/tmp/privoro-mail").GetFiles("*.eml").OrderByDescending(f => f.LastWriteTimeUtc)
+                .First(f => File.ReadAllText(f.FullName).Contains(Address));
+            return Regex.Matches(File.ReadAllText(_Mail.FullName), @"\b\d{6}\b").Cast<Match>().Last().Value;
+        }
+
+        /// <summary>
+        /// Signs a new user up; the DAL writes the new id back into the returned request.
+        /// </summary>
+        public static UserBasicInfoViewModel SignUp(CMService Service, string UserName, string Password, out CommonServiceResponse<SignUpSignInResult> Response)
+        {
+            UserBasicInfoViewModel _Request = new UserBasicInfoViewModel { UserName = UserName, FirstName = "Test", Password = Password, AccountType = UserAccountType.Email };
+            Response = Service.UserSignUp(_Request);
+            return _Request;
+        }
+
+        public static CommonServiceResponse<SignUpSignInResult> SignIn(CMService Service, string UserName, string Password)
+        {
+            return Service.UserSignIn(new UserBasicInfoViewModel { UserName = UserName, Password = Password, AccountType = UserAccountType.Email });
+        }
+
+        /// <summary>
+        /// A signed-up, verified and signed-in user: its id, name and session token.
+        /// </summary>
+        public static (long UserId, string UserName, string Token) SignedIn(CMService Service)
+        {
+            string _UserName = NewUserName();
+            UserBasicInfoViewModel _User = SignUp(Service, _UserName, "secret1", out _);
+            Assert.Equal(1, Service.SignupVerification(new VerificationViewModel { UserId = _User.UserID, VerificationToken = LastCodeMailedTo(_UserName) }).Result);
+            return (_User.UserID, _UserName, SignIn(Service, _UserName, "secret1").Result_value.AuthenticationToken);
+        }
+    }
+}
