@@ -1,10 +1,12 @@
 #!/bin/bash
 # Installs MariaDB where it is missing, starts a server on this machine (127.0.0.1:${DB_PORT:-33061},
-# data in ${DB_DIR:-/tmp/privoro-db}), creates the database and its user, and loads the SQL files.
+# data in ${DB_DIR:-/tmp/privoro-db}), creates the database ${DB_NAME:-privoro} and its user, and loads
+# the SQL files into it.
 set -e
 cd "$(dirname "$0")"
 PORT=${DB_PORT:-33061}
 DIR=${DB_DIR:-/tmp/privoro-db}
+NAME=${DB_NAME:-privoro}
 if ! command -v mariadbd >/dev/null; then
     apt-get update -qq && DEBIAN_FRONTEND=noninteractive apt-get install -y -qq mariadb-server >/dev/null || true
 fi
@@ -20,14 +22,14 @@ if ! mariadb-admin --socket="$DIR/sock" ping >/dev/null 2>&1; then
     done
 fi
 mariadb --socket="$DIR/sock" -u root <<SQL
-DROP DATABASE IF EXISTS privoro;
-CREATE DATABASE privoro CHARACTER SET utf8mb4;
+DROP DATABASE IF EXISTS $NAME;
+CREATE DATABASE $NAME CHARACTER SET utf8mb4;
 CREATE USER IF NOT EXISTS 'privoro'@'localhost' IDENTIFIED BY 'privoro';
 CREATE USER IF NOT EXISTS 'privoro'@'127.0.0.1' IDENTIFIED BY 'privoro';
-GRANT ALL ON privoro.* TO 'privoro'@'localhost';
-GRANT ALL ON privoro.* TO 'privoro'@'127.0.0.1';
+GRANT ALL ON $NAME.* TO 'privoro'@'localhost';
+GRANT ALL ON $NAME.* TO 'privoro'@'127.0.0.1';
 SQL
 for f in Tables/*.sql Procedures/*.sql Seed/*.sql; do
-    [ -f "$f" ] && mariadb --socket="$DIR/sock" -u root privoro < "$f"
+    [ -f "$f" ] && mariadb --socket="$DIR/sock" -u root "$NAME" < "$f" || exit 1
 done
-echo "MariaDB ready on 127.0.0.1:$PORT (database privoro)"
+echo "MariaDB ready on 127.0.0.1:$PORT (database $NAME)"

@@ -2,6 +2,7 @@ namespace PrivoRo.Utilities
 {
     public enum ResendVerificationType
     {
-        SignUpVerification = 1
+        SignUpVerification = 1,
+        ResetPassword = 2
     }
 }

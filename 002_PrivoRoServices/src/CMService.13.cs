@@ -9,7 +9,6 @@ using System.ServiceModel.Channels;
 using PrivoRo.Models.Common;
 using PrivoRo.Models.BandBox;
 using PrivoRo.Models.Beats;
-using PrivoRo.Models.Billing;
 using PrivoRo.Models.Booking;
 using PrivoRo.Models.Lute;
 

@@ -4,7 +4,6 @@ using PrivoRo.BusinessLayer.Media;
 using PrivoRo.BusinessLayer.User;
 using PrivoRo.Models.Band;
 using PrivoRo.Models.Common;
-using PrivoRo.Models.GetRequestObject;
 using PrivoRo.Models.Media;
 using PrivoRo.Models.UserDetail;
 using HttpMultipartParser;

@@ -10,7 +10,6 @@ using PrivoRo.BusinessLayer.Discuss;
 using PrivoRo.BusinessLayer.Media;
 using PrivoRo.BusinessLayer.Play;
 using PrivoRo.BusinessLayer.User;
-using PrivoRo.Models.Account;
 using PrivoRo.Models.Common;
 using PrivoRo.Models.Discuss;
 using PrivoRo.Models.Media;

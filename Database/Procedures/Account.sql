@@ -19,6 +19,9 @@ BEGIN
         VALUES (NewUserId, AccountType, ServiceToken, AccessToken, NOW() + INTERVAL 30 DAY);
         INSERT INTO VerificationTokens (UserId, AccountTypeId, VerificationType, Token, ExpiryDate)
         VALUES (NewUserId, AccountType, 1, VerificationToken, NOW() + INTERVAL 1 DAY);
+        -- The sign-up beats of the earn-beats master (Database/Seed/Beats.sql).
+        INSERT INTO BeatsPassbook (UserId, BeatType, Beats, ModuleType, ModuleId, EarnBeatsMasterId, Description)
+        SELECT NewUserId, 2, e.Beats, 1, NewUserId, e.Id, e.ModuleDescription FROM EarnBeatsMaster e WHERE e.Id = 1;
         SET Result = NewUserId, ErrorCode = 0, ErrorText = NULL;
     END IF;
 END //

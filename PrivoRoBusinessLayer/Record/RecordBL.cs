@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using PrivoRo.DataAccessLayer.Record;
 using PrivoRo.Models.Common;
-using PrivoRo.Models.Media;
 using PrivoRo.Models.Record;
 
 namespace PrivoRo.BusinessLayer.Record

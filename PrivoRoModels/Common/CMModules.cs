@@ -16,6 +16,7 @@ namespace PrivoRo.Models.Common
         LearnLesson = 7,
         TopicDiscussion = 8,
         Discuss = 8,
+        Discussion = 8,
         Producers = 9,
         ProducerMedia = 10,
         EQUIPMENT = 11,

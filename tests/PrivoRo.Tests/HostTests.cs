@@ -1,8 +1,10 @@
+using System;
 using System.Configuration;
+using System.Diagnostics;
+using System.IO;
 using System.Net.Http;
 using System.Text;
 using System.Threading;
-using PrivoRo.ServiceHost;
 using Xunit;
 
 namespace PrivoRo.Tests
@@ -12,7 +14,10 @@ namespace PrivoRo.Tests
         [Fact]
         public void HostAnswersAJsonCall()
         {
-            new Thread(Program.Main) { IsBackground = true }.Start();
+            // The host runs as its own process, with this test's settings, as the README starts it.
+            string _Folder = AppDomain.CurrentDomain.BaseDirectory;
+            File.Copy(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile, Path.Combine(_Folder, "PrivoRoServiceHost.exe.config"), true);
+            Process _Host = Process.Start(new ProcessStartInfo("mono", Path.Combine(_Folder, "PrivoRoServiceHost.exe")) { UseShellExecute = false });
             string _Url = ConfigurationManager.AppSettings["ServiceUrl"] + "/UserSignIn";
             string _Body = "{\"UserName\":\"" + Accounts.NewUserName() + "\",\"Password\":\"x\",\"AccountType\":1}";
 
@@ -32,6 +37,7 @@ namespace PrivoRo.Tests
                 }
             }
 
+            _Host.Kill();
             Assert.Contains("\"Result\":0", _Answer);
             Assert.Contains("\"ErrorCode\":104", _Answer);
         }

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace PrivoRo.Models.Media
+namespace PrivoRo.Models.Record
 {
     public class MultipleSharedMediaRequestViewModel
     {

@@ -1,4 +1,4 @@
-namespace PrivoRo.Models.Media
+namespace PrivoRo.Models.Record
 {
     public class SharedMediaMemberViewModel
     {

@@ -1,0 +1,9 @@
+namespace PrivoRo.Models.QRCode
+{
+    public class NFCAlbumLinkViewModel
+    {
+        public string NFCUID { get; set; }
+        public int AlbumId { get; set; }
+        public string LinkHashKey { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace PrivoRo.Models.QRCode
+{
+    public class NFCCardVeiwModel
+    {
+        public string NFCUID { get; set; }
+    }
+}
