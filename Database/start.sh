@@ -30,6 +30,8 @@ GRANT ALL ON $NAME.* TO 'privoro'@'localhost';
 GRANT ALL ON $NAME.* TO 'privoro'@'127.0.0.1';
 SQL
 for f in Tables/*.sql Procedures/*.sql Seed/*.sql; do
-    [ -f "$f" ] && mariadb --socket="$DIR/sock" -u root "$NAME" < "$f" || exit 1
+    if [ -f "$f" ]; then
+        mariadb --socket="$DIR/sock" -u root "$NAME" < "$f" || { echo "Loading $f failed"; exit 1; }
+    fi
 done
 echo "MariaDB ready on 127.0.0.1:$PORT (database $NAME)"

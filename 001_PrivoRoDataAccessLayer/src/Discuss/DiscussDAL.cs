@@ -250,7 +250,7 @@ namespace PrivoRo.DataAccessLayer.Discuss
                 }
                 else
                 {
-                    mediaType = ((int)_Request.Filter.MediaType).ToString();
+                    mediaType = ((int)_Request.Filter.TopicType).ToString();
                 }
                 ObjectResult<USP_GetSearchFindTopicList_Result> dbObjList = _dbContext.USP_GetSearchFindTopicList(UserId, mediaType, _Request.Filter.SearchText, _Request.PageIndex, pgSize, totalRecords);
                 if (dbObjList != null)

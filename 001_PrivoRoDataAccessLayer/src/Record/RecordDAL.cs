@@ -647,9 +647,8 @@ namespace PrivoRo.DataAccessLayer.Record
                 if (Convert.ToInt64(_Result.Value) > 0)
                 {
                     _Response.Result = (int)ResponseStatus.Success;
-                    // The value of the Result output is not passed on; callers only learn that the
-                    // insert succeeded.
-                    _Response.Result_value = 1;
+                    // The Result output holds the new service's id.
+                    _Response.Result_value = Convert.ToInt64(_Result.Value);
                 }
                 else
                 {

@@ -1,0 +1,74 @@
+-- Media shared by every module. The business layer stores an uploaded file under its media folder
+-- and hands in the path relative to it; Media keeps the full URL (MediaBaseUrl() followed by that
+-- path), so lists read Media.MediaURL as it is. A URL handed in whole (http...) is kept as given.
+DELIMITER //
+
+-- Where the media folder is served; the same address as the host's MediaBaseUrl setting.
+CREATE FUNCTION MediaBaseUrl() RETURNS VARCHAR(255) DETERMINISTIC
+RETURN 'http://127.0.0.1:8085/media/' //
+
+-- Replaces the one media item of TypeOfMedia of a module's item (a profile picture, an article's
+-- picture): the earlier one is marked deleted and its URLs returned. Result 0 when there is no URL
+-- or the item is not the caller's (modules whose owner is known here: user 1, article 4).
+CREATE PROCEDURE USP_UpdateSingleMediaType(IN UserId BIGINT, IN Module INT, IN ModuleId BIGINT, IN TypeOfMedia INT,
+    IN MediaURL LONGTEXT, IN MediaURL_T LONGTEXT, IN MediaURL_S LONGTEXT, INOUT CDN_URL LONGTEXT,
+    INOUT OldURL LONGTEXT, INOUT OldURL_T LONGTEXT, INOUT OldURL_S LONGTEXT, INOUT Result INT)
+BEGIN
+    SET CDN_URL = NULL, OldURL = NULL, OldURL_T = NULL, OldURL_S = NULL, Result = 0;
+    IF COALESCE(MediaURL, '') <> ''
+       AND NOT (Module = 1 AND ModuleId <> UserId)
+       AND NOT (Module = 4 AND NOT EXISTS (SELECT 1 FROM Articles a WHERE a.ArticleId = ModuleId AND a.UserId = UserId)) THEN
+        SET CDN_URL = IF(MediaURL LIKE 'http://%' OR MediaURL LIKE 'https://%', '', MediaBaseUrl());
+        SELECT m.MediaURL, m.MediaURL_T, m.MediaURL_S INTO OldURL, OldURL_T, OldURL_S FROM Media m
+        WHERE m.ModuleType = Module AND m.ModuleId = ModuleId AND m.MediaType = TypeOfMedia AND m.IsDeleted = 0
+        ORDER BY m.MediaId DESC LIMIT 1;
+        UPDATE Media m SET m.IsDeleted = 1
+        WHERE m.ModuleType = Module AND m.ModuleId = ModuleId AND m.MediaType = TypeOfMedia AND m.IsDeleted = 0;
+        INSERT INTO Media (UserId, ModuleType, ModuleId, MediaType, MediaURL, MediaURL_T, MediaURL_S)
+        VALUES (UserId, Module, ModuleId, TypeOfMedia, CONCAT(CDN_URL, MediaURL),
+            CONCAT(CDN_URL, COALESCE(MediaURL_T, MediaURL)), CONCAT(CDN_URL, COALESCE(MediaURL_S, MediaURL)));
+        SET Result = 1;
+    END IF;
+END //
+
+-- Adds one more media item to a module's item (a space's images); Result is the new MediaId, 0 when
+-- there is no URL or the item is not the caller's (modules whose owner is known here: user 1,
+-- article 4, space 5).
+CREATE PROCEDURE USP_UpdateMultipleMediaType(IN UserId BIGINT, IN Module INT, IN ModuleId BIGINT, IN TypeOfMedia INT,
+    IN MediaURL LONGTEXT, IN MediaURL_T LONGTEXT, IN MediaURL_S LONGTEXT, IN IPAddress LONGTEXT,
+    INOUT CDN_URL LONGTEXT, INOUT Result BIGINT, INOUT ErrorCode INT, INOUT ErrorText LONGTEXT)
+BEGIN
+    SET CDN_URL = NULL, Result = 0, ErrorCode = 0, ErrorText = NULL;
+    IF COALESCE(MediaURL, '') = '' THEN
+        SET ErrorCode = 102, ErrorText = 'No media was given.';
+    ELSEIF (Module = 1 AND ModuleId <> UserId)
+        OR (Module = 4 AND NOT EXISTS (SELECT 1 FROM Articles a WHERE a.ArticleId = ModuleId AND a.UserId = UserId))
+        OR (Module = 5 AND NOT EXISTS (SELECT 1 FROM Spaces s WHERE s.SpaceId = ModuleId AND s.UserId = UserId AND s.IsDeleted = 0)) THEN
+        SET ErrorCode = 104, ErrorText = 'The item is not available.';
+    ELSE
+        SET CDN_URL = IF(MediaURL LIKE 'http://%' OR MediaURL LIKE 'https://%', '', MediaBaseUrl());
+        INSERT INTO Media (UserId, ModuleType, ModuleId, MediaType, MediaURL, MediaURL_T, MediaURL_S, IPAddress)
+        VALUES (UserId, Module, ModuleId, TypeOfMedia, CONCAT(CDN_URL, MediaURL),
+            CONCAT(CDN_URL, COALESCE(MediaURL_T, MediaURL)), CONCAT(CDN_URL, COALESCE(MediaURL_S, MediaURL)), IPAddress);
+        SET Result = LAST_INSERT_ID();
+    END IF;
+END //
+
+-- Marks the caller's media items MediaIds (comma separated) deleted; Result is their number, 0 and
+-- nothing deleted when any id is missing, already deleted or another member's.
+CREATE PROCEDURE USP_DeleteMulitpleMedia(IN UserId BIGINT, IN MediaIds LONGTEXT, INOUT Result INT, INOUT ErrorCode LONGTEXT, INOUT ErrorText LONGTEXT)
+BEGIN
+    DECLARE Ids LONGTEXT DEFAULT REPLACE(COALESCE(MediaIds, ''), ' ', '');
+    DECLARE Wanted INT DEFAULT IF(Ids = '', 0, 1 + LENGTH(Ids) - LENGTH(REPLACE(Ids, ',', '')));
+    DECLARE Found INT;
+    SET Result = 0, ErrorCode = NULL, ErrorText = NULL;
+    SELECT COUNT(*) INTO Found FROM Media m WHERE FIND_IN_SET(m.MediaId, Ids) AND m.UserId = UserId AND m.IsDeleted = 0;
+    IF Wanted = 0 OR Found <> Wanted THEN
+        SET ErrorCode = '104', ErrorText = 'Media not found.';
+    ELSE
+        UPDATE Media m SET m.IsDeleted = 1 WHERE FIND_IN_SET(m.MediaId, Ids) AND m.UserId = UserId;
+        SET Result = Found;
+    END IF;
+END //
+
+DELIMITER ;
