@@ -137,6 +137,7 @@ BEGIN
     SET OwnerId = NULL;
     CASE ItemKind
         WHEN 'Article' THEN SELECT a.UserId INTO OwnerId FROM Articles a WHERE a.ArticleId = ItemId;
+        WHEN 'Band' THEN SELECT b.UserId INTO OwnerId FROM Bands b WHERE b.BandId = ItemId AND b.IsPublished = 1;
         WHEN 'Space' THEN SELECT s.UserId INTO OwnerId FROM Spaces s WHERE s.SpaceId = ItemId AND s.IsDeleted = 0;
         WHEN 'Topic' THEN SELECT t.UserId INTO OwnerId FROM Topics t WHERE t.TopicId = ItemId AND t.IsDeleted = 0;
         ELSE SET OwnerId = NULL;

@@ -9,7 +9,8 @@ RETURN 'http://127.0.0.1:8085/media/' //
 
 -- Replaces the one media item of TypeOfMedia of a module's item (a profile picture, an article's
 -- picture): the earlier one is marked deleted and its URLs returned. Result 0 when there is no URL
--- or the item is not the caller's (modules whose owner is known here: user 1, article 4).
+-- or the item is not the caller's (modules whose owner is known here: user 1, band 3, article 4); gallery
+-- items (GalleryType 2) are never the one replaced.
 CREATE PROCEDURE USP_UpdateSingleMediaType(IN UserId BIGINT, IN Module INT, IN ModuleId BIGINT, IN TypeOfMedia INT,
     IN MediaURL LONGTEXT, IN MediaURL_T LONGTEXT, IN MediaURL_S LONGTEXT, INOUT CDN_URL LONGTEXT,
     INOUT OldURL LONGTEXT, INOUT OldURL_T LONGTEXT, INOUT OldURL_S LONGTEXT, INOUT Result INT)
@@ -17,13 +18,14 @@ BEGIN
     SET CDN_URL = NULL, OldURL = NULL, OldURL_T = NULL, OldURL_S = NULL, Result = 0;
     IF COALESCE(MediaURL, '') <> ''
        AND NOT (Module = 1 AND ModuleId <> UserId)
-       AND NOT (Module = 4 AND NOT EXISTS (SELECT 1 FROM Articles a WHERE a.ArticleId = ModuleId AND a.UserId = UserId)) THEN
+       AND NOT (Module = 4 AND NOT EXISTS (SELECT 1 FROM Articles a WHERE a.ArticleId = ModuleId AND a.UserId = UserId))
+       AND NOT (Module = 3 AND NOT EXISTS (SELECT 1 FROM Bands b WHERE b.BandId = ModuleId AND b.UserId = UserId)) THEN
         SET CDN_URL = IF(MediaURL LIKE 'http://%' OR MediaURL LIKE 'https://%', '', MediaBaseUrl());
         SELECT m.MediaURL, m.MediaURL_T, m.MediaURL_S INTO OldURL, OldURL_T, OldURL_S FROM Media m
-        WHERE m.ModuleType = Module AND m.ModuleId = ModuleId AND m.MediaType = TypeOfMedia AND m.IsDeleted = 0
+        WHERE m.ModuleType = Module AND m.ModuleId = ModuleId AND m.MediaType = TypeOfMedia AND m.IsDeleted = 0 AND COALESCE(m.GalleryType, 0) <> 2
         ORDER BY m.MediaId DESC LIMIT 1;
         UPDATE Media m SET m.IsDeleted = 1
-        WHERE m.ModuleType = Module AND m.ModuleId = ModuleId AND m.MediaType = TypeOfMedia AND m.IsDeleted = 0;
+        WHERE m.ModuleType = Module AND m.ModuleId = ModuleId AND m.MediaType = TypeOfMedia AND m.IsDeleted = 0 AND COALESCE(m.GalleryType, 0) <> 2;
         INSERT INTO Media (UserId, ModuleType, ModuleId, MediaType, MediaURL, MediaURL_T, MediaURL_S)
         VALUES (UserId, Module, ModuleId, TypeOfMedia, CONCAT(CDN_URL, MediaURL),
             CONCAT(CDN_URL, COALESCE(MediaURL_T, MediaURL)), CONCAT(CDN_URL, COALESCE(MediaURL_S, MediaURL)));
@@ -31,9 +33,10 @@ BEGIN
     END IF;
 END //
 
--- Adds one more media item to a module's item (a space's images); Result is the new MediaId, 0 when
+-- Adds one more media item to a module's item (a space's images, a band's gallery), marked as a
+-- gallery item (GalleryType 2), which USP_UpdateSingleMediaType never replaces; Result is the new MediaId, 0 when
 -- there is no URL or the item is not the caller's (modules whose owner is known here: user 1,
--- article 4, space 5).
+-- band 3, article 4, space 5, performance 6).
 CREATE PROCEDURE USP_UpdateMultipleMediaType(IN UserId BIGINT, IN Module INT, IN ModuleId BIGINT, IN TypeOfMedia INT,
     IN MediaURL LONGTEXT, IN MediaURL_T LONGTEXT, IN MediaURL_S LONGTEXT, IN IPAddress LONGTEXT,
     INOUT CDN_URL LONGTEXT, INOUT Result BIGINT, INOUT ErrorCode INT, INOUT ErrorText LONGTEXT)
@@ -43,12 +46,14 @@ BEGIN
         SET ErrorCode = 102, ErrorText = 'No media was given.';
     ELSEIF (Module = 1 AND ModuleId <> UserId)
         OR (Module = 4 AND NOT EXISTS (SELECT 1 FROM Articles a WHERE a.ArticleId = ModuleId AND a.UserId = UserId))
-        OR (Module = 5 AND NOT EXISTS (SELECT 1 FROM Spaces s WHERE s.SpaceId = ModuleId AND s.UserId = UserId AND s.IsDeleted = 0)) THEN
+        OR (Module = 3 AND NOT EXISTS (SELECT 1 FROM Bands b WHERE b.BandId = ModuleId AND b.UserId = UserId))
+        OR (Module = 5 AND NOT EXISTS (SELECT 1 FROM Spaces s WHERE s.SpaceId = ModuleId AND s.UserId = UserId AND s.IsDeleted = 0))
+        OR (Module = 6 AND NOT EXISTS (SELECT 1 FROM Plays p WHERE p.PlayId = ModuleId AND p.UserId = UserId)) THEN
         SET ErrorCode = 104, ErrorText = 'The item is not available.';
     ELSE
         SET CDN_URL = IF(MediaURL LIKE 'http://%' OR MediaURL LIKE 'https://%', '', MediaBaseUrl());
-        INSERT INTO Media (UserId, ModuleType, ModuleId, MediaType, MediaURL, MediaURL_T, MediaURL_S, IPAddress)
-        VALUES (UserId, Module, ModuleId, TypeOfMedia, CONCAT(CDN_URL, MediaURL),
+        INSERT INTO Media (UserId, ModuleType, ModuleId, MediaType, GalleryType, MediaURL, MediaURL_T, MediaURL_S, IPAddress)
+        VALUES (UserId, Module, ModuleId, TypeOfMedia, 2, CONCAT(CDN_URL, MediaURL),
             CONCAT(CDN_URL, COALESCE(MediaURL_T, MediaURL)), CONCAT(CDN_URL, COALESCE(MediaURL_S, MediaURL)), IPAddress);
         SET Result = LAST_INSERT_ID();
     END IF;

@@ -4,21 +4,17 @@
 -- Lists are "load more" pages of 10, newest first: SharedId is the id of the last track, video or
 -- member shown (0 for the first page); TotalRecords counts the whole list. A track of a discussion
 -- topic (ModuleType 8) carries the topic and its number of comments. Dates go out as unix times.
--- Bands and their members are read from the band module's Bands (BandId, UserId, BandTitle,
--- IsDeleted) and BandMembers (BandId, UserId); while those are missing there are no bands.
+-- The bands are the band module's (Bands, BandMembers): those the member owns or plays in.
 -- Notification types made here: 160 a track, 161 a video was shared with you (ModuleType 16,
 -- ModuleId = the track or video).
 -- Errors: 102 invalid input, 103 no such track, video, member or share, 105 another member's.
 DELIMITER //
 
-CREATE FUNCTION FN_MyMusicBandTitle(BandId BIGINT) RETURNS LONGTEXT READS SQL DATA
+-- Whether the member owns or plays in the band.
+CREATE FUNCTION FN_MyMusicInBand(UserId BIGINT, BandId BIGINT) RETURNS BOOLEAN READS SQL DATA
 BEGIN
-    DECLARE Title LONGTEXT DEFAULT NULL;
-    DECLARE CONTINUE HANDLER FOR SQLSTATE '42S02', SQLSTATE '42S22' SET Title = NULL;
-    IF COALESCE(BandId, 0) > 0 THEN
-        SELECT b.BandTitle INTO Title FROM Bands b WHERE b.BandId = BandId;
-    END IF;
-    RETURN Title;
+    RETURN EXISTS (SELECT 1 FROM Bands b WHERE b.BandId = BandId AND b.UserId = UserId)
+        OR EXISTS (SELECT 1 FROM BandMembers m WHERE m.BandId = BandId AND m.UserId = UserId);
 END //
 
 CREATE PROCEDURE USP_GetMyMusicSoundCloudList(IN UserId BIGINT, IN SharedId BIGINT, INOUT TotalRecords INT)
@@ -107,9 +103,9 @@ BEGIN
     SELECT COUNT(*) INTO TotalRecords FROM SharedMedia s
     WHERE s.UserId = UserId AND s.MediaId = MediaId AND s.MediaType = MediaType;
     SELECT s.SharedWithId, COALESCE(NULLIF(TRIM(CONCAT_WS(' ', u.FirstName, u.LastName)), ''), u.UserName) AS UserName,
-        u.ProfilePicURL AS PicURL, u.ProfilePicURL_T AS ThumbPicURL, s.BandId, FN_MyMusicBandTitle(s.BandId) AS BandTitle,
+        u.ProfilePicURL AS PicURL, u.ProfilePicURL_T AS ThumbPicURL, s.BandId, b.BandTitle,
         FN_BeatsUnixTime(s.CreatedDate) AS CreatedDate
-    FROM SharedMedia s JOIN Users u ON u.UserId = s.SharedWithId
+    FROM SharedMedia s JOIN Users u ON u.UserId = s.SharedWithId LEFT JOIN Bands b ON b.BandId = s.BandId
     WHERE s.UserId = UserId AND s.MediaId = MediaId AND s.MediaType = MediaType
       AND (COALESCE(SharedId, 0) = 0 OR s.SharedWithId < SharedId)
     ORDER BY s.SharedWithId DESC LIMIT 10;
@@ -137,6 +133,8 @@ BEGIN
     END IF;
     IF MediaType NOT IN (1, 2) OR N = 0 THEN
         SET Problem = '102:Share a track (1) or video (2) with at least one member.';
+    ELSEIF COALESCE(BandId, 0) > 0 AND NOT FN_MyMusicInBand(UserId, BandId) THEN
+        SET Problem = '103:You have no such band.';
     ELSEIF Owner IS NULL THEN
         SET Problem = '103:The track or video does not exist.';
     ELSEIF Owner <> UserId THEN
@@ -188,21 +186,18 @@ BEGIN
     END IF;
 END //
 
--- The bands the member owns or plays in, each with its other members as XmlSerializer writes a
--- List<MMBandMemberViewModel>; no rows while the band module's tables are missing.
+-- The bands the member owns or plays in, each with its other members (under the name the owner
+-- gave them) as XmlSerializer writes a List<MMBandMemberViewModel>.
 CREATE PROCEDURE USP_GetShareMediaMasterDetail(IN UserId BIGINT)
 BEGIN
-    DECLARE EXIT HANDLER FOR SQLSTATE '42S02', SQLSTATE '42S22'
-        SELECT CAST(NULL AS SIGNED) AS BandId, CAST(NULL AS CHAR) AS BandTitle, CAST(NULL AS CHAR) AS BandMember FROM DUAL WHERE FALSE;
     SELECT b.BandId, b.BandTitle,
         (SELECT CONCAT('<ArrayOfMMBandMemberViewModel>', GROUP_CONCAT(CONCAT('<MMBandMemberViewModel><UserId>', u.UserId,
-                '</UserId><UserName>', FN_SocialMediaXml(COALESCE(NULLIF(TRIM(CONCAT_WS(' ', u.FirstName, u.LastName)), ''), u.UserName)),
+                '</UserId><UserName>', FN_SocialMediaXml(COALESCE(NULLIF(TRIM(m.MemberName), ''), NULLIF(TRIM(CONCAT_WS(' ', u.FirstName, u.LastName)), ''), u.UserName)),
                 '</UserName></MMBandMemberViewModel>') ORDER BY u.UserId SEPARATOR ''), '</ArrayOfMMBandMemberViewModel>')
-         FROM Users u
-         WHERE u.IsDeleted = 0 AND u.UserId <> UserId
-           AND (u.UserId = b.UserId OR u.UserId IN (SELECT m.UserId FROM BandMembers m WHERE m.BandId = b.BandId))) AS BandMember
+         FROM Users u LEFT JOIN BandMembers m ON m.BandId = b.BandId AND m.UserId = u.UserId
+         WHERE u.IsDeleted = 0 AND u.UserId <> UserId AND (u.UserId = b.UserId OR m.UserId IS NOT NULL)) AS BandMember
     FROM Bands b
-    WHERE b.IsDeleted = 0 AND (b.UserId = UserId OR b.BandId IN (SELECT m.BandId FROM BandMembers m WHERE m.UserId = UserId))
+    WHERE FN_MyMusicInBand(UserId, b.BandId)
     ORDER BY b.BandId DESC;
 END //
 

@@ -70,7 +70,7 @@ END //
 -- FirstDay/LastDay are the days it runs, for filters and order.
 CREATE VIEW VW_PlayDetail AS
 SELECT p.PlayId, p.ModuleType, p.ModuleId,
-    CASE WHEN p.ModuleType = 1 THEN TRIM(CONCAT_WS(' ', u.FirstName, u.LastName)) END AS ModuleName,
+    CASE p.ModuleType WHEN 1 THEN TRIM(CONCAT_WS(' ', u.FirstName, u.LastName)) WHEN 3 THEN b.BandTitle END AS ModuleName,
     p.UserId, TRIM(CONCAT_WS(' ', u.FirstName, u.LastName)) AS OwnerName, p.Title, p.PlayDescription,
     p.DateRangeStart, p.DateRangeEnd, p.StartTime, p.IsFreeEvent, p.AdultRateLowest, p.AdultRateHighest,
     p.ChildRateLowest AS ChildRateLowrest, p.ChildRateHighest,
@@ -94,6 +94,7 @@ SELECT p.PlayId, p.ModuleType, p.ModuleId,
     GREATEST(COALESCE(p.DateRangeStart, 0), COALESCE(p.DateRangeEnd, 0)) AS LastDay, p.StartTime AS SortTime
 FROM Plays p
 JOIN Users u ON u.UserId = p.UserId AND u.IsDeleted = 0
+LEFT JOIN Bands b ON p.ModuleType = 3 AND b.BandId = p.ModuleId
 LEFT JOIN UserLocations l ON l.LocationId = p.LocationId
 LEFT JOIN Countries co ON co.CountryId = l.CountryId
 LEFT JOIN States st ON st.StateId = l.StateId
@@ -196,7 +197,7 @@ BEGIN
 END //
 
 -- Mode 1 records the member's answer (InterestType 1 going, 2 maybe, 3 not going; a new answer
--- replaces the old) and tells the owner; Mode 2 takes it back. ID is the interest's id.
+-- replaces the old) and tells the owner; Mode 2 takes it back (also once unpublished). ID is the interest's id.
 CREATE PROCEDURE USP_AddPerformanceIntoInterestList(IN UserId BIGINT, IN Mode INT, IN PlayId BIGINT, IN InterestType INT, IN IPAddress LONGTEXT,
     INOUT ID BIGINT, INOUT NotificationId BIGINT, INOUT ErrorCode INT, INOUT ErrorText LONGTEXT)
 BEGIN
@@ -204,7 +205,7 @@ BEGIN
     DECLARE PlayTitle LONGTEXT;
     DECLARE Code INT DEFAULT 0;
     SET ID = 0, NotificationId = 0;
-    SELECT p.UserId, p.Title INTO Owner, PlayTitle FROM Plays p WHERE p.PlayId = PlayId AND FN_PlayVisible(p.PlayId, UserId);
+    SELECT p.UserId, p.Title INTO Owner, PlayTitle FROM Plays p WHERE p.PlayId = PlayId AND (Mode = 2 OR FN_PlayVisible(p.PlayId, UserId));
     SELECT i.InterestId INTO ID FROM PlayInterests i WHERE i.PlayId = PlayId AND i.UserId = UserId;
     SET Code = CASE WHEN Owner IS NULL THEN 112
         WHEN Mode = 1 AND COALESCE(InterestType, 0) NOT IN (1, 2, 3) THEN 147

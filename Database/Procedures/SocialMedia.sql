@@ -35,6 +35,7 @@ BEGIN
     DECLARE CONTINUE HANDLER FOR SQLSTATE '42S02' SET Owner = 0;
     CASE ModuleType
         WHEN 1 THEN SELECT u.UserId INTO Owner FROM Users u WHERE u.UserId = ModuleId AND u.IsDeleted = 0;
+        WHEN 3 THEN SELECT b.UserId INTO Owner FROM Bands b WHERE b.BandId = ModuleId;
         WHEN 4 THEN SELECT a.UserId INTO Owner FROM Articles a WHERE a.ArticleId = ModuleId;
         WHEN 5 THEN SELECT s.UserId INTO Owner FROM Spaces s WHERE s.SpaceId = ModuleId AND s.IsDeleted = 0;
         WHEN 8 THEN SELECT t.UserId INTO Owner FROM Topics t WHERE t.TopicId = ModuleId AND t.IsDeleted = 0;

@@ -90,6 +90,17 @@ BEGIN
     RETURN CONCAT('<ArrayOfSpaceScheduleMeetingViewModel>', Xml, '</ArrayOfSpaceScheduleMeetingViewModel>');
 END //
 
+-- Viewer's rating of a space (the shared Ratings table) as a List<RatingViewModel> XML; NULL if none.
+CREATE FUNCTION FN_SpaceUserRatingXml(SpaceId BIGINT, Viewer BIGINT) RETURNS LONGTEXT READS SQL DATA
+BEGIN
+    RETURN (SELECT CONCAT('<ArrayOfRatingViewModel><RatingViewModel><RatingId>', r.RatingId, '</RatingId><Rating>', r.Rating, '</Rating>',
+            COALESCE(CONCAT('<RatingTitle>', FN_SpaceXml(r.RatingTitle), '</RatingTitle>'), ''),
+            COALESCE(CONCAT('<RatingDescription>', FN_SpaceXml(r.RatingDescription), '</RatingDescription>'), ''),
+            '<Module>SPACE</Module><ModuleId>', r.ModuleId, '</ModuleId><OwnerId>', r.OwnerId, '</OwnerId><CreatedDate>', UNIX_TIMESTAMP(r.CreatedDate),
+            '</CreatedDate><ModifiedDate>', COALESCE(UNIX_TIMESTAMP(r.ModifiedDate), 0), '</ModifiedDate></RatingViewModel></ArrayOfRatingViewModel>')
+        FROM Ratings r WHERE r.ModuleType = 5 AND r.ModuleId = SpaceId AND r.UserId = Viewer LIMIT 1);
+END //
+
 -- Reads the rent rows of a List<SpaceRentViewModel> XML into SpaceRents; NULL or '' leaves them as they are.
 CREATE PROCEDURE USP_SpaceSaveRents(IN SpaceId BIGINT, IN RentDetailXML LONGTEXT)
 BEGIN
@@ -230,10 +241,10 @@ SELECT s.SpaceId, s.Title, s.Description, s.SpaceArea AS Space_Area, s.Capacity,
     (SELECT CONCAT('<ArrayOfMediaViewModel>', GROUP_CONCAT(CONCAT('<MediaViewModel><MediaId>', m.MediaId, '</MediaId><MediaType>IMAGE</MediaType>',
         COALESCE(CONCAT('<MediaURL>', FN_SpaceXml(m.MediaURL), '</MediaURL>'), ''), COALESCE(CONCAT('<MediaURL_T>', FN_SpaceXml(m.MediaURL_T), '</MediaURL_T>'), ''),
         COALESCE(CONCAT('<MediaURL_S>', FN_SpaceXml(m.MediaURL_S), '</MediaURL_S>'), ''), '<UploadedDate>', UNIX_TIMESTAMP(m.CreatedDate),
-        '</UploadedDate><Status>true</Status></MediaViewModel>') ORDER BY m.MediaId SEPARATOR ''), '</ArrayOfMediaViewModel>')
-     FROM Media m WHERE m.ModuleType = 5 AND m.ModuleId = s.SpaceId AND m.IsDeleted = 0) AS Media,
+        '</UploadedDate></MediaViewModel>') ORDER BY m.MediaId SEPARATOR ''), '</ArrayOfMediaViewModel>')
+     FROM Media m WHERE m.ModuleType = 5 AND m.ModuleId = s.SpaceId AND m.MediaType = 1 AND m.IsDeleted = 0) AS Media,
     (SELECT MIN(r.Rent) FROM SpaceRents r WHERE r.SpaceId = s.SpaceId AND r.CurrencyId = 1) AS UsdRent,
-    CAST(NULL AS FLOAT) AS AvgRating, NULL AS UserRating,
+    (SELECT CAST(AVG(r.Rating) AS FLOAT) FROM Ratings r WHERE r.ModuleType = 5 AND r.ModuleId = s.SpaceId) AS AvgRating,
     TRIM(CONCAT_WS(' ', u.FirstName, u.LastName)) AS OwnerName, u.IsDeleted AS OwnerDeleted
 FROM Spaces s
 JOIN Users u ON u.UserId = s.UserId
@@ -277,7 +288,7 @@ BEGIN
     SELECT d.SpaceId, d.Title, d.Description, d.Space_Area, d.Capacity, d.Wifi, d.Parking, d.TimingFrom, d.TimingTo, d.AvailableFrom,
         d.UserId, d.Publish, d.CreatedDate, d.LocationId, d.CountryId, d.CountryName, d.CityId, d.City, d.StateId, d.StateName, d.Street,
         d.Zip, d.IsPrimary, d.Latitude, d.Logitude, d.EmailContactDetailId, d.EmailAddress, d.PhoneContactDetailId, d.PhoneNo,
-        d.RentDetail, d.Media, CAST(f.Rating AS DOUBLE) AS AvgRating, d.UserRating,
+        d.RentDetail, d.Media, CAST(f.Rating AS DOUBLE) AS AvgRating, FN_SpaceUserRatingXml(d.SpaceId, UserId) AS UserRating,
         COALESCE((SELECT v.FavoriteId FROM UserFavorites v WHERE v.UserId = UserId AND v.ModuleType = 5 AND v.ModuleId = d.SpaceId), 0) AS FavouriteId,
         d.OwnerName, FN_SpaceMeetingXml(d.SpaceId, UserId, 0) AS MeetingScheduled
     FROM SpaceFound f JOIN VW_SpaceDetail d ON d.SpaceId = f.SpaceId
@@ -334,7 +345,7 @@ BEGIN
     SELECT d.SpaceId, d.Title, d.Description, d.Space_Area, d.Capacity, d.Wifi, d.Parking, d.TimingFrom, d.TimingTo, d.AvailableFrom,
         d.Publish, d.CreatedDate, d.LocationId, d.CountryId, d.CountryName, d.CityId, d.City, d.StateId, d.StateName, d.Street,
         d.Zip, d.IsPrimary, d.Latitude, d.Logitude, d.EmailContactDetailId, d.EmailAddress, d.PhoneContactDetailId, d.PhoneNo,
-        d.RentDetail, d.Media, f.FavoriteId, d.UserId, d.OwnerName AS SpaceOwnerName, d.AvgRating, d.UserRating, d.OwnerName,
+        d.RentDetail, d.Media, f.FavoriteId, d.UserId, d.OwnerName AS SpaceOwnerName, d.AvgRating, FN_SpaceUserRatingXml(d.SpaceId, UserId) AS UserRating, d.OwnerName,
         FN_SpaceMeetingXml(d.SpaceId, UserId, 0) AS MeetingScheduled
     FROM UserFavorites f JOIN VW_SpaceDetail d ON d.SpaceId = f.ModuleId
     WHERE f.UserId = UserId AND f.ModuleType = 5 AND d.Publish = 1 AND d.IsDeleted = 0 AND d.OwnerDeleted = 0 AND d.LocationId IS NOT NULL
@@ -358,7 +369,7 @@ BEGIN
     SELECT d.SpaceId, d.Title, d.Description, d.Space_Area, d.Capacity, d.Wifi, d.Parking, d.TimingFrom, d.TimingTo, d.AvailableFrom,
         d.UserId, d.Publish, d.CreatedDate, d.LocationId, d.CountryId, d.CountryName, d.CityId, d.City, d.StateId, d.StateName, d.Street,
         d.Zip, d.IsPrimary, d.Latitude, d.Logitude, d.EmailContactDetailId, d.EmailAddress, d.PhoneContactDetailId, d.PhoneNo,
-        d.RentDetail, d.Media, d.AvgRating, d.UserRating,
+        d.RentDetail, d.Media, d.AvgRating, FN_SpaceUserRatingXml(d.SpaceId, UserId) AS UserRating,
         COALESCE((SELECT v.FavoriteId FROM UserFavorites v WHERE v.UserId = UserId AND v.ModuleType = 5 AND v.ModuleId = d.SpaceId), 0) AS FavouriteId,
         FN_SpaceBool(d.IsDeleted OR d.OwnerDeleted) AS IsDeleted, d.OwnerName, d.OwnerDeleted, FN_SpaceMeetingXml(d.SpaceId, UserId, 0) AS MeetingScheduled
     FROM VW_SpaceDetail d WHERE d.SpaceId = Shown;
@@ -371,7 +382,7 @@ BEGIN
     SELECT d.SpaceId, d.Title, d.Description, d.Space_Area, d.Capacity, d.Wifi, d.Parking, d.TimingFrom, d.TimingTo, d.AvailableFrom,
         FN_SpaceBool(d.IsDeleted OR d.OwnerDeleted) AS IsDeleted, d.Publish, d.CreatedDate, d.UserId, d.OwnerName, d.OwnerDeleted, d.LocationId, d.CountryId,
         d.CountryName, d.CityId, d.City, d.StateId, d.StateName, d.Street, d.Zip, d.IsPrimary, d.Latitude, d.Logitude,
-        d.EmailContactDetailId, d.EmailAddress, d.PhoneContactDetailId, d.PhoneNo, d.RentDetail, d.Media, d.AvgRating, d.UserRating,
+        d.EmailContactDetailId, d.EmailAddress, d.PhoneContactDetailId, d.PhoneNo, d.RentDetail, d.Media, d.AvgRating, FN_SpaceUserRatingXml(d.SpaceId, UserId) AS UserRating,
         COALESCE((SELECT v.FavoriteId FROM UserFavorites v WHERE v.UserId = UserId AND v.ModuleType = 5 AND v.ModuleId = d.SpaceId), 0) AS FavouriteId,
         x.Xml AS MeetingScheduled
     FROM VW_SpaceDetail d JOIN (SELECT FN_SpaceMeetingXml(SpaceId, UserId, MeetingId) AS Xml) x

@@ -186,7 +186,19 @@ namespace PrivoRo.BusinessLayer.User
         /// </summary>
         public CommonServiceResponse<UserBasicInfoViewModel> GetUserInfoForBeatsExchange(BeatsExchangeUserDetailViewModel _Request, long UserId)
         {
-            return _UserDAL.GetUserInfoForBeatsExchange(_Request.UserId);
+            CommonServiceResponse<UserBasicInfoViewModel> _Response = _UserDAL.GetUserInfoForBeatsExchange(_Request.UserId);
+            // The DAL fills a UserViewModel, a type the contract's JSON serializer does not expect
+            // here, so only the declared type's fields go back.
+            UserBasicInfoViewModel _User = _Response.Result_value;
+            if (_User != null)
+            {
+                _Response.Result_value = new UserBasicInfoViewModel
+                {
+                    UserID = _User.UserID, UserName = _User.UserName, Salutation = _User.Salutation, FirstName = _User.FirstName, MiddleName = _User.MiddleName,
+                    LastName = _User.LastName, Birthday = _User.Birthday, Gender = _User.Gender, PreferedLanguage = _User.PreferedLanguage
+                };
+            }
+            return _Response;
         }
 
         /// <summary>

@@ -73,7 +73,7 @@ namespace PrivoRo.Tests
 
         private static int FarDay()
         {
-            return Now + new Random(Guid.NewGuid().GetHashCode()).Next(3000, 30000) * Day;
+            return Now + new Random(Guid.NewGuid().GetHashCode()).Next(400, 3500) * Day;
         }
 
         private static Stream Form(byte[] File, params string[] NamesAndValues)

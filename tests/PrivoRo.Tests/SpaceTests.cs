@@ -6,6 +6,7 @@ using System.Text;
 using PrivoRo.Models.Common;
 using PrivoRo.Models.Media;
 using PrivoRo.Models.Notification;
+using PrivoRo.Models.Rating;
 using PrivoRo.Models.Space;
 using PrivoRo.Models.User;
 using PrivoRo.Services;
@@ -34,7 +35,7 @@ namespace PrivoRo.Tests
 
         private SpaceViewModel NewSpace(string Token, string Title, decimal Latitude, decimal Longitude, string Zip = "10115")
         {
-            long _Location = _Service.AddUserLocation(With(Token, new UserLocationViewModel { Street = "1 Main St", Zip = Zip, Latitude = Latitude, Logitude = Longitude })).Result_value;
+            long _Location = _Service.AddUserLocation(With(Token, new UserLocationViewModel { CountryName = "Germany", StateName = "Bavaria", City = "Munich", Street = "1 Main St", Zip = Zip, Latitude = Latitude, Logitude = Longitude })).Result_value;
             SpaceViewModel _Space = new SpaceViewModel
             {
                 Title = Title, Description = "Bright room", SpaceArea = "80 m2", Capacity = "40", WiFi = IsYesNo.Yes, Parking = IsYesNo.No,
@@ -88,6 +89,7 @@ namespace PrivoRo.Tests
             Assert.Equal(150d, _Listed.RentDetail.Single().Price.Amount);
             Assert.Equal(_Space.LocationId, _Listed.ItemLocation.AddressID);
             Assert.Equal(48.1m, _Listed.ItemLocation.Latitude);
+            Assert.Equal("Munich", _Listed.ItemLocation.City);
         }
 
         [Fact]
@@ -175,9 +177,12 @@ namespace PrivoRo.Tests
             _Big.Capacity = "300";
             _Big.RentDetail[0].Rent = 900m;
             _Service.UpdateSpace(With(_Owner.Token, _Big));
+            var _Rater = Accounts.SignedIn(_Service);
+            _Service.AddModuleRating(With(_Rater.Token, new RatingViewModel { Module = CMModules.Space, ModuleId = _Far, Rating = 4, RatingTitle = "Quiet" }));
 
             CommonPagingResultContainer<List<AdvancedSpaceViewModel>> _Nearby = Find(_Owner.Token, Near(_Lat, _Long));
             Func<SpaceFilterViewModel, List<long>> _Filtered = f => { f.PostalCode = _Zip; f.UserLocation = new GeoLocationViewModel { Latitude = _Lat, Longitude = _Long }; return Find(_Owner.Token, f, true).SearchResult.Select(s => s.SpaceId).ToList(); };
+            AdvancedSpaceViewModel _Rated = Find(_Rater.Token, new SpaceFilterViewModel { PostalCode = _Zip, Rating = 4, UserLocation = new GeoLocationViewModel() }, true).SearchResult.Single();
 
             Assert.Equal(new[] { _Close, _Far, _Big.SpaceId }, _Nearby.SearchResult.Take(3).Select(s => s.SpaceId));
             Assert.Equal(10, _Nearby.RecordsPerPage);
@@ -186,6 +191,10 @@ namespace PrivoRo.Tests
             Assert.Equal(new[] { _Big.SpaceId }, _Filtered(new SpaceFilterViewModel { CapacityStart = 100 }));
             Assert.Equal(new[] { _Close, _Far }, _Filtered(new SpaceFilterViewModel { RentStart = 100, RentEnd = 200 }));
             Assert.Equal(new[] { _Big.SpaceId, _Close, _Far }, _Filtered(new SpaceFilterViewModel { SortByRecent = true }));
+            Assert.Equal(new[] { _Far, _Close, _Big.SpaceId }, _Filtered(new SpaceFilterViewModel { SortByRating = true }));
+            Assert.Equal(_Far, _Rated.SpaceId);
+            Assert.Equal(4f, _Rated.AverageRating);
+            Assert.Equal("Quiet", _Rated.UserRating.RatingTitle);
         }
 
         [Fact]

@@ -539,7 +539,7 @@ namespace PrivoRo.DataAccessLayer.Band
                 if (_Request.Publish == 1) { publish = true; } else { publish = false; }
 
                 //Update data
-                int flgResult = Convert.ToInt32(_dbContext.USP_UpdateBandPublishInfo(_Request.ModuleId, publish));
+                int flgResult = Convert.ToInt32(_dbContext.USP_UpdateBandPublishInfo(_Request.ModuleId, publish, UserId));
 
                 if (flgResult > 0)
                 {
@@ -730,11 +730,11 @@ namespace PrivoRo.DataAccessLayer.Band
                         }
                         else if (item.MediaType == 2)
                         {
-                            image.MediaType = MediaType.SOUNDCLOUD;
+                            image.MediaType = MediaType.VIDEO;
                         }
                         else if (item.MediaType == 3)
                         {
-                            image.MediaType = MediaType.YOUTUBE;
+                            image.MediaType = MediaType.AUDIO;
                         }
                         image.MediaURL = item.OriginalMediaURL;
                         image.MediaURL_T = item.ThumbnailMediaURL;
@@ -1361,11 +1361,11 @@ namespace PrivoRo.DataAccessLayer.Band
                         }
                         else if (item.MediaType == 2)
                         {
-                            image.MediaType = MediaType.SOUNDCLOUD;
+                            image.MediaType = MediaType.VIDEO;
                         }
                         else if (item.MediaType == 3)
                         {
-                            image.MediaType = MediaType.YOUTUBE;
+                            image.MediaType = MediaType.AUDIO;
                         }
                         image.MediaURL = item.OriginalMediaURL;
                         image.MediaURL_T = item.ThumbnailMediaURL;

@@ -132,7 +132,10 @@ namespace PrivoRo.DataAccessLayer.DataModel
             return ((IObjectContextAdapter)this).ObjectContext.ExecuteFunction("USP_DeleteBandDetail", bandIdParameter, userIdParameter, result, errorCode, errorText);
         }
 
-        public virtual int USP_UpdateBandPublishInfo(Nullable<long> bandId, Nullable<bool> isPublish)
+        /// <summary>
+        /// UserId is the member asking: only the owner's band changes.
+        /// </summary>
+        public virtual int USP_UpdateBandPublishInfo(Nullable<long> bandId, Nullable<bool> isPublish, Nullable<long> userId)
         {
             var bandIdParameter = bandId.HasValue ?
                 new ObjectParameter("BandId", bandId) :
@@ -142,7 +145,11 @@ namespace PrivoRo.DataAccessLayer.DataModel
                 new ObjectParameter("IsPublish", isPublish) :
                 new ObjectParameter("IsPublish", typeof(bool));
 
-            return ((IObjectContextAdapter)this).ObjectContext.ExecuteFunction("USP_UpdateBandPublishInfo", bandIdParameter, isPublishParameter);
+            var userIdParameter = userId.HasValue ?
+                new ObjectParameter("UserId", userId) :
+                new ObjectParameter("UserId", typeof(long));
+
+            return ((IObjectContextAdapter)this).ObjectContext.ExecuteFunction("USP_UpdateBandPublishInfo", bandIdParameter, isPublishParameter, userIdParameter);
         }
 
         public virtual ObjectResult<USP_GetUserBandMemberList_Result> USP_GetUserBandMemberList(Nullable<long> userId, Nullable<int> pageIndex, ObjectParameter pageSize, ObjectParameter totalRecords)

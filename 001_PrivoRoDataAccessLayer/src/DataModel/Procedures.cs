@@ -358,10 +358,10 @@ namespace PrivoRo.DataAccessLayer.DataModel
         public string ThumbnailProfilePicURL { get; set; }
         public Nullable<System.DateTime> ProfilePicLastChanged { get; set; }
         /// <summary>
-        /// Non-nullable DateTimeOffset, so a NULL from the procedure makes reading the row fail.
+        /// Non-nullable DateTime, so a NULL from the procedure makes reading the row fail.
         /// </summary>
-        public System.DateTimeOffset CreatedDate { get; set; }
-        public System.DateTimeOffset ModifiedDate { get; set; }
+        public System.DateTime CreatedDate { get; set; }
+        public System.DateTime ModifiedDate { get; set; }
         public string UserAddress { get; set; }
         /// <summary>
         /// EmailIds and PhoneNumbers come back as single strings, so any split into individual
@@ -386,8 +386,8 @@ namespace PrivoRo.DataAccessLayer.DataModel
         public string ProfilePicURL { get; set; }
         public string ThumbnailProfilePicURL { get; set; }
         public Nullable<System.DateTime> ProfilePicLastChanged { get; set; }
-        public System.DateTimeOffset CreatedDate { get; set; }
-        public System.DateTimeOffset ModifiedDate { get; set; }
+        public System.DateTime CreatedDate { get; set; }
+        public System.DateTime ModifiedDate { get; set; }
         public string UserAddress { get; set; }
         public string EmailIds { get; set; }
         public string PhoneNumbers { get; set; }

@@ -16,8 +16,8 @@ namespace PrivoRo.DataAccessLayer.DataModel
         public string ProfilePicURL { get; set; }
         public string ThumbnailProfilePicURL { get; set; }
         public Nullable<System.DateTime> ProfilePicLastChanged { get; set; }
-        public System.DateTimeOffset CreatedDate { get; set; }
-        public System.DateTimeOffset ModifiedDate { get; set; }
+        public System.DateTime CreatedDate { get; set; }
+        public System.DateTime ModifiedDate { get; set; }
         public Nullable<long> UserCode { get; set; }
         public string Description { get; set; }
         public string UserAddress { get; set; }

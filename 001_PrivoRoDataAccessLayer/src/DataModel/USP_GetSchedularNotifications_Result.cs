@@ -90,11 +90,11 @@ namespace PrivoRo.DataAccessLayer.DataModel
         public string ThumbnailProfilePicURL { get; set; }
         public Nullable<System.DateTime> ProfilePicLastChanged { get; set; }
         /// <summary>
-        /// Unlike most results here, the created and modified stamps are DateTimeOffset, so the
-        /// procedure has to return a type that maps to it.
+        /// The created and modified stamps are DATETIME columns (MariaDB has no type that is read
+        /// back as DateTimeOffset); the DAL widens them to the view model's DateTimeOffset.
         /// </summary>
-        public System.DateTimeOffset CreatedDate { get; set; }
-        public System.DateTimeOffset ModifiedDate { get; set; }
+        public System.DateTime CreatedDate { get; set; }
+        public System.DateTime ModifiedDate { get; set; }
         public string UserAddress { get; set; }
         public string EmailIds { get; set; }
         public string PhoneNumbers { get; set; }
