@@ -1,6 +1,7 @@
 -- Space procedures: a member's own spaces (create, update, delete, publish), finding published
--- spaces, favourites (UserFavorites, ModuleType 5), the last visited space (UserLastVisits), and
--- meetings scheduled to see a space, in one-hour slots within the space's opening hours.
+-- spaces (with their ratings from the shared Ratings table), favourites (UserFavorites, ModuleType 5),
+-- the last visited space (UserLastVisits), and meetings scheduled to see a space, in one-hour
+-- slots within the space's opening hours.
 -- Lists page 10 rows, PageIndex from 1. Dates go out as unix times.
 -- Notification type made here: 60 a meeting was scheduled at your space.
 -- Errors: 104 space not available, 120 not your space, 121 no such location of yours,

@@ -1,6 +1,9 @@
 using System;
+using System.Configuration;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 using PrivoRo.Models.Common;
 using PrivoRo.Models.User;
@@ -15,6 +18,24 @@ namespace PrivoRo.Tests
     /// </summary>
     public static class Accounts
     {
+        /// <summary>
+        /// Under Mono, the first use of System.Web's hosting environment (Entity Framework asks it
+        /// for the site path) swaps in the web configuration system, which in the test runner's
+        /// domain no longer sees this assembly's config (mail and media folders). The swap is made
+        /// here, when the test assembly loads, and this assembly's own system put back.
+        /// </summary>
+        [ModuleInitializer]
+        internal static void KeepTheTestConfiguration()
+        {
+            FieldInfo _Field = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.Static | BindingFlags.NonPublic);
+            if (_Field != null && ConfigurationManager.AppSettings != null)
+            {
+                object _Own = _Field.GetValue(null);
+                System.Web.Hosting.HostingEnvironment.MapPath("~");
+                _Field.SetValue(null, _Own);
+            }
+        }
+
         public static string NewUserName()
         {
             return "u" + Guid.NewGuid().ToString("N").Substring(0, 12) + "@example.com";
@@ -52,5 +73,16 @@ namespace PrivoRo.Tests
             Assert.Equal(1, Service.SignupVerification(new VerificationViewModel { UserId = _User.UserID, VerificationToken = LastCodeMailedTo(_UserName) }).Result);
             return (_User.UserID, _UserName, SignIn(Service, _UserName, "secret1").Result_value.AuthenticationToken);
         }
+    }
+}
+
+namespace System.Runtime.CompilerServices
+{
+    /// <summary>
+    /// The compiler's marker for a module initializer, which net48 does not declare.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Method, Inherited = false)]
+    internal sealed class ModuleInitializerAttribute : Attribute
+    {
     }
 }

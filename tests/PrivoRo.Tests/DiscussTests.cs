@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.Configuration;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text;
 using PrivoRo.Models.Common;
 using PrivoRo.Models.Discuss;
@@ -16,24 +14,6 @@ namespace PrivoRo.Tests
     public class DiscussTests
     {
         private readonly CMService _Service = new CMService();
-
-        /// <summary>
-        /// Comments load System.Web, and from then on Entity Framework asks System.Web's hosting
-        /// environment for the site path. Under Mono that swaps in the web configuration system,
-        /// which in the test runner's AppDomain no longer sees this assembly's config (mail and media
-        /// folders), so every later sign-up in the run could not mail its code. The swap happens
-        /// once; it is made here, before any test of this class runs, and the own system put back.
-        /// </summary>
-        static DiscussTests()
-        {
-            FieldInfo _Field = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.Static | BindingFlags.NonPublic);
-            if (_Field != null && ConfigurationManager.AppSettings != null)
-            {
-                object _Own = _Field.GetValue(null);
-                System.Web.Hosting.HostingEnvironment.MapPath("~");
-                _Field.SetValue(null, _Own);
-            }
-        }
 
         /// <summary>
         /// A multipart/form-data body as a client posts it: the fields, then the file when there is one.

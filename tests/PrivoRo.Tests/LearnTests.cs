@@ -141,5 +141,384 @@ namespace PrivoRo.Tests
             Assert.Equal(IsYesNo.Yes, _Profile.IsOpenForPrivateLesson);
             Assert.Equal(new[] { "1:1", "2:0" }, _Profile.Skills.Select(s => s.CategoryId + ":" + s.SubCategoryId));
         }
+        [Fact]
+        public void TeacherProfileRulesRefuseWhatTheyCheck()
+        {
+            var _User = Accounts.SignedIn(_Service);
+            var _Other = Accounts.SignedIn(_Service);
+            long _OthersProfile = CreateTeacher(_Service, _Other.Token);
+
+            CommonServiceResponse<long> _NoName = _Service.CreateTeacherProfile(Form(false, "AuthenticationToken", _User.Token, "TeacherName", " ", "ExpertiseId", "1"));
+            CommonServiceResponse<long> _NoExpertise = _Service.CreateTeacherProfile(Form(false, "AuthenticationToken", _User.Token, "TeacherName", "Ann"));
+            CommonServiceResponse<long> _BadSkill = _Service.CreateTeacherProfile(Form(false, "AuthenticationToken", _User.Token, "TeacherName", "Ann", "ExpertiseId", "1", "Skills", "99:0", "UseProfilePic", "1"));
+            CreateTeacher(_Service, _User.Token);
+            CommonServiceResponse<long> _Second = _Service.CreateTeacherProfile(Form(false, "AuthenticationToken", _User.Token, "TeacherName", "Ann", "ExpertiseId", "1", "UseProfilePic", "1"));
+            CommonServiceResponse<bool> _NoId = _Service.UpdateTeacherProfile(Form(false, "AuthenticationToken", _User.Token, "TeacherName", "Ann", "ExpertiseId", "1"));
+            CommonServiceResponse<bool> _OthersUpdate = _Service.UpdateTeacherProfile(Form(false, "AuthenticationToken", _User.Token, "TeacherId", _OthersProfile.ToString(), "TeacherName", "Ann", "ExpertiseId", "1"));
+
+            Assert.Equal(new[] { 102, 102, 102, 106, 102, 105 }, new[] { _NoName.Error_value.ErrorCode, _NoExpertise.Error_value.ErrorCode,
+                _BadSkill.Error_value.ErrorCode, _Second.Error_value.ErrorCode, _NoId.Error_value.ErrorCode, _OthersUpdate.Error_value.ErrorCode });
+            Assert.Equal("Teacher T", _Service.GetTeacherProfileDetail(With(_Other.Token, "")).Result_value.TeacherName);
+            Assert.Equal(112, _Service.GetTeacherProfileDetail(With(Accounts.SignedIn(_Service).Token, "")).Error_value.ErrorCode);
+        }
+
+        [Fact]
+        public void UpdateTeacherProfileChangesTheStoredProfile()
+        {
+            var _User = Accounts.SignedIn(_Service);
+            long _Id = CreateTeacher(_Service, _User.Token);
+
+            CommonServiceResponse<bool> _Updated = _Service.UpdateTeacherProfile(Form(true, "AuthenticationToken", _User.Token, "TeacherId", _Id.ToString(),
+                "TeacherName", "New Name", "Description", "New brief", "ExpertiseId", "3", "IsOpenForPrivateLesson", "0", "Skills", "3:6", "IsPicChanged", "1"));
+            TeacherProfileViewModel _Profile = _Service.GetTeacherProfileDetail(With(_User.Token, "")).Result_value;
+
+            Assert.True(_Updated.Result_value);
+            Assert.Equal("New Name", _Profile.TeacherName);
+            Assert.Equal("New brief", _Profile.Brief);
+            Assert.Equal(3, _Profile.ExpertiseId);
+            Assert.Equal(IsYesNo.No, _Profile.IsOpenForPrivateLesson);
+            Assert.Equal(6, Assert.Single(_Profile.Skills).SubCategoryId);
+            Assert.EndsWith(".png", _Profile.ProfilePicURL);
+        }
+
+        [Fact]
+        public void AddLessonStoresADraftLessonWithItsSeries()
+        {
+            var _User = Accounts.SignedIn(_Service);
+            CreateTeacher(_Service, _User.Token);
+            long _Id = AddLesson(_Service, _User.Token, "Blues & <Rock>");
+
+            AdvancedLessonViewModel _Lesson = Manage(_Service, _User.Token, _Id);
+            AdvancedSeriesViewModel _Series = Assert.Single(_Lesson.SeriesList);
+            CommonPagingResultContainer<List<AdvancedLessonViewModel>> _Mine = _Service.GetUserLessonList(Page(_User.Token, 1, "")).Result_value;
+
+            Assert.Equal("Blues & <Rock>", _Lesson.LessonName);
+            Assert.Equal(2, _Lesson.SubCategoryId);
+            Assert.False(_Lesson.Published);
+            Assert.EndsWith(".png", _Lesson.LessonPicURL);
+            Assert.Equal("Spring", _Series.SeriesName);
+            Assert.Equal(Today - 86400, _Series.StartDate);
+            Assert.Equal(IsYesNo.Yes, _Series.SatClass);
+            Assert.Equal(12.5f, _Series.CostPerClass);
+            Assert.Equal(IsYesNo.Yes, _Series.BeatsAccepted);
+            Assert.True(_Series.Published);
+            Assert.Equal(_Id, Assert.Single(_Mine.SearchResult).LessonId);
+            Assert.Equal(1, _Mine.TotalRecords);
+        }
+
+        [Fact]
+        public void LessonRulesRefuseWhatTheyCheck()
+        {
+            var _User = Accounts.SignedIn(_Service);
+            CommonServiceResponse<long> _NoProfile = _Service.AddLesson(Form(false, LessonFields(_User.Token, "Piano")));
+            CreateTeacher(_Service, _User.Token);
+            long _Id = AddLesson(_Service, _User.Token, "Piano");
+            var _Other = TeacherWithLesson(_Service);
+
+            int[] _Codes = new[]
+            {
+                _NoProfile.Error_value.ErrorCode,
+                _Service.AddLesson(Form(false, LessonFields(_User.Token, ""))).Error_value.ErrorCode,
+                _Service.AddLesson(Form(false, LessonFields(_User.Token, "Piano", "LevelId", "0"))).Error_value.ErrorCode,
+                _Service.AddLesson(Form(false, LessonFields(_User.Token, "Piano", "EndDate", (Today - 5 * 86400).ToString()))).Error_value.ErrorCode,
+                _Service.AddLesson(Form(false, LessonFields(_User.Token, "Piano", "SubCategoryId", "9"))).Error_value.ErrorCode,
+                _Service.UpdateLesson(Form(false, LessonFields(_User.Token, "Piano", "LessonId", "0"))).Error_value.ErrorCode,
+                _Service.UpdateLesson(Form(false, LessonFields(_User.Token, "Piano", "LessonId", _Other.LessonId.ToString()))).Error_value.ErrorCode,
+                _Service.DeleteLesson(With(_User.Token, new ModuleIdRequestModel { ModuleId = _Other.LessonId })).Error_value.ErrorCode
+            };
+
+            Assert.Equal(new[] { 112, 102, 102, 102, 102, 102, 105, 101 }, _Codes);
+            Assert.False(Publish(_Service, _User.Token, _Other.LessonId));
+            Assert.Equal(0, Manage(_Service, _User.Token, _Other.LessonId).LessonId);
+            Assert.Equal("Piano", Manage(_Service, _User.Token, _Id).LessonName);
+        }
+
+        [Fact]
+        public void UpdateLessonChangesTheStoredLesson()
+        {
+            var _User = Accounts.SignedIn(_Service);
+            CreateTeacher(_Service, _User.Token);
+            long _Id = AddLesson(_Service, _User.Token, "Old name");
+
+            CommonServiceResponse<bool> _Updated = _Service.UpdateLesson(Form(true, "AuthenticationToken", _User.Token, "LessonId", _Id.ToString(),
+                "LessonName", "New name", "Description", "New text", "CategoryId", "2", "SubCategoryId", "5", "LevelId", "3", "GroupId", "1", "IsLessonPicChanged", "0"));
+            AdvancedLessonViewModel _Lesson = Manage(_Service, _User.Token, _Id);
+
+            Assert.True(_Updated.Result_value);
+            Assert.Equal("New name", _Lesson.LessonName);
+            Assert.Equal("New text", _Lesson.Description);
+            Assert.Equal(new[] { 2, 5, 3, 1 }, new[] { _Lesson.CategoryId, _Lesson.SubCategoryId, _Lesson.LevelId, _Lesson.GroupId });
+            Assert.NotNull(_Lesson.LessonPicURL);
+        }
+
+        [Fact]
+        public void MakeLessonPublishUnPublishChangesWhatOthersSee()
+        {
+            var _Teacher = TeacherWithLesson(_Service, "Drums for all");
+            var _Viewer = Accounts.SignedIn(_Service);
+            CommonPagingFilterRequest<FindTeacherFilterViewModel> _Find = new CommonPagingFilterRequest<FindTeacherFilterViewModel>
+            {
+                PageIndex = 1, Filter = new FindTeacherFilterViewModel { CategoryId = 1, SubCategoryId = 2, Location = new TeacherLocationViewModel() }
+            };
+            Func<int> _Shown = () => _Service.GetTeacherLessonDetail(With(_Viewer.Token, _Teacher.UserId)).Result_value.GroupLessons.TotalRecords;
+            Func<FindTeacherViewModel> _Found = () => _Service.GetFindTeacherPagingList(With(_Viewer.Token, _Find)).Result_value.SearchResult
+                .SingleOrDefault(t => t.UserId == _Teacher.UserId);
+
+            int _Published = _Shown();
+            int _PublishedCount = _Found().ActiveLessonCount;
+            Assert.True(Publish(_Service, _Teacher.Token, _Teacher.LessonId, 0));
+
+            Assert.Equal(1, _Published);
+            Assert.Equal(1, _PublishedCount);
+            Assert.Equal(0, _Shown());
+            Assert.Equal(0, _Service.GetUserTeachingLessonList(Page(_Viewer.Token, 1, new UserLessonDetailViewModel { UserId = _Teacher.UserId })).Result_value.TotalRecords);
+            Assert.Null(_Found());
+            Assert.Equal(1, _Service.GetTeacherLessonDetail(With(_Teacher.Token, _Teacher.UserId)).Result_value.GroupLessons.TotalRecords);
+        }
+
+        [Fact]
+        public void GetTeacherLessonDetailListsGroupAndPrivateLessonsWithTheirSeries()
+        {
+            var _Teacher = TeacherWithLesson(_Service, "Group lesson");
+            long _Private = AddLesson(_Service, _Teacher.Token, "Private lesson", "IsLessonPrivate", "1");
+            Publish(_Service, _Teacher.Token, _Private);
+            Assert.True(_Service.AddSeries(With(_Teacher.Token, new SeriesViewModel { LessionId = _Teacher.LessonId, SeriesName = "Autumn",
+                StartDate = Today, EndDate = Today + 86400, TimingFrom = 900, TimingEnd = 960, MonClass = IsYesNo.Yes })).Result_value);
+            var _Viewer = Accounts.SignedIn(_Service);
+
+            TeacherLessonsResponseViewModel _Detail = _Service.GetTeacherLessonDetail(With(_Viewer.Token, _Teacher.UserId)).Result_value;
+            CommonPagingResultContainer<List<AdvancedLessonViewModel>> _PrivatePage = _Service.GetTeacherLessonList(Page(_Viewer.Token, 1,
+                new TeacherLessonsRequestViewModel { TeacherUserId = _Teacher.UserId, Type = 1 })).Result_value;
+
+            AdvancedLessonViewModel _Group = Assert.Single(_Detail.GroupLessons.SearchResult);
+            Assert.Equal(new[] { "Spring", "Autumn" }, _Group.SeriesList.Select(s => s.SeriesName));
+            Assert.Equal(IsYesNo.No, _Group.SeriesList[1].SunClass);
+            Assert.Equal(_Private, Assert.Single(_Detail.PrivateLessons.SearchResult).LessonId);
+            Assert.Equal(IsYesNo.Yes, _PrivatePage.SearchResult[0].IsLessonPrivate);
+            Assert.Equal(10, _PrivatePage.RecordsPerPage);
+        }
+
+        [Fact]
+        public void DeleteLessonRemovesItFromTheLists()
+        {
+            var _Teacher = TeacherWithLesson(_Service);
+            var _Viewer = Accounts.SignedIn(_Service);
+
+            CommonServiceResponse<bool> _Deleted = _Service.DeleteLesson(With(_Teacher.Token, new ModuleIdRequestModel { ModuleId = _Teacher.LessonId }));
+
+            Assert.True(_Deleted.Result_value);
+            Assert.Equal(0, _Service.GetUserLessonList(Page(_Teacher.Token, 1, "")).Result_value.TotalRecords);
+            Assert.Equal(0, _Service.GetTeacherLessonDetail(With(_Viewer.Token, _Teacher.UserId)).Result_value.GroupLessons.TotalRecords);
+            Assert.Equal(0, Manage(_Service, _Teacher.Token, _Teacher.LessonId).LessonId);
+            Assert.Equal(101, _Service.DeleteLesson(With(_Teacher.Token, new ModuleIdRequestModel { ModuleId = _Teacher.LessonId })).Error_value.ErrorCode);
+        }
+
+        [Fact]
+        public void SeriesAreAddedUpdatedPublishedAndDeleted()
+        {
+            var _Teacher = TeacherWithLesson(_Service);
+            var _Viewer = Accounts.SignedIn(_Service);
+            SeriesViewModel _Series = new SeriesViewModel { LessionId = _Teacher.LessonId, SeriesName = "Evening", StartDate = Today, EndDate = Today + 86400,
+                TimingFrom = 1000, TimingEnd = 1100, TueClass = IsYesNo.Yes, CostPerClass = 3, TotalClass = 2 };
+            Assert.True(_Service.AddSeries(With(_Teacher.Token, _Series)).Result_value);
+            _Series.SeriesId = Manage(_Service, _Teacher.Token, _Teacher.LessonId).SeriesList.Single(s => s.SeriesName == "Evening").SeriesId;
+            _Series.SeriesName = "Late evening";
+            _Series.CostPerClass = 4.5f;
+            Func<IEnumerable<string>> _SeenByOthers = () => _Service.GetTeacherLessonDetail(With(_Viewer.Token, _Teacher.UserId)).Result_value
+                .GroupLessons.SearchResult.SelectMany(l => l.SeriesList).Select(s => s.SeriesName);
+
+            Assert.True(_Service.UpdateSeries(With(_Teacher.Token, _Series)).Result_value);
+            AdvancedSeriesViewModel _Stored = Manage(_Service, _Teacher.Token, _Teacher.LessonId).SeriesList.Single(s => s.SeriesId == _Series.SeriesId);
+            Assert.Equal(4.5f, _Stored.CostPerClass);
+            Assert.Equal(new[] { "Spring", "Late evening" }, _SeenByOthers());
+            Assert.True(_Service.MakeSeriesPublishUnPublish(With(_Teacher.Token, new MakePublishUnPublishRequest { ModuleId = _Series.SeriesId, Publish = 0 })).Result_value);
+            Assert.Equal(new[] { "Spring" }, _SeenByOthers());
+            Assert.True(_Service.DeleteSeries(With(_Teacher.Token, new ModuleIdRequestModel { ModuleId = _Series.SeriesId })).Result_value);
+            Assert.Single(Manage(_Service, _Teacher.Token, _Teacher.LessonId).SeriesList);
+        }
+
+        [Fact]
+        public void SeriesRulesRefuseWhatTheyCheck()
+        {
+            var _Teacher = TeacherWithLesson(_Service);
+            var _Other = Accounts.SignedIn(_Service);
+            SeriesViewModel _Good = new SeriesViewModel { LessionId = _Teacher.LessonId, StartDate = Today, EndDate = Today + 86400, TimingFrom = 1, TimingEnd = 2 };
+
+            int[] _Codes = new[]
+            {
+                _Service.AddSeries(With(_Teacher.Token, new SeriesViewModel { LessionId = _Teacher.LessonId, StartDate = Today, EndDate = Today - 86400, TimingFrom = 1, TimingEnd = 2 })).Error_value.ErrorCode,
+                _Service.AddSeries(With(_Teacher.Token, new SeriesViewModel { StartDate = Today, EndDate = Today, TimingFrom = 1, TimingEnd = 2 })).Error_value.ErrorCode,
+                _Service.AddSeries(With(_Other.Token, _Good)).Error_value.ErrorCode,
+                _Service.UpdateSeries(With(_Other.Token, new SeriesViewModel { SeriesId = _Teacher.SeriesId, StartDate = Today, EndDate = Today, TimingFrom = 1, TimingEnd = 2 })).Error_value.ErrorCode,
+                _Service.UpdateSeries(With(_Teacher.Token, new SeriesViewModel { SeriesId = _Teacher.SeriesId, StartDate = Today, EndDate = Today, TimingFrom = 5, TimingEnd = 2 })).Error_value.ErrorCode,
+                _Service.DeleteSeries(With(_Other.Token, new ModuleIdRequestModel { ModuleId = _Teacher.SeriesId })).Error_value.ErrorCode,
+                _Service.MakeSeriesPublishUnPublish(With(_Other.Token, new MakePublishUnPublishRequest { ModuleId = _Teacher.SeriesId, Publish = 0 })).Error_value.ErrorCode
+            };
+
+            Assert.Equal(new[] { 102, 102, 105, 105, 102, 101, 101 }, _Codes);
+            Assert.True(Assert.Single(Manage(_Service, _Teacher.Token, _Teacher.LessonId).SeriesList).Published);
+        }
+
+        [Fact]
+        public void GetFindTeacherListFindsTeachersByCategoryNearestFirst()
+        {
+            var _Teacher = TeacherWithLesson(_Service);
+            decimal _Latitude = -40m - new Random().Next(0, 2000) / 100m;
+            long _Place = _Service.AddUserLocation(With(_Teacher.Token, new PrivoRo.Models.User.UserLocationViewModel { CountryName = "Canada", Street = "1 Main St",
+                Latitude = _Latitude, Logitude = 120m })).Result_value;
+            var _Viewer = Accounts.SignedIn(_Service);
+            Func<int, CommonServiceRequestWithToken<CommonPagingFilterRequest<FindTeacherFilterViewModel>>> _Near = Category => Page(_Viewer.Token, 1,
+                new FindTeacherFilterViewModel { CategoryId = Category, Location = new TeacherLocationViewModel { Latitude = _Latitude + 0.01m, Longitude = 120m } });
+
+            FindTeacherBaseViewModel _Found = _Service.GetFindTeacherList(_Near(1)).Result_value;
+            CommonPagingResultContainer<List<FindTeacherViewModel>> _Drums = _Service.GetFindTeacherPagingList(_Near(4)).Result_value;
+            long _OthersPlace = _Service.AddUserLocation(With(_Viewer.Token, new PrivoRo.Models.User.UserLocationViewModel { CountryName = "Canada" })).Result_value;
+
+            Assert.NotEmpty(_Found.CategorySubCategoryList);
+            FindTeacherViewModel _Nearest = _Found.TeacherList.SearchResult[0];
+            Assert.Equal(_Teacher.UserId, _Nearest.UserId);
+            Assert.InRange(_Nearest.Distance, 0.5f, 1.5f);
+            Assert.Equal(_Place, Assert.Single(_Nearest.Locations).LocationId);
+            Assert.Equal(1, _Nearest.ActiveLessonCount);
+            Assert.Contains(_Nearest.Skills, s => s.CategoryId == 1);
+            Assert.Equal(10, _Found.TeacherList.RecordsPerPage);
+            Assert.DoesNotContain(_Drums.SearchResult, t => t.UserId == _Teacher.UserId);
+            Assert.True(_Service.AddSeries(With(_Teacher.Token, new SeriesViewModel { LessionId = _Teacher.LessonId, LocationId = _Place, StartDate = Today,
+                EndDate = Today, TimingFrom = 1, TimingEnd = 2 })).Result_value);
+            Assert.Equal(_Latitude, Manage(_Service, _Teacher.Token, _Teacher.LessonId).SeriesList[1].SeriesLocation.Latitude);
+            Assert.Equal(102, _Service.AddSeries(With(_Teacher.Token, new SeriesViewModel { LessionId = _Teacher.LessonId, LocationId = _OthersPlace, StartDate = Today,
+                EndDate = Today, TimingFrom = 1, TimingEnd = 2 })).Error_value.ErrorCode);
+        }
+
+        [Fact]
+        public void GetLastVisitTeacherDetailReturnsTheTeacherSeenLast()
+        {
+            var _Teacher = Accounts.SignedIn(_Service);
+            long _ProfileId = CreateTeacher(_Service, _Teacher.Token, "Visited Teacher");
+            var _Viewer = Accounts.SignedIn(_Service);
+
+            CommonServiceResponse<FindTeacherViewModel> _None = _Service.GetLastVisitTeacherDetail(With(_Viewer.Token, new ModuleIdRequestModel()));
+            CommonServiceResponse<FindTeacherViewModel> _Seen = _Service.GetLastVisitTeacherDetail(With(_Viewer.Token, new ModuleIdRequestModel { ModuleId = _ProfileId }));
+            CommonServiceResponse<FindTeacherViewModel> _Last = _Service.GetLastVisitTeacherDetail(With(_Viewer.Token, new ModuleIdRequestModel()));
+
+            Assert.Equal(112, _None.Error_value.ErrorCode);
+            Assert.Equal("Visited Teacher", _Seen.Result_value.TeacherName);
+            Assert.Equal(_ProfileId, _Last.Result_value.TeacherProfileId);
+            Assert.Equal(_Teacher.UserId, _Last.Result_value.UserId);
+            Assert.Equal(112, _Service.GetLastVisitTeacherDetail(With(_Viewer.Token, new ModuleIdRequestModel { ModuleId = 999999999 })).Error_value.ErrorCode);
+        }
+
+        [Fact]
+        public void GetPromoteLessonDetailShowsAPublishedLessonWithItsTeacher()
+        {
+            var _Teacher = TeacherWithLesson(_Service, "Promoted lesson");
+            long _Draft = AddLesson(_Service, _Teacher.Token, "Draft");
+            var _Viewer = Accounts.SignedIn(_Service);
+
+            PromoteLessonResponseViewModel _Detail = _Service.GetPromoteLessonDetail(With(_Viewer.Token, new PromoteLessonNotificationViewModel { LessonId = _Teacher.LessonId })).Result_value;
+            CommonServiceResponse<PromoteLessonResponseViewModel> _OfDraft = _Service.GetPromoteLessonDetail(With(_Viewer.Token, new PromoteLessonNotificationViewModel { LessonId = _Draft }));
+
+            Assert.Equal("Promoted lesson", _Detail.LessonDetail.LessonName);
+            Assert.Equal(_Teacher.UserId, _Detail.LessonDetail.TeacherUserId);
+            Assert.Equal(_Teacher.SeriesId, Assert.Single(_Detail.LessonDetail.SeriesList).SeriesId);
+            Assert.Equal("Teacher T", _Detail.TeacherDetail.TeacherName);
+            Assert.Equal(112, _OfDraft.Error_value.ErrorCode);
+        }
+
+        [Fact]
+        public void GetUserLessonListRedeemBeatListsTheTeachersPublishedLessons()
+        {
+            var _Teacher = TeacherWithLesson(_Service, "Published one");
+            AddLesson(_Service, _Teacher.Token, "Draft one");
+
+            CommonPagingResultContainer<List<AdvancedLessonViewModel>> _List = _Service.GetUserLessonList_RedeemBeat(Page(_Teacher.Token, 1, 0)).Result_value;
+
+            Assert.Equal("Published one", Assert.Single(_List.SearchResult).LessonName);
+            Assert.Equal("Teacher T", _List.SearchResult[0].TeacherName);
+            Assert.Equal(1, _List.TotalRecords);
+        }
+
+        [Fact]
+        public void GetUserLessonListPagesTheTeachersLessons()
+        {
+            var _User = Accounts.SignedIn(_Service);
+            CreateTeacher(_Service, _User.Token);
+            for (int i = 1; i <= 11; i++)
+            {
+                AddLesson(_Service, _User.Token, "Lesson " + i);
+            }
+
+            CommonPagingResultContainer<List<AdvancedLessonViewModel>> _First = _Service.GetUserLessonList(Page(_User.Token, 1, "")).Result_value;
+            CommonPagingResultContainer<List<AdvancedLessonViewModel>> _Second = _Service.GetUserLessonList(Page(_User.Token, 2, "")).Result_value;
+
+            Assert.Equal(10, _First.SearchResult.Count);
+            Assert.Equal("Lesson 1", Assert.Single(_Second.SearchResult).LessonName);
+            Assert.Equal(new[] { 11, 11, 10, 2 }, new[] { _First.TotalRecords, _Second.TotalRecords, _Second.RecordsPerPage, _Second.PageIndex });
+        }
+
+        [Fact]
+        public void GetListLessonDetailGathersTheTeachersScreen()
+        {
+            var _Teacher = TeacherWithLesson(_Service, "Listed lesson");
+
+            ListLessonViewModel _Screen = _Service.GetListLessonDetail(With(_Teacher.Token, "")).Result_value;
+
+            Assert.NotEmpty(_Screen.CategorySubCategoryList);
+            Assert.Equal("Teacher T", _Screen.TeacherProfileDetail.TeacherName);
+            Assert.Equal("Listed lesson", Assert.Single(_Screen.LessonList.SearchResult).LessonName);
+            Assert.Empty(_Screen.TaskList.SearchResult);
+        }
+
+        [Fact]
+        public void AskForPrivateLessonSendsTheTeacherARequest()
+        {
+            var _Teacher = Accounts.SignedIn(_Service);
+            CreateTeacher(_Service, _Teacher.Token);
+            var _Student = Accounts.SignedIn(_Service);
+            AskPrivateLessonViewModel _Ask = new AskPrivateLessonViewModel { TeacherUserId = _Teacher.UserId, CategoryIds = "1,3", ExpertiseId = 1,
+                DayPreference = "2,4", TimeStart = "900", TimeEnd = "1000", Message = "Can you teach me?" };
+
+            CommonServiceResponse<bool> _Asked = _Service.AskForPrivateLesson(With(_Student.Token, _Ask));
+            NotificationViewModel _Notice = _Service.GetNotificationList(Page(_Teacher.Token, 1, new NotificationRequestViewModel { NotificationTypeId = 76 })).Result_value.SearchResult.Single();
+            AskPrivateLessonViewModel _SeenByTeacher = _Service.GetPrivateLessonRequestDetail(With(_Teacher.Token, _Notice.ModuleId)).Result_value;
+            AskPrivateLessonViewModel _SeenByOther = _Service.GetPrivateLessonRequestDetail(With(Accounts.SignedIn(_Service).Token, _Notice.ModuleId)).Result_value;
+
+            Assert.True(_Asked.Result_value);
+            Assert.Equal(_Student.UserId, _Notice.FromUserId);
+            Assert.Equal("Can you teach me?", _SeenByTeacher.Message);
+            Assert.Equal("1,3", _SeenByTeacher.CategoryIds);
+            Assert.Equal(new[] { "2,4", "900", "1000" }, new[] { _SeenByTeacher.DayPreference, _SeenByTeacher.TimeStart, _SeenByTeacher.TimeEnd });
+            Assert.Null(_SeenByOther.Message);
+        }
+
+        [Fact]
+        public void AskForPrivateLessonNeedsATeacherOpenForThem()
+        {
+            var _Closed = Accounts.SignedIn(_Service);
+            CreateTeacher(_Service, _Closed.Token, "Closed", 0);
+            var _Open = Accounts.SignedIn(_Service);
+            CreateTeacher(_Service, _Open.Token);
+
+            int[] _Codes = new[] { _Closed.UserId, _Open.UserId, Accounts.SignedIn(_Service).UserId }.Select(t =>
+                _Service.AskForPrivateLesson(With(_Open.Token, new AskPrivateLessonViewModel { TeacherUserId = t, Message = "Hi" })).Error_value.ErrorCode).ToArray();
+
+            Assert.Equal(new[] { 106, 102, 103 }, _Codes);
+        }
+
+        [Fact]
+        public void GetUserProfileLessonListShowsWhatTheUserTeaches()
+        {
+            var _Teacher = TeacherWithLesson(_Service, "Taught lesson");
+            AddLesson(_Service, _Teacher.Token, "Unpublished");
+            var _Viewer = Accounts.SignedIn(_Service);
+
+            UserProfileLessonViewModel _Profile = _Service.GetUserProfileLessonList(With(_Viewer.Token, new UserLessonDetailViewModel { UserId = _Teacher.UserId })).Result_value;
+
+            AdvancedLessonViewModel _Taught = Assert.Single(_Profile.TeachingLessons.SearchResult);
+            Assert.Equal("Taught lesson", _Taught.LessonName);
+            Assert.Equal("Teacher T", _Taught.TeacherName);
+            Assert.Single(_Taught.SeriesList);
+            Assert.Empty(_Profile.LearingLessons.SearchResult);
+        }
     }
 }
