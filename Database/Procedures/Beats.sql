@@ -140,6 +140,9 @@ BEGIN
         WHEN 'Band' THEN SELECT b.UserId INTO OwnerId FROM Bands b WHERE b.BandId = ItemId AND b.IsPublished = 1;
         WHEN 'Space' THEN SELECT s.UserId INTO OwnerId FROM Spaces s WHERE s.SpaceId = ItemId AND s.IsDeleted = 0;
         WHEN 'Topic' THEN SELECT t.UserId INTO OwnerId FROM Topics t WHERE t.TopicId = ItemId AND t.IsDeleted = 0;
+        WHEN 'Lesson' THEN SELECT l.UserId INTO OwnerId FROM Lessons l WHERE l.LessonId = ItemId AND l.IsDeleted = 0;
+        WHEN 'Song' THEN SELECT m.UserId INTO OwnerId FROM ModuleSoundCloudTracks m WHERE m.ModuleSoundCloudTrackId = ItemId;
+        WHEN 'Video' THEN SELECT m.UserId INTO OwnerId FROM ModuleYouTubeVideos m WHERE m.ModuleYouTubeVideoId = ItemId;
         ELSE SET OwnerId = NULL;
     END CASE;
 END //

@@ -28,11 +28,13 @@ BEGIN
     DECLARE TimeFrom INT;
     DECLARE TimeTo INT;
     DECLARE Made INT DEFAULT 0;
+    DECLARE Existing BIGINT;
+    SET Existing = (SELECT MIN(e.EventId) FROM Events e WHERE e.ModuleType = 7 AND e.ModuleId = SeriesId);
     SELECT s.UserId, CONCAT_WS(' - ', l.LessonName, NULLIF(s.SeriesName, '')), DATE(FROM_UNIXTIME(s.StartDate)), DATE(FROM_UNIXTIME(s.EndDate)),
         CONCAT(s.Sun_Class, s.Mon_Class, s.Tue_Class, s.Wed_Class, s.Thu_Class, s.Fri_Class, s.Sat_Class), s.TotalClasses, s.TimingFrom, s.TimingEnd
         INTO EventOwner, Title, FirstDay, LastDay, Days, Total, TimeFrom, TimeTo
     FROM LessonSeries s JOIN Lessons l ON l.LessonId = s.LessonId WHERE s.SeriesId = SeriesId AND s.IsDeleted = 0;
-    IF EventOwner IS NOT NULL AND NOT EXISTS (SELECT 1 FROM Events e WHERE e.ModuleType = 7 AND e.ModuleId = SeriesId) THEN
+    IF EventOwner IS NOT NULL AND Existing IS NULL THEN
         SET D = FirstDay, LastDay = LEAST(LastDay, FirstDay + INTERVAL 731 DAY);
         WHILE D <= LastDay AND (COALESCE(Total, 0) <= 0 OR Made < Total) DO
             IF IF(Days = '0000000', D = FirstDay, SUBSTRING(Days, DAYOFWEEK(D), 1) = '1') THEN
@@ -49,33 +51,72 @@ END //
 -- The approved student joins every class of the series.
 CREATE PROCEDURE Learn_AddSeriesEventUser(IN SeriesId BIGINT, IN StudentId BIGINT)
 BEGIN
+    DECLARE Done BOOLEAN DEFAULT 0;
+    DECLARE Id BIGINT;
+    DECLARE Cur CURSOR FOR SELECT e.EventId FROM Events e WHERE e.ModuleType = 7 AND e.ModuleId = SeriesId;
+    DECLARE CONTINUE HANDLER FOR NOT FOUND SET Done = 1;
     CALL Learn_EnsureSeriesEvents(SeriesId);
-    INSERT IGNORE INTO EventUsers (EventId, UserId)
-    SELECT e.EventId, StudentId FROM Events e WHERE e.ModuleType = 7 AND e.ModuleId = SeriesId;
+    SET Done = 0;
+    OPEN Cur;
+    Classes: LOOP
+        FETCH Cur INTO Id;
+        IF Done THEN LEAVE Classes; END IF;
+        INSERT IGNORE INTO EventUsers (EventId, UserId) VALUES (Id, StudentId);
+    END LOOP;
+    CLOSE Cur;
 END //
 
+-- The student (or, for StudentId NULL, everyone) leaves every class of the series.
 CREATE PROCEDURE Learn_RemoveSeriesEventUser(IN SeriesId BIGINT, IN StudentId BIGINT)
 BEGIN
-    DELETE eu FROM EventUsers eu JOIN Events e ON e.EventId = eu.EventId
-    WHERE e.ModuleType = 7 AND e.ModuleId = SeriesId AND eu.UserId = StudentId;
+    DECLARE Done BOOLEAN DEFAULT 0;
+    DECLARE Id BIGINT;
+    DECLARE Cur CURSOR FOR SELECT eu.EventUserId FROM EventUsers eu JOIN Events e ON e.EventId = eu.EventId
+        WHERE e.ModuleType = 7 AND e.ModuleId = SeriesId AND (StudentId IS NULL OR eu.UserId = StudentId);
+    DECLARE CONTINUE HANDLER FOR NOT FOUND SET Done = 1;
+    OPEN Cur;
+    Places: LOOP
+        FETCH Cur INTO Id;
+        IF Done THEN LEAVE Places; END IF;
+        DELETE FROM EventUsers WHERE EventUsers.EventUserId = Id;
+    END LOOP;
+    CLOSE Cur;
 END //
 
 CREATE PROCEDURE Learn_RemoveSeriesEvents(IN SeriesId BIGINT)
 BEGIN
-    DELETE eu FROM EventUsers eu JOIN Events e ON e.EventId = eu.EventId WHERE e.ModuleType = 7 AND e.ModuleId = SeriesId;
-    DELETE FROM Events WHERE Events.ModuleType = 7 AND Events.ModuleId = SeriesId;
+    DECLARE Done BOOLEAN DEFAULT 0;
+    DECLARE Id BIGINT;
+    DECLARE Cur CURSOR FOR SELECT e.EventId FROM Events e WHERE e.ModuleType = 7 AND e.ModuleId = SeriesId;
+    DECLARE CONTINUE HANDLER FOR NOT FOUND SET Done = 1;
+    CALL Learn_RemoveSeriesEventUser(SeriesId, NULL);
+    SET Done = 0;
+    OPEN Cur;
+    Classes: LOOP
+        FETCH Cur INTO Id;
+        IF Done THEN LEAVE Classes; END IF;
+        DELETE FROM Events WHERE Events.EventId = Id;
+    END LOOP;
+    CLOSE Cur;
 END //
 
 -- After the series' schedule changed: its classes made anew for the teacher and approved students.
 CREATE PROCEDURE Learn_RebuildSeriesEvents(IN SeriesId BIGINT)
 BEGIN
+    DECLARE Done BOOLEAN DEFAULT 0;
+    DECLARE Student BIGINT;
+    DECLARE Cur CURSOR FOR SELECT j.UserId FROM UserJoinedSeries j WHERE j.SeriesId = SeriesId AND j.Status = 2;
+    DECLARE CONTINUE HANDLER FOR NOT FOUND SET Done = 1;
     CALL Learn_RemoveSeriesEvents(SeriesId);
-    IF EXISTS (SELECT 1 FROM UserJoinedSeries j WHERE j.SeriesId = SeriesId AND j.Status = 2) THEN
-        CALL Learn_EnsureSeriesEvents(SeriesId);
-        INSERT IGNORE INTO EventUsers (EventId, UserId)
-        SELECT e.EventId, j.UserId FROM Events e JOIN UserJoinedSeries j ON j.SeriesId = e.ModuleId AND j.Status = 2
-        WHERE e.ModuleType = 7 AND e.ModuleId = SeriesId;
-    END IF;
+    SET Done = 0;
+    OPEN Cur;
+    Students: LOOP
+        FETCH Cur INTO Student;
+        IF Done THEN LEAVE Students; END IF;
+        CALL Learn_AddSeriesEventUser(SeriesId, Student);
+        SET Done = 0;
+    END LOOP;
+    CLOSE Cur;
 END //
 
 -- The user's events relative to the day of TodayDate (now for 0): Type 1 that day's, 2 the
@@ -129,7 +170,7 @@ BEGIN
             INSERT INTO Notifications (UserId, FromUserId, ModuleType, ModuleId, NotificationType, Message)
             SELECT eu.UserId, UserId, 7, FoundEvent, 81, LEFT(CONCAT(FN_LearnUserName(UserId), ' cancelled ', Title, '.'), 2000)
             FROM EventUsers eu WHERE eu.EventId = FoundEvent AND eu.UserId <> UserId AND eu.Declined = 0;
-            SET NotificationId = (SELECT MAX(n.NotificationId) FROM Notifications n WHERE n.ModuleType = 7 AND n.ModuleId = FoundEvent AND n.NotificationType = 81);
+            SET NotificationId = COALESCE((SELECT MAX(n.NotificationId) FROM Notifications n WHERE n.ModuleType = 7 AND n.ModuleId = FoundEvent AND n.NotificationType = 81), 0);
             SET Result = 1;
         END IF;
     END IF;

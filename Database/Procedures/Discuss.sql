@@ -1,6 +1,7 @@
 -- Discussion procedures: topics and artist/band feeds (one Topics table, told apart by Type), their
 -- comments and likes, the lists that show them and the member's last visited topic.
--- A topic is seen by everyone while published and always by its owner; a deleted one by no one.
+-- A topic is seen by everyone while published and always by its owner and the member it is addressed
+-- to (ToUserId: the artist of a patronage message window); a deleted one by no one.
 -- Lists give pages of 10, PageIndex from 1, newest first. Dates go out as seconds since 1970.
 -- Errors: 102 invalid input, 103 no such topic or comment, 105 someone else's topic or comment.
 -- Notification type made here: 80 a comment on the member's topic (ModuleType 8, ModuleId the topic).
@@ -23,7 +24,7 @@ END //
 -- Whether member ForUserId may see topic ForTopicId.
 CREATE FUNCTION FN_DiscussCanSee(ForUserId BIGINT, ForTopicId BIGINT) RETURNS BOOLEAN READS SQL DATA
 BEGIN
-    RETURN EXISTS (SELECT 1 FROM Topics t WHERE t.TopicId = ForTopicId AND t.IsDeleted = 0 AND (t.IsPublished = 1 OR t.UserId = ForUserId));
+    RETURN EXISTS (SELECT 1 FROM Topics t WHERE t.TopicId = ForTopicId AND t.IsDeleted = 0 AND (t.IsPublished = 1 OR t.UserId = ForUserId OR t.ToUserId = ForUserId));
 END //
 
 -- The topic type a list's MediaType text selects: '5' artist feeds, '6' band feeds, anything else
@@ -154,7 +155,7 @@ BEGIN
     DECLARE Kind INT;
     IF COALESCE(TopicId, 0) > 0 THEN
         SELECT t.TopicId, t.UserId, t.Type INTO FoundId, OwnerId, Kind FROM Topics t
-        WHERE t.TopicId = TopicId AND t.IsDeleted = 0 AND (t.IsPublished = 1 OR t.UserId = UserId);
+        WHERE t.TopicId = TopicId AND t.IsDeleted = 0 AND (t.IsPublished = 1 OR t.UserId = UserId OR t.ToUserId = UserId);
     ELSE
         SELECT t.TopicId, t.UserId, t.Type INTO FoundId, OwnerId, Kind FROM UserLastVisits l JOIN Topics t ON t.TopicId = l.ModuleId
         WHERE l.UserId = UserId AND l.ModuleType = 8 AND t.IsDeleted = 0 AND (t.IsPublished = 1 OR t.UserId = UserId);
@@ -297,7 +298,7 @@ BEGIN
     DECLARE TopicTitle LONGTEXT;
     SET CommentId = 0, NotificationId = 0, ErrorCode = 0, ErrorText = NULL;
     SELECT t.UserId, t.Title INTO OwnerId, TopicTitle FROM Topics t
-    WHERE t.TopicId = TopicId AND t.IsDeleted = 0 AND (t.IsPublished = 1 OR t.UserId = UserId);
+    WHERE t.TopicId = TopicId AND t.IsDeleted = 0 AND (t.IsPublished = 1 OR t.UserId = UserId OR t.ToUserId = UserId);
     IF OwnerId IS NULL THEN
         SET ErrorCode = 103, ErrorText = 'Topic does not exist.';
     ELSEIF COALESCE(CommentType, 0) NOT BETWEEN 1 AND 5 THEN

@@ -4,6 +4,9 @@
 -- published too; a teacher sees all of his own.
 -- Errors: 102 invalid input, 103 no such item, 105 another user's item, 106 not possible in the
 -- item's present state, 112 no teacher profile.
+-- EF runs each call in a transaction; conditions are read into variables or through cursors
+-- (plain reads) rather than IF EXISTS or INSERT ... SELECT, which lock index gaps in InnoDB and
+-- let two concurrent calls deadlock.
 -- Notices (Notifications.NotificationType): 71 join request, 72 approved, 73 rejected, 74 dropped,
 -- 75 removed, 76 private lesson request, 77 task listed, 78 task submitted, 79 task closed.
 
@@ -256,7 +259,18 @@ CREATE PROCEDURE Learn_StoreSkills(IN TeacherProfileId BIGINT, IN SkillsXML LONG
 BEGIN
     DECLARE N INT DEFAULT ExtractValue(COALESCE(SkillsXML, ''), 'count(/ArrayOfTeacherSkillViewModel/TeacherSkillViewModel)');
     DECLARE I INT DEFAULT 1;
-    DELETE FROM TeacherSkills WHERE TeacherSkills.TeacherProfileId = TeacherProfileId;
+    DECLARE Done BOOLEAN DEFAULT 0;
+    DECLARE Cat INT;
+    DECLARE Sub INT;
+    DECLARE Cur CURSOR FOR SELECT k.CategoryId, k.SubCategoryId FROM TeacherSkills k WHERE k.TeacherProfileId = TeacherProfileId;
+    DECLARE CONTINUE HANDLER FOR NOT FOUND SET Done = 1;
+    OPEN Cur;
+    Skills: LOOP
+        FETCH Cur INTO Cat, Sub;
+        IF Done THEN LEAVE Skills; END IF;
+        DELETE FROM TeacherSkills WHERE TeacherSkills.TeacherProfileId = TeacherProfileId AND TeacherSkills.CategoryId = Cat AND TeacherSkills.SubCategoryId = Sub;
+    END LOOP;
+    CLOSE Cur;
     WHILE I <= N DO
         INSERT IGNORE INTO TeacherSkills (TeacherProfileId, CategoryId, SubCategoryId)
         VALUES (TeacherProfileId, FN_LearnXmlValue(SkillsXML, CONCAT('/ArrayOfTeacherSkillViewModel/TeacherSkillViewModel[', I, ']/CategoryId')),
@@ -293,8 +307,10 @@ CREATE PROCEDURE USP_CreateUserTeacherProfile(IN UserId BIGINT, IN TeacherName L
     INOUT TeacherProfileId BIGINT, INOUT ErrorCode INT, INOUT ErrorText LONGTEXT)
 BEGIN
     DECLARE Problem VARCHAR(200) DEFAULT FN_LearnProfileError(UserId, TeacherName, SkillsXML, EmailId, PhoneNumberId);
+    DECLARE Existing BIGINT;
+    SELECT t.TeacherProfileId INTO Existing FROM TeacherProfiles t WHERE t.UserId = UserId;
     SET TeacherProfileId = 0, ErrorCode = 0, ErrorText = NULL;
-    IF EXISTS (SELECT 1 FROM TeacherProfiles t WHERE t.UserId = UserId) THEN
+    IF Existing IS NOT NULL THEN
         SET ErrorCode = 106, ErrorText = 'You already have a teacher profile.';
     ELSEIF Problem IS NOT NULL THEN
         SET ErrorCode = 102, ErrorText = Problem;
@@ -338,6 +354,16 @@ BEGIN
     END IF;
 END //
 
+-- Whether the teacher has a skill or a published lesson in the category (and sub-category; 0 for any).
+CREATE FUNCTION FN_LearnTeacherMatches(TeacherProfileId BIGINT, TeacherUserId BIGINT, CategoryId INT, SubCategoryId INT) RETURNS BOOLEAN READS SQL DATA
+BEGIN
+    RETURN COALESCE(CategoryId, 0) = 0
+       OR EXISTS (SELECT 1 FROM TeacherSkills k WHERE k.TeacherProfileId = TeacherProfileId AND k.CategoryId = CategoryId
+            AND (COALESCE(SubCategoryId, 0) = 0 OR k.SubCategoryId = SubCategoryId))
+       OR EXISTS (SELECT 1 FROM Lessons l WHERE l.UserId = TeacherUserId AND l.IsPublished = 1 AND l.IsDeleted = 0 AND l.CategoryId = CategoryId
+            AND (COALESCE(SubCategoryId, 0) = 0 OR l.SubCategoryId = SubCategoryId));
+END //
+
 -- Teachers with a skill or a published lesson in the category (and sub-category; 0 for any),
 -- nearest first when the caller gives his place, those without a known place last.
 CREATE PROCEDURE USP_GetFindTeacherList(IN UserId BIGINT, IN CategoryId INT, IN SubCategoryId INT, IN Latitude DECIMAL(18,2),
@@ -345,27 +371,21 @@ CREATE PROCEDURE USP_GetFindTeacherList(IN UserId BIGINT, IN CategoryId INT, IN 
 BEGIN
     DECLARE Skip INT;
     SET PageSize = 10, Skip = (GREATEST(COALESCE(PageIndex, 1), 1) - 1) * 10;
-    CREATE OR REPLACE TEMPORARY TABLE LearnFoundTeachers AS
-    SELECT t.TeacherProfileId, FN_LearnTeacherDistance(t.UserId, Latitude, Longitude) AS Distance
-    FROM TeacherProfiles t JOIN Users u ON u.UserId = t.UserId AND u.IsDeleted = 0
-    WHERE COALESCE(CategoryId, 0) = 0
-       OR EXISTS (SELECT 1 FROM TeacherSkills k WHERE k.TeacherProfileId = t.TeacherProfileId AND k.CategoryId = CategoryId
-            AND (COALESCE(SubCategoryId, 0) = 0 OR k.SubCategoryId = SubCategoryId))
-       OR EXISTS (SELECT 1 FROM Lessons l WHERE l.UserId = t.UserId AND l.IsPublished = 1 AND l.IsDeleted = 0 AND l.CategoryId = CategoryId
-            AND (COALESCE(SubCategoryId, 0) = 0 OR l.SubCategoryId = SubCategoryId));
-    SELECT COUNT(*) INTO TotalRecords FROM LearnFoundTeachers;
+    SELECT COUNT(*) INTO TotalRecords FROM TeacherProfiles t JOIN Users u ON u.UserId = t.UserId AND u.IsDeleted = 0
+    WHERE FN_LearnTeacherMatches(t.TeacherProfileId, t.UserId, CategoryId, SubCategoryId);
     SELECT t.TeacherProfileId, t.UserId, t.TeacherName, t.Description, t.TeachingSince, t.ExpertiseTypeId, t.ProfilePicURL,
-        t.OpenForPrivateLesson,
-        FN_LearnActiveLessons(t.UserId) AS ActiveLessonCount,
-        CAST(COALESCE(f.Distance, 0) AS DOUBLE) AS Distance, FN_LearnSkillsXml(t.TeacherProfileId) AS Skills,
-        FN_LearnTeacherLocationsXml(t.UserId) AS Locations, t.ContactEmailId, e.ContactDetail AS EmailAddress, t.ContactPhoneId,
-        p.ContactDetail AS PhoneNo, FN_LearnTeacherRating(t.UserId) AS AvgRating, t.ProfilePicURL_T AS ProfileImageURL_T
-    FROM LearnFoundTeachers f JOIN TeacherProfiles t ON t.TeacherProfileId = f.TeacherProfileId
+        t.OpenForPrivateLesson, FN_LearnActiveLessons(t.UserId) AS ActiveLessonCount, CAST(COALESCE(f.Distance, 0) AS DOUBLE) AS Distance,
+        FN_LearnSkillsXml(t.TeacherProfileId) AS Skills, FN_LearnTeacherLocationsXml(t.UserId) AS Locations, t.ContactEmailId,
+        e.ContactDetail AS EmailAddress, t.ContactPhoneId, p.ContactDetail AS PhoneNo, FN_LearnTeacherRating(t.UserId) AS AvgRating,
+        t.ProfilePicURL_T AS ProfileImageURL_T
+    FROM (SELECT t0.TeacherProfileId, FN_LearnTeacherDistance(t0.UserId, Latitude, Longitude) AS Distance
+          FROM TeacherProfiles t0 JOIN Users u ON u.UserId = t0.UserId AND u.IsDeleted = 0
+          WHERE FN_LearnTeacherMatches(t0.TeacherProfileId, t0.UserId, CategoryId, SubCategoryId)) f
+    JOIN TeacherProfiles t ON t.TeacherProfileId = f.TeacherProfileId
     LEFT JOIN UserContacts e ON e.ContactId = t.ContactEmailId
     LEFT JOIN UserContacts p ON p.ContactId = t.ContactPhoneId
     ORDER BY f.Distance IS NULL, f.Distance, t.TeacherProfileId DESC
     LIMIT 10 OFFSET Skip;
-    DROP TEMPORARY TABLE LearnFoundTeachers;
 END //
 
 -- The teacher profile TeacherProfileId, which becomes the caller's last visited teacher, or for
@@ -407,11 +427,6 @@ BEGIN
     SELECT COUNT(*) INTO TotalRecords FROM Lessons l
     WHERE l.UserId = TeacherUserId AND l.IsDeleted = 0 AND (Own OR l.IsPublished = 1) AND l.IsPrivateLesson = (COALESCE(Type, 0) = 1)
       AND EXISTS (SELECT 1 FROM LessonSeries s WHERE s.LessonId = l.LessonId AND s.IsDeleted = 0 AND (Own OR s.IsPublished = 1));
-    CREATE OR REPLACE TEMPORARY TABLE LearnPageLessons AS
-    SELECT l.LessonId, l.CreatedDate FROM Lessons l
-    WHERE l.UserId = TeacherUserId AND l.IsDeleted = 0 AND (Own OR l.IsPublished = 1) AND l.IsPrivateLesson = (COALESCE(Type, 0) = 1)
-      AND EXISTS (SELECT 1 FROM LessonSeries s WHERE s.LessonId = l.LessonId AND s.IsDeleted = 0 AND (Own OR s.IsPublished = 1))
-    ORDER BY l.CreatedDate DESC, l.LessonId DESC LIMIT 10 OFFSET Skip;
     SELECT c.LessonId, c.CategoryId, c.SubCategoryId, c.LessonName, c.LessonLevelId, c.AgeGroupId, c.Description, c.LessonPicUrl,
         c.LessonPicUrl_T, c.UserId, c.IsPrivateLesson, c.LDPublish, c.LDCreatedDate, c.LDCreatedBy, c.LDModifiedDate, c.LDModifiedBy,
         c.TeacherName, s.SeriesId, s.SeriesName, s.LocationId, s.StartDate AS SeriesStartDate, s.EndDate AS SeriesEndDate, s.TimingFrom,
@@ -424,7 +439,10 @@ BEGIN
         j.DroppedBy, j.DroppedReason, FN_LearnUnix(j.CreatedDate) AS CreatedDate, FN_LearnLessonRating(c.LessonId) AS AvgRating,
         loc.CountryId, co.CountryName, loc.CityId, ci.CityName AS City, loc.StateId, st.StateName, loc.Street, loc.Zip, loc.IsPrimary,
         COALESCE(loc.Latitude, 0) AS Latitude, COALESCE(loc.Longitude, 0) AS Logitude, j.UserJoinedSeriesId
-    FROM LearnPageLessons pl
+    FROM (SELECT l.LessonId, l.CreatedDate FROM Lessons l
+        WHERE l.UserId = TeacherUserId AND l.IsDeleted = 0 AND (Own OR l.IsPublished = 1) AND l.IsPrivateLesson = (COALESCE(Type, 0) = 1)
+          AND EXISTS (SELECT 1 FROM LessonSeries s WHERE s.LessonId = l.LessonId AND s.IsDeleted = 0 AND (Own OR s.IsPublished = 1))
+        ORDER BY l.CreatedDate DESC, l.LessonId DESC LIMIT 10 OFFSET Skip) pl
     JOIN LearnLessonCards c ON c.LessonId = pl.LessonId
     JOIN LessonSeries s ON s.LessonId = c.LessonId AND s.IsDeleted = 0 AND (Own OR s.IsPublished = 1)
     LEFT JOIN UserJoinedSeries j ON j.SeriesId = s.SeriesId AND j.UserId = UserId
@@ -433,7 +451,6 @@ BEGIN
     LEFT JOIN States st ON st.StateId = loc.StateId
     LEFT JOIN Cities ci ON ci.CityId = loc.CityId
     ORDER BY pl.CreatedDate DESC, pl.LessonId DESC, s.SeriesId;
-    DROP TEMPORARY TABLE LearnPageLessons;
 END //
 
 -- ---------------------------------------------------------------------------------------------
@@ -514,6 +531,8 @@ BEGIN
     DECLARE P VARCHAR(200);
     DECLARE SeriesId BIGINT;
     DECLARE Problem VARCHAR(200) DEFAULT FN_LearnLessonError(LessonName, CategoryId, SubCategoryId, LevelId, AgeGroupId);
+    DECLARE ProfileId BIGINT;
+    SELECT t.TeacherProfileId INTO ProfileId FROM TeacherProfiles t WHERE t.UserId = UserId;
     SET LessonId = 0, ErrorCode = 0, ErrorText = NULL;
     IF Problem IS NULL AND N = 0 THEN
         SET Problem = 'Series detail is required.';
@@ -525,7 +544,7 @@ BEGIN
             FN_LearnLocationError(UserId, FN_LearnXmlValue(SeriesDetailXML, CONCAT(P, 'LocationId'))));
         SET I = I + 1;
     END WHILE;
-    IF NOT EXISTS (SELECT 1 FROM TeacherProfiles t WHERE t.UserId = UserId) THEN
+    IF ProfileId IS NULL THEN
         SET ErrorCode = 112, ErrorText = 'Create your teacher profile before listing lessons.';
     ELSEIF Problem IS NOT NULL THEN
         SET ErrorCode = 102, ErrorText = Problem;
@@ -594,10 +613,11 @@ BEGIN
         FETCH Cur INTO Id;
         IF Done THEN LEAVE Series; END IF;
         CALL Learn_RemoveSeriesEvents(Id);
+        SET Done = 0;
     END LOOP;
     CLOSE Cur;
-    UPDATE LessonSeries s JOIN Lessons l ON l.LessonId = s.LessonId SET s.IsDeleted = 1, s.ModifiedDate = NOW(), s.ModifiedBy = UserId
-    WHERE s.LessonId = LessonId AND l.UserId = UserId AND l.IsDeleted = 0;
+    UPDATE LessonSeries s SET s.IsDeleted = 1, s.ModifiedDate = NOW(), s.ModifiedBy = UserId
+    WHERE s.LessonId = LessonId AND s.UserId = UserId AND s.IsDeleted = 0;
     UPDATE Lessons l SET l.IsDeleted = 1, l.IsPublished = 0, l.ModifiedDate = NOW(), l.ModifiedBy = UserId
     WHERE l.LessonId = LessonId AND l.UserId = UserId AND l.IsDeleted = 0;
 END //
@@ -684,7 +704,9 @@ END //
 -- deleted, 0 when it is missing or another user's.
 CREATE PROCEDURE USP_DeleteSeriesDetail(IN UserId BIGINT, IN SeriesId BIGINT)
 BEGIN
-    IF EXISTS (SELECT 1 FROM LessonSeries s WHERE s.SeriesId = SeriesId AND s.UserId = UserId AND s.IsDeleted = 0) THEN
+    DECLARE Found BIGINT;
+    SELECT s.SeriesId INTO Found FROM LessonSeries s WHERE s.SeriesId = SeriesId AND s.UserId = UserId AND s.IsDeleted = 0;
+    IF Found IS NOT NULL THEN
         CALL Learn_RemoveSeriesEvents(SeriesId);
     END IF;
     UPDATE LessonSeries s SET s.IsDeleted = 1, s.IsPublished = 0, s.ModifiedDate = NOW(), s.ModifiedBy = UserId
@@ -952,6 +974,22 @@ BEGIN
     END WHILE;
 END //
 
+-- Removes the task's own links (not its replies'), one by one.
+CREATE PROCEDURE Learn_DeleteTaskLinks(IN TaskId BIGINT)
+BEGIN
+    DECLARE Done BOOLEAN DEFAULT 0;
+    DECLARE Id BIGINT;
+    DECLARE Cur CURSOR FOR SELECT k.LinkId FROM LessonTaskLinks k WHERE k.TaskId = TaskId AND k.ReplyId IS NULL;
+    DECLARE CONTINUE HANDLER FOR NOT FOUND SET Done = 1;
+    OPEN Cur;
+    Links: LOOP
+        FETCH Cur INTO Id;
+        IF Done THEN LEAVE Links; END IF;
+        DELETE FROM LessonTaskLinks WHERE LessonTaskLinks.LinkId = Id;
+    END LOOP;
+    CLOSE Cur;
+END //
+
 -- The links of a task (ReplyId NULL) or of a reply, as the inner elements of a List<string>.
 CREATE FUNCTION FN_LearnTaskLinksXml(TaskId BIGINT, ReplyId BIGINT) RETURNS LONGTEXT READS SQL DATA
 BEGIN
@@ -997,6 +1035,8 @@ BEGIN
     DECLARE TaskId BIGINT;
     DECLARE NoticeId BIGINT;
     DECLARE Problem VARCHAR(200);
+    DECLARE Approved BOOLEAN;
+    DECLARE Chosen INT DEFAULT 0;
     SELECT s.UserId, s.LessonId INTO OwnerId, OfLesson FROM LessonSeries s WHERE s.SeriesId = SeriesId AND s.IsDeleted = 0;
     SET Result = 0, NotificationIds = NULL, ErrorCode = 0, ErrorText = NULL;
     CREATE OR REPLACE TEMPORARY TABLE LearnTaskStudents (StudentId BIGINT PRIMARY KEY);
@@ -1004,10 +1044,12 @@ BEGIN
         SET Item = SUBSTRING_INDEX(Ids, ',', 1);
         SET Ids = IF(LOCATE(',', Ids) > 0, SUBSTRING(Ids, LOCATE(',', Ids) + 1), '');
         IF Item <> '' THEN
-            IF Item NOT REGEXP '^[0-9]{1,18}$' OR NOT EXISTS (SELECT 1 FROM UserJoinedSeries j WHERE j.SeriesId = SeriesId AND j.UserId = Item AND j.Status = 2) THEN
+            SET Approved = Item REGEXP '^[0-9]{1,18}$' AND EXISTS (SELECT 1 FROM UserJoinedSeries j WHERE j.SeriesId = SeriesId AND j.UserId = Item AND j.Status = 2);
+            IF NOT Approved THEN
                 SET Problem = 'A task is given only to approved students of the series.';
             ELSE
                 INSERT IGNORE INTO LearnTaskStudents VALUES (Item);
+                SET Chosen = Chosen + 1;
             END IF;
         END IF;
     END WHILE;
@@ -1023,7 +1065,7 @@ BEGIN
         SET ErrorCode = 102, ErrorText = 'The due date can not be before the start date.';
     ELSEIF Problem IS NOT NULL THEN
         SET ErrorCode = 102, ErrorText = Problem;
-    ELSEIF NOT EXISTS (SELECT 1 FROM LearnTaskStudents) THEN
+    ELSEIF Chosen = 0 THEN
         SET ErrorCode = 102, ErrorText = 'Choose the students of the task.';
     ELSE
         BEGIN
@@ -1040,7 +1082,7 @@ BEGIN
                 SET TaskId = LAST_INSERT_ID();
                 CALL Learn_StoreTaskLinks(TaskId, NULL, SampleLinks);
                 CALL Learn_Notify(Student, UserId, TaskId, 77, CONCAT(FN_LearnUserName(UserId), ' gave you a task: ', TRIM(Title), '.'), NoticeId);
-                SET NotificationIds = CONCAT_WS(',', NotificationIds, NoticeId), Result = Result + 1;
+                SET NotificationIds = CONCAT_WS(',', NotificationIds, NoticeId), Result = Result + 1, Done = 0;
             END LOOP;
             CLOSE Cur;
         END;
@@ -1059,10 +1101,12 @@ BEGIN
     DECLARE NewStudent BIGINT;
     DECLARE SeriesOwner BIGINT;
     DECLARE OfLesson BIGINT;
+    DECLARE Approved BOOLEAN;
     SELECT t.UserId, t.Status, IF(COALESCE(SeriesId, 0) > 0, SeriesId, t.SeriesId), IF(COALESCE(AssignToId, 0) > 0, AssignToId, t.AssignedToId)
         INTO OwnerId, TaskStatus, NewSeries, NewStudent
     FROM LessonTasks t WHERE t.TaskId = TaskId;
     SELECT s.UserId, s.LessonId INTO SeriesOwner, OfLesson FROM LessonSeries s WHERE s.SeriesId = NewSeries AND s.IsDeleted = 0;
+    SET Approved = EXISTS (SELECT 1 FROM UserJoinedSeries j WHERE j.SeriesId = NewSeries AND j.UserId = NewStudent AND j.Status = 2);
     SET Result = 0, ErrorCode = 0, ErrorText = NULL;
     IF OwnerId IS NULL THEN
         SET ErrorCode = 103, ErrorText = 'Task not found.';
@@ -1072,7 +1116,7 @@ BEGIN
         SET ErrorCode = 106, ErrorText = 'The task is closed.';
     ELSEIF SeriesOwner IS NULL OR SeriesOwner <> UserId OR (COALESCE(LessonId, 0) > 0 AND LessonId <> OfLesson) THEN
         SET ErrorCode = 102, ErrorText = 'The series is not one of your lesson''s.';
-    ELSEIF NOT EXISTS (SELECT 1 FROM UserJoinedSeries j WHERE j.SeriesId = NewSeries AND j.UserId = NewStudent AND j.Status = 2) THEN
+    ELSEIF NOT Approved THEN
         SET ErrorCode = 102, ErrorText = 'A task is given only to approved students of the series.';
     ELSEIF COALESCE(TRIM(Title), '') = '' THEN
         SET ErrorCode = 102, ErrorText = 'Task title is required.';
@@ -1082,7 +1126,7 @@ BEGIN
         UPDATE LessonTasks t SET t.LessonId = OfLesson, t.SeriesId = NewSeries, t.AssignedToId = NewStudent, t.Title = TRIM(Title),
             t.StartDate = StartDate, t.DueDate = DueDate, t.ModifiedDate = NOW(), t.ModifiedBy = UserId
         WHERE t.TaskId = TaskId;
-        DELETE FROM LessonTaskLinks WHERE LessonTaskLinks.TaskId = TaskId AND LessonTaskLinks.ReplyId IS NULL;
+        CALL Learn_DeleteTaskLinks(TaskId);
         CALL Learn_StoreTaskLinks(TaskId, NULL, SampleLinks);
         SET Result = 1;
     END IF;

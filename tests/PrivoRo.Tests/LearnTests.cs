@@ -5,6 +5,8 @@ using System.Linq;
 using System.Text;
 using PrivoRo.Models.Common;
 using PrivoRo.Models.Learn;
+using PrivoRo.Models.Learn.Task;
+using PrivoRo.Models.Rating;
 using PrivoRo.Models.Notification;
 using PrivoRo.Services;
 using Xunit;
@@ -111,6 +113,32 @@ namespace PrivoRo.Tests
             long _LessonId = AddLesson(Service, _Teacher.Token, Name);
             Assert.True(Publish(Service, _Teacher.Token, _LessonId));
             return (_Teacher.Token, _Teacher.UserId, _LessonId, Assert.Single(Manage(Service, _Teacher.Token, _LessonId).SeriesList).SeriesId);
+        }
+
+        internal static CommonServiceResponse<SeriesRequestStatusViewModel> Join(CMService Service, string Token, long SeriesId)
+        {
+            return Service.StudentJoiningRequest(With(Token, new SeriesRequestViewModel { SeriesId = SeriesId }));
+        }
+
+        internal static CommonServiceResponse<SeriesRequestStatusViewModel> Approve(CMService Service, string Token, long JoinedRequestId)
+        {
+            return Service.StudentApproveRequest(With(Token, new SeriesRequestViewModel { StudentSeriesId = JoinedRequestId }));
+        }
+
+        /// <summary>
+        /// A student whose request to join the teacher's series was approved.
+        /// </summary>
+        internal static (string Token, long UserId, long JoinedRequestId) ApprovedStudent(CMService Service, string TeacherToken, long SeriesId)
+        {
+            var _Student = Accounts.SignedIn(Service);
+            long _JoinId = Join(Service, _Student.Token, SeriesId).Result_value.JoinedRequestId;
+            Assert.Equal(2, Approve(Service, TeacherToken, _JoinId).Result_value.RequestStatus);
+            return (_Student.Token, _Student.UserId, _JoinId);
+        }
+
+        private SeriesStudentResponseViewModel Students(string Token, long SeriesId)
+        {
+            return _Service.GetSeriesStudentList(Page(Token, 1, new SeriesStudentsRequestViewModel { SeriesId = SeriesId })).Result_value;
         }
 
         [Fact]
@@ -519,6 +547,222 @@ namespace PrivoRo.Tests
             Assert.Equal("Teacher T", _Taught.TeacherName);
             Assert.Single(_Taught.SeriesList);
             Assert.Empty(_Profile.LearingLessons.SearchResult);
+        }
+        [Fact]
+        public void StudentJoiningRequestAsksTheTeacherToJoin()
+        {
+            var _Teacher = TeacherWithLesson(_Service);
+            var _Student = Accounts.SignedIn(_Service);
+
+            SeriesRequestStatusViewModel _Request = Join(_Service, _Student.Token, _Teacher.SeriesId).Result_value;
+            SeriesStudentViewModel _Pending = Assert.Single(Students(_Teacher.Token, _Teacher.SeriesId).SeriestPendingStudents.SearchResult);
+
+            Assert.Equal((int)SeriesRequest.join, _Request.RequestStatus);
+            Assert.InRange(_Request.RequestDate, Today - 60, Today + 60);
+            Assert.Equal(_Student.UserId, _Pending.UserId);
+            Assert.Equal(_Request.JoinedRequestId, _Pending.UserJoinedSeriesId);
+            Assert.Equal("Test", _Pending.UserName);
+            Assert.Contains(_Service.GetNotificationList(Page(_Teacher.Token, 1, new NotificationRequestViewModel { NotificationTypeId = 71 })).Result_value.SearchResult,
+                n => n.ModuleId == _Request.JoinedRequestId && n.FromUserId == _Student.UserId);
+        }
+
+        [Fact]
+        public void JoiningRulesRefuseWhatTheyCheck()
+        {
+            var _Teacher = TeacherWithLesson(_Service);
+            var _Student = Accounts.SignedIn(_Service);
+            long _JoinId = Join(_Service, _Student.Token, _Teacher.SeriesId).Result_value.JoinedRequestId;
+            long _Draft = AddLesson(_Service, _Teacher.Token, "Draft");
+
+            int[] _Codes = new[]
+            {
+                Join(_Service, _Student.Token, _Teacher.SeriesId).Error_value.ErrorCode,
+                Join(_Service, _Teacher.Token, _Teacher.SeriesId).Error_value.ErrorCode,
+                Join(_Service, _Student.Token, Manage(_Service, _Teacher.Token, _Draft).SeriesList[0].SeriesId).Error_value.ErrorCode,
+                Approve(_Service, _Student.Token, _JoinId).Error_value.ErrorCode,
+                Approve(_Service, Accounts.SignedIn(_Service).Token, _JoinId).Error_value.ErrorCode,
+                Approve(_Service, _Teacher.Token, 999999999).Error_value.ErrorCode,
+                _Service.StudentDroppedByTeacherRequest(With(_Teacher.Token, new SeriesRequestViewModel { StudentSeriesId = _JoinId })).Error_value.ErrorCode
+            };
+
+            Assert.Equal(new[] { 106, 102, 103, 105, 105, 103, 106 }, _Codes);
+            Assert.Single(Students(_Teacher.Token, _Teacher.SeriesId).SeriestPendingStudents.SearchResult);
+        }
+
+        [Fact]
+        public void RequestsMoveThroughTheStatesTheOperationsName()
+        {
+            var _Teacher = TeacherWithLesson(_Service);
+            var _Ann = Accounts.SignedIn(_Service);
+            var _Bob = Accounts.SignedIn(_Service);
+            long _AnnId = Join(_Service, _Ann.Token, _Teacher.SeriesId).Result_value.JoinedRequestId;
+            long _BobId = Join(_Service, _Bob.Token, _Teacher.SeriesId).Result_value.JoinedRequestId;
+            Func<SeriesRequestViewModel> _Ann_ = () => new SeriesRequestViewModel { StudentSeriesId = _AnnId, DroppedMessage = "Moving away" };
+            Func<SeriesStudentResponseViewModel, string> _Lists = r => r.SeriestStudents.SearchResult.Count + "/" + r.SeriestPendingStudents.SearchResult.Count + "/" + r.SeriestRejectedStudents.SearchResult.Count;
+
+            Assert.Equal(2, Approve(_Service, _Teacher.Token, _AnnId).Result_value.RequestStatus);
+            Assert.Equal(3, _Service.StudentRejectRequest(With(_Teacher.Token, new SeriesRequestViewModel { StudentSeriesId = _BobId })).Result_value.RequestStatus);
+            string _AfterApproveAndReject = _Lists(Students(_Teacher.Token, _Teacher.SeriesId));
+            SeriesRequestStatusViewModel _DroppedByTeacher = _Service.StudentDroppedByTeacherRequest(With(_Teacher.Token, _Ann_())).Result_value;
+            Assert.Equal(1, Join(_Service, _Ann.Token, _Teacher.SeriesId).Result_value.RequestStatus);
+            Approve(_Service, _Teacher.Token, _AnnId);
+            SeriesRequestStatusViewModel _LeftByStudent = _Service.SeriesDroppedByStudentRequest(With(_Ann.Token, _Ann_())).Result_value;
+            SeriesRequestStatusViewModel _Removed = _Service.RemoveStudentSeriesRequest(With(_Bob.Token, new SeriesRequestViewModel { SeriesId = _Teacher.SeriesId })).Result_value;
+
+            Assert.Equal("1/0/1", _AfterApproveAndReject);
+            Assert.Equal(new object[] { 4, _Teacher.UserId, "Moving away" }, new object[] { _DroppedByTeacher.RequestStatus, _DroppedByTeacher.DroppedBy, _DroppedByTeacher.DroppedReason });
+            Assert.Equal(new object[] { 4, _Ann.UserId }, new object[] { _LeftByStudent.RequestStatus, _LeftByStudent.DroppedBy });
+            Assert.Equal(5, _Removed.RequestStatus);
+            Assert.Equal("0/0/0", _Lists(Students(_Teacher.Token, _Teacher.SeriesId)));
+            Assert.Equal(106, _Service.RemoveStudentSeriesRequest(With(_Bob.Token, new SeriesRequestViewModel { SeriesId = _Teacher.SeriesId })).Error_value.ErrorCode);
+            Assert.Equal(new[] { 4, 5 }, new[] { _Ann.Token, _Bob.Token }.Select(t => _Service.GetMyLessonListPaging(Page(t, 1, 2)).Result_value.SearchResult.Single().SeriesList[0].SeriesRequestStatus.RequestStatus));
+        }
+
+        [Fact]
+        public void GetSeriesStudentPagingListPagesByTheLastRequestSeen()
+        {
+            var _Teacher = TeacherWithLesson(_Service);
+            long[] _Ids = Enumerable.Range(0, 3).Select(i => ApprovedStudent(_Service, _Teacher.Token, _Teacher.SeriesId).JoinedRequestId).ToArray();
+            Func<long, CommonPagingResultContainer<List<SeriesStudentViewModel>>> _After = Last => _Service.GetSeriesStudentPagingList(Page(_Teacher.Token, 1,
+                new SeriesStudentsRequestViewModel { SeriesId = _Teacher.SeriesId, Status = 2, UserJoinedSeriesId = Last })).Result_value;
+
+            CommonPagingResultContainer<List<SeriesStudentViewModel>> _First = _After(0);
+            CommonPagingResultContainer<List<SeriesStudentViewModel>> _Older = _After(_Ids[2]);
+
+            Assert.Equal(_Ids.Reverse(), _First.SearchResult.Select(s => s.UserJoinedSeriesId));
+            Assert.Equal(new[] { _Ids[1], _Ids[0] }, _Older.SearchResult.Select(s => s.UserJoinedSeriesId));
+            Assert.Equal(3, _Older.LatestCount);
+            Assert.All(_First.SearchResult, s => Assert.Equal(2, s.Status));
+            Assert.Empty(_Service.GetSeriesStudentPagingList(Page(_Teacher.Token, 1, new SeriesStudentsRequestViewModel { SeriesId = _Teacher.SeriesId, Status = 1 })).Result_value.SearchResult);
+        }
+
+        [Fact]
+        public void GetSeriesStudentsWithRequestStatusShowsTheStudentHisRequestAndClassmates()
+        {
+            var _Teacher = TeacherWithLesson(_Service);
+            var _Classmate = ApprovedStudent(_Service, _Teacher.Token, _Teacher.SeriesId);
+            var _Student = Accounts.SignedIn(_Service);
+            long _JoinId = Join(_Service, _Student.Token, _Teacher.SeriesId).Result_value.JoinedRequestId;
+
+            SeriesStudentResponseViewModel _Seen = _Service.GetSeriesStudentsWithRequestStatus(With(_Student.Token,
+                new SeriesStudentsRequestViewModel { SeriesId = _Teacher.SeriesId, UserJoinedSeriesId = _JoinId })).Result_value;
+
+            Assert.Equal(_JoinId, _Seen.SeriesRequestStatus.JoinedRequestId);
+            Assert.Equal(1, _Seen.SeriesRequestStatus.RequestStatus);
+            Assert.Equal(_Classmate.UserId, Assert.Single(_Seen.SeriestStudents.SearchResult).UserId);
+            Assert.Empty(_Seen.SeriestPendingStudents.SearchResult);
+            Assert.Equal(0, _Service.GetSeriesStudentsWithRequestStatus(With(Accounts.SignedIn(_Service).Token,
+                new SeriesStudentsRequestViewModel { SeriesId = _Teacher.SeriesId, UserJoinedSeriesId = _JoinId })).Result_value.SeriesRequestStatus.JoinedRequestId);
+        }
+
+        [Fact]
+        public void GetSeriesRequestStatusDetailShowsTheRequestWithItsLesson()
+        {
+            var _Teacher = TeacherWithLesson(_Service, "Asked lesson");
+            var _Student = Accounts.SignedIn(_Service);
+            long _JoinId = Join(_Service, _Student.Token, _Teacher.SeriesId).Result_value.JoinedRequestId;
+            _Service.StudentRejectRequest(With(_Teacher.Token, new SeriesRequestViewModel { StudentSeriesId = _JoinId }));
+            PromoteLessonNotificationViewModel _Notice = new PromoteLessonNotificationViewModel { SeriesId = _Teacher.SeriesId, UserJoinedSeriesId = _JoinId };
+
+            MyLessonViewModel _ForTeacher = _Service.GetSeriesRequestStatusDetail(With(_Teacher.Token, _Notice)).Result_value;
+            MyLessonViewModel _ForStudent = _Service.GetSeriesRequestStatusDetail(With(_Student.Token, new PromoteLessonNotificationViewModel { SeriesId = _Teacher.SeriesId })).Result_value;
+
+            Assert.Equal("Asked lesson", _ForTeacher.LessonName);
+            Assert.Equal(3, Assert.Single(_ForTeacher.SeriesList).SeriesRequestStatus.RequestStatus);
+            Assert.Equal(_JoinId, _ForStudent.SeriesList[0].SeriesRequestStatus.JoinedRequestId);
+            Assert.Equal(_Teacher.UserId, _ForStudent.TeacherUserId);
+            Assert.Equal(112, _Service.GetSeriesRequestStatusDetail(With(Accounts.SignedIn(_Service).Token, _Notice)).Error_value.ErrorCode);
+        }
+
+        [Fact]
+        public void MyLessonListsShowTheApprovedSeriesApartFromTheOthers()
+        {
+            var _Teacher = TeacherWithLesson(_Service, "Approved lesson");
+            var _Other = TeacherWithLesson(_Service, "Pending lesson");
+            var _Student = ApprovedStudent(_Service, _Teacher.Token, _Teacher.SeriesId);
+            Join(_Service, _Student.Token, _Other.SeriesId);
+
+            MyLessonDetailViewModel _Detail = _Service.GetMyLessonDetail(Page(_Student.Token, 1, 0)).Result_value;
+            CommonPagingResultContainer<List<MyLessonViewModel>> _Others = _Service.GetMyLessonListPaging(Page(_Student.Token, 1, 2)).Result_value;
+            CommonPagingResultContainer<List<MyLessonViewModel>> _All = _Service.GetMyLessonList(Page(_Student.Token, 1, "")).Result_value;
+            CommonPagingResultContainer<List<MyLessonViewModel>> _Learning = _Service.GetUserLearningLessonList(Page(Accounts.SignedIn(_Service).Token, 1,
+                new UserLessonDetailViewModel { UserId = _Student.UserId })).Result_value;
+
+            MyLessonViewModel _Active = Assert.Single(_Detail.ActiveLessons.SearchResult);
+            Assert.Equal("Approved lesson", _Active.LessonName);
+            Assert.Equal(_Teacher.UserId, _Active.TeacherUserId);
+            Assert.Equal(2, _Active.SeriesList[0].SeriesRequestStatus.RequestStatus);
+            Assert.Equal(_Teacher.SeriesId, _Active.SeriesList[0].SeriesId);
+            Assert.Equal("Pending lesson", Assert.Single(_Detail.AllOtherLessons.SearchResult).LessonName);
+            Assert.Equal("Pending lesson", Assert.Single(_Others.SearchResult).LessonName);
+            Assert.Equal(2, _All.TotalRecords);
+            Assert.Equal("Approved lesson", Assert.Single(_Learning.SearchResult).LessonName);
+            Assert.Empty(_Detail.MyTasks.SearchResult);
+        }
+
+        [Fact]
+        public void TasksAreListedSubmittedClosedAndDeleted()
+        {
+            var _Teacher = TeacherWithLesson(_Service, "Task lesson");
+            var _Student = ApprovedStudent(_Service, _Teacher.Token, _Teacher.SeriesId);
+
+            TaskLessonSeriesStudentViewModel _Offered = Assert.Single(_Service.GetDetailsForCreateTask(With(_Teacher.Token, "")).Result_value);
+            Assert.Equal(_Student.UserId, Assert.Single(Assert.Single(_Offered.SeriesList).SeriesStudentList).StudentId);
+            Assert.True(_Service.ListTask(With(_Teacher.Token, new TaskBasicViewModel { LessonId = _Teacher.LessonId, SeriesId = _Teacher.SeriesId,
+                AssignToIds = _Student.UserId.ToString(), Title = "Scales", StartDate = Today, DueDate = Today + 86400, SampleLinks = new List<string> { "http://a/1" } })).Result_value);
+            long _TaskId = Assert.Single(_Service.GetMyTaskList(Page(_Student.Token, 1, new TaskFilterViewModel())).Result_value.SearchResult).TaskId;
+            Assert.True(_Service.UpdateTask(With(_Teacher.Token, new TaskBasicViewModel { TaskId = _TaskId, Title = "Scales & arpeggios", StartDate = Today,
+                DueDate = Today + 2 * 86400, SampleLinks = new List<string> { "http://a/2" } })).Result_value);
+            Assert.True(_Service.SubmitTask(With(_Student.Token, new TaskReplyViewModel { TaskId = _TaskId, Comment = "Done", SampleLinks = new List<string> { "http://me/rec" } })).Result_value);
+            TaskViewModel _Submitted = _Service.GetTaskDetail(With(_Teacher.Token, new TaskFilterViewModel { TaskId = _TaskId })).Result_value;
+            Assert.True(_Service.CloseTask(With(_Teacher.Token, new CloseTaskViewModel { TaskId = _TaskId,
+                Rating = new RatingViewModel { Rating = 5, RatingDescription = "Well done", Module = CMModules.LearnLesson, ModuleId = _Teacher.LessonId, OwnerId = _Student.UserId } })).Result_value);
+            CommonPagingResultContainer<List<TaskViewModel>> _Closed = _Service.GetListedTaskList(Page(_Teacher.Token, 1, new TaskFilterViewModel { Status = 3 })).Result_value;
+
+            Assert.Equal("Scales & arpeggios", _Submitted.Title);
+            Assert.Equal(new[] { "http://a/2" }, _Submitted.SampleLinks);
+            Assert.Equal(2, _Submitted.Status);
+            Assert.Equal("Done", Assert.Single(_Submitted.Replies).Comment);
+            Assert.Equal(new[] { "http://me/rec" }, _Submitted.Replies[0].SampleLinks);
+            Assert.Equal(_Student.UserId, _Submitted.StudentId);
+            TaskViewModel _ClosedTask = Assert.Single(_Closed.SearchResult);
+            Assert.Equal(3, _ClosedTask.Status);
+            Assert.Equal("Well done", _ClosedTask.Replies[1].Comment);
+            Assert.True(_Service.DeleteTask(With(_Teacher.Token, new ModuleIdRequestModel { ModuleId = _TaskId })).Result_value);
+            Assert.Equal(0, _Service.GetMyTaskList(Page(_Student.Token, 1, new TaskFilterViewModel())).Result_value.TotalRecords);
+        }
+
+        [Fact]
+        public void TaskRulesRefuseWhatTheyCheck()
+        {
+            var _Teacher = TeacherWithLesson(_Service);
+            var _Student = ApprovedStudent(_Service, _Teacher.Token, _Teacher.SeriesId);
+            var _Outsider = Accounts.SignedIn(_Service);
+            Func<string, string, CommonServiceResponse<bool>> _List = (Token, To) => _Service.ListTask(With(Token, new TaskBasicViewModel
+                { LessonId = _Teacher.LessonId, SeriesId = _Teacher.SeriesId, AssignToIds = To, Title = "Task", StartDate = Today, DueDate = Today }));
+            Assert.True(_List(_Teacher.Token, _Student.UserId.ToString()).Result_value);
+            long _TaskId = _Service.GetListedTaskList(Page(_Teacher.Token, 1, new TaskFilterViewModel())).Result_value.SearchResult[0].TaskId;
+            CloseTaskViewModel _Close = new CloseTaskViewModel { TaskId = _TaskId, Rating = new RatingViewModel { Rating = 4 } };
+            CommonServiceResponse<bool> _NoRating = _Service.CloseTask(With(_Teacher.Token, new CloseTaskViewModel { TaskId = _TaskId, Rating = new RatingViewModel() }));
+            CommonServiceResponse<bool> _CloseByStudent = _Service.CloseTask(With(_Student.Token, _Close));
+            _Service.CloseTask(With(_Teacher.Token, _Close));
+
+            int[] _Codes = new[]
+            {
+                _List(_Teacher.Token, _Outsider.UserId.ToString()).Error_value.ErrorCode,
+                _List(_Teacher.Token, "").Error_value.ErrorCode,
+                _List(_Outsider.Token, _Student.UserId.ToString()).Error_value.ErrorCode,
+                _NoRating.Error_value.ErrorCode,
+                _CloseByStudent.Error_value.ErrorCode,
+                _Service.SubmitTask(With(_Student.Token, new TaskReplyViewModel { TaskId = _TaskId, Comment = "Late" })).Error_value.ErrorCode,
+                _Service.SubmitTask(With(_Outsider.Token, new TaskReplyViewModel { TaskId = _TaskId, Comment = "Me" })).Error_value.ErrorCode,
+                _Service.UpdateTask(With(_Teacher.Token, new TaskBasicViewModel { TaskId = _TaskId, Title = "Changed" })).Error_value.ErrorCode,
+                _Service.DeleteTask(With(_Student.Token, new ModuleIdRequestModel { ModuleId = _TaskId })).Error_value.ErrorCode
+            };
+
+            Assert.Equal(new[] { 102, 102, 105, 102, 105, 106, 105, 106, 105 }, _Codes);
+            Assert.Equal(0, _Service.GetTaskDetail(With(_Outsider.Token, new TaskFilterViewModel { TaskId = _TaskId })).Result_value.TaskId);
+            Assert.Equal("Task", _Service.GetTaskDetail(With(_Student.Token, new TaskFilterViewModel { TaskId = _TaskId })).Result_value.Title);
         }
     }
 }

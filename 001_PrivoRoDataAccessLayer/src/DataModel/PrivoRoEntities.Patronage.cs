@@ -20,9 +20,9 @@ namespace PrivoRo.DataAccessLayer.DataModel
         }
 
         /// <summary>
-        /// Publishes or unpublishes a patronage band profile; returns the number of rows changed.
+        /// Publishes or unpublishes the user's patronage band profile; returns the number of rows changed.
         /// </summary>
-        public virtual int USP_UpdatePatronageBandPublishInfo(Nullable<long> moduleId, Nullable<bool> publishStatus)
+        public virtual int USP_UpdatePatronageBandPublishInfo(Nullable<long> moduleId, Nullable<bool> publishStatus, Nullable<long> userId)
         {
             var moduleIdParameter = moduleId.HasValue ?
                 new ObjectParameter("ModuleId", moduleId) :
@@ -32,7 +32,11 @@ namespace PrivoRo.DataAccessLayer.DataModel
                 new ObjectParameter("PublishStatus", publishStatus) :
                 new ObjectParameter("PublishStatus", typeof(bool));
 
-            return ((IObjectContextAdapter)this).ObjectContext.ExecuteFunction("USP_UpdatePatronageBandPublishInfo", moduleIdParameter, publishStatusParameter);
+            var userIdParameter = userId.HasValue ?
+                new ObjectParameter("UserId", userId) :
+                new ObjectParameter("UserId", typeof(long));
+
+            return ((IObjectContextAdapter)this).ObjectContext.ExecuteFunction("USP_UpdatePatronageBandPublishInfo", moduleIdParameter, publishStatusParameter, userIdParameter);
         }
 
         public virtual int USP_DeletePatronageBand(Nullable<long> moduleId, Nullable<long> userId, ObjectParameter result, ObjectParameter errorCode, ObjectParameter errorText)

@@ -160,7 +160,7 @@ namespace PrivoRo.DataAccessLayer.Patronage
                     publishStatus = true;
                 }
 
-                if (Convert.ToInt32(_dbContext.USP_UpdatePatronageBandPublishInfo(_Request.ModuleId, publishStatus)) > (int)LookupValues.ZERO)
+                if (Convert.ToInt32(_dbContext.USP_UpdatePatronageBandPublishInfo(_Request.ModuleId, publishStatus, UserId)) > (int)LookupValues.ZERO)
                 {
                     // Successfully done.
                     _Response.Result = (int)LookupValues.ONE;
