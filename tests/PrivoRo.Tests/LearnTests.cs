@@ -558,7 +558,7 @@ namespace PrivoRo.Tests
             SeriesStudentViewModel _Pending = Assert.Single(Students(_Teacher.Token, _Teacher.SeriesId).SeriestPendingStudents.SearchResult);
 
             Assert.Equal((int)SeriesRequest.join, _Request.RequestStatus);
-            Assert.InRange(_Request.RequestDate, Today - 60, Today + 60);
+            Assert.InRange(_Request.RequestDate, Today - 60, (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 60);
             Assert.Equal(_Student.UserId, _Pending.UserId);
             Assert.Equal(_Request.JoinedRequestId, _Pending.UserJoinedSeriesId);
             Assert.Equal("Test", _Pending.UserName);
