@@ -143,6 +143,7 @@ BEGIN
         WHEN 'Lesson' THEN SELECT l.UserId INTO OwnerId FROM Lessons l WHERE l.LessonId = ItemId AND l.IsDeleted = 0;
         WHEN 'Song' THEN SELECT m.UserId INTO OwnerId FROM ModuleSoundCloudTracks m WHERE m.ModuleSoundCloudTrackId = ItemId;
         WHEN 'Video' THEN SELECT m.UserId INTO OwnerId FROM ModuleYouTubeVideos m WHERE m.ModuleYouTubeVideoId = ItemId;
+        WHEN 'Equipment' THEN SELECT e.UserId INTO OwnerId FROM Equipments e WHERE e.EquipmentId = ItemId AND e.IsDeleted = 0;
         ELSE SET OwnerId = NULL;
     END CASE;
 END //

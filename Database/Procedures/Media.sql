@@ -36,7 +36,7 @@ END //
 -- Adds one more media item to a module's item (a space's images, a band's gallery), marked as a
 -- gallery item (GalleryType 2), which USP_UpdateSingleMediaType never replaces; Result is the new MediaId, 0 when
 -- there is no URL or the item is not the caller's (modules whose owner is known here: user 1,
--- band 3, article 4, space 5, performance 6).
+-- band 3, article 4, space 5, performance 6, equipment 11).
 CREATE PROCEDURE USP_UpdateMultipleMediaType(IN UserId BIGINT, IN Module INT, IN ModuleId BIGINT, IN TypeOfMedia INT,
     IN MediaURL LONGTEXT, IN MediaURL_T LONGTEXT, IN MediaURL_S LONGTEXT, IN IPAddress LONGTEXT,
     INOUT CDN_URL LONGTEXT, INOUT Result BIGINT, INOUT ErrorCode INT, INOUT ErrorText LONGTEXT)
@@ -48,7 +48,8 @@ BEGIN
         OR (Module = 4 AND NOT EXISTS (SELECT 1 FROM Articles a WHERE a.ArticleId = ModuleId AND a.UserId = UserId))
         OR (Module = 3 AND NOT EXISTS (SELECT 1 FROM Bands b WHERE b.BandId = ModuleId AND b.UserId = UserId))
         OR (Module = 5 AND NOT EXISTS (SELECT 1 FROM Spaces s WHERE s.SpaceId = ModuleId AND s.UserId = UserId AND s.IsDeleted = 0))
-        OR (Module = 6 AND NOT EXISTS (SELECT 1 FROM Plays p WHERE p.PlayId = ModuleId AND p.UserId = UserId)) THEN
+        OR (Module = 6 AND NOT EXISTS (SELECT 1 FROM Plays p WHERE p.PlayId = ModuleId AND p.UserId = UserId))
+        OR (Module = 11 AND NOT EXISTS (SELECT 1 FROM Equipments e WHERE e.EquipmentId = ModuleId AND e.UserId = UserId AND e.IsDeleted = 0)) THEN
         SET ErrorCode = 104, ErrorText = 'The item is not available.';
     ELSE
         SET CDN_URL = IF(MediaURL LIKE 'http://%' OR MediaURL LIKE 'https://%', '', MediaBaseUrl());

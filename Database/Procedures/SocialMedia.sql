@@ -40,6 +40,7 @@ BEGIN
         WHEN 5 THEN SELECT s.UserId INTO Owner FROM Spaces s WHERE s.SpaceId = ModuleId AND s.IsDeleted = 0;
         WHEN 8 THEN SELECT t.UserId INTO Owner FROM Topics t WHERE t.TopicId = ModuleId AND t.IsDeleted = 0;
         WHEN 9 THEN SELECT p.UserId INTO Owner FROM Producers p WHERE p.ProducerId = ModuleId;
+        WHEN 11 THEN SELECT e.UserId INTO Owner FROM Equipments e WHERE e.EquipmentId = ModuleId AND e.IsDeleted = 0;
         ELSE SET Owner = 0;
     END CASE;
     RETURN Owner;

@@ -723,7 +723,7 @@ namespace PrivoRo.DataAccessLayer.ForSale
                 var ResultString = _dbContext.USP_GetEquipmentDescription(UserId, _Request.ModuleId).FirstOrDefault();
 
                 Response.Result = 1;
-                Response.Result_value = Convert.ToString(ResultString);
+                Response.Result_value = Convert.ToString(ResultString) ?? "";
             }
             catch (Exception ex)
             {
