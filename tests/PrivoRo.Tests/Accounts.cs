@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.Text;
 using System.Text.RegularExpressions;
 using PrivoRo.Models.Common;
 using PrivoRo.Models.User;
@@ -72,6 +73,56 @@ namespace PrivoRo.Tests
             UserBasicInfoViewModel _User = SignUp(Service, _UserName, "secret1", out _);
             Assert.Equal(1, Service.SignupVerification(new VerificationViewModel { UserId = _User.UserID, VerificationToken = LastCodeMailedTo(_UserName) }).Result);
             return (_User.UserID, _UserName, SignIn(Service, _UserName, "secret1").Result_value.AuthenticationToken);
+        }
+
+        public static CommonServiceRequestWithToken<T> With<T>(string Token, T Param)
+        {
+            return new CommonServiceRequestWithToken<T> { AuthenticationToken = Token, RequestParam = Param };
+        }
+
+        public static CommonServiceRequestWithToken<ModuleIdRequestModel> Id(string Token, long ModuleId)
+        {
+            return With(Token, new ModuleIdRequestModel { ModuleId = ModuleId });
+        }
+
+        public static string Word()
+        {
+            return "w" + Guid.NewGuid().ToString("N").Substring(0, 10);
+        }
+
+        private static readonly Random _Random = new Random();
+
+        public static decimal SomePlace()
+        {
+            lock (_Random) { return Math.Round((decimal)(_Random.NextDouble() * 120 - 60), 4); }
+        }
+
+        /// <summary>
+        /// A multipart/form-data body as a client posts it: the fields (name, value, name, value, ...),
+        /// then, when File is not null, its bytes as the part "file" named FileName, of type image/png.
+        /// </summary>
+        public static Stream Form(byte[] File, string FileName, params string[] NamesAndValues)
+        {
+            string _Boundary = "----form" + Guid.NewGuid().ToString("N");
+            StringBuilder _Text = new StringBuilder();
+            for (int i = 0; i < NamesAndValues.Length; i += 2)
+            {
+                _Text.Append("--" + _Boundary + "\r\nContent-Disposition: form-data; name=\"" + NamesAndValues[i] + "\"\r\n\r\n" + NamesAndValues[i + 1] + "\r\n");
+            }
+            MemoryStream _Body = new MemoryStream();
+            byte[] _Fields = Encoding.UTF8.GetBytes(_Text.ToString());
+            _Body.Write(_Fields, 0, _Fields.Length);
+            if (File != null)
+            {
+                byte[] _Head = Encoding.UTF8.GetBytes("--" + _Boundary + "\r\nContent-Disposition: form-data; name=\"file\"; filename=\"" + FileName + "\"\r\nContent-Type: image/png\r\n\r\n");
+                _Body.Write(_Head, 0, _Head.Length);
+                _Body.Write(File, 0, File.Length);
+                _Body.Write(Encoding.UTF8.GetBytes("\r\n"), 0, 2);
+            }
+            byte[] _End = Encoding.UTF8.GetBytes("--" + _Boundary + "--\r\n");
+            _Body.Write(_End, 0, _End.Length);
+            _Body.Position = 0;
+            return _Body;
         }
     }
 }

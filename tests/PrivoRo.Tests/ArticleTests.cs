@@ -8,22 +8,13 @@ using PrivoRo.Models.Media;
 using PrivoRo.Models.Read;
 using PrivoRo.Services;
 using Xunit;
+using static PrivoRo.Tests.Accounts;
 
 namespace PrivoRo.Tests
 {
     public class ArticleTests
     {
         private readonly CMService _Service = new CMService();
-
-        private static CommonServiceRequestWithToken<T> With<T>(string Token, T Param)
-        {
-            return new CommonServiceRequestWithToken<T> { AuthenticationToken = Token, RequestParam = Param };
-        }
-
-        private static CommonServiceRequestWithToken<ModuleIdRequestModel> Id(string Token, long ModuleId)
-        {
-            return With(Token, new ModuleIdRequestModel { ModuleId = ModuleId });
-        }
 
         private static CommonServiceRequestWithToken<CommonPagingFilterRequest<string>> Page(string Token, int PageIndex, string Filter = null)
         {
@@ -40,11 +31,6 @@ namespace PrivoRo.Tests
         private bool Publish(string Token, long ArticleId, PublishUnpublishFlag Flag)
         {
             return _Service.MakeArticlePublishUnPublish(With(Token, new MakePublishUnPublishRequest { ModuleId = ArticleId, Module = CMModules.Article, Publish = (int)Flag })).Result == 1;
-        }
-
-        private static string Word()
-        {
-            return "w" + Guid.NewGuid().ToString("N").Substring(0, 10);
         }
 
         [Fact]

@@ -6,6 +6,7 @@ using PrivoRo.Models.Booking;
 using PrivoRo.Models.Common;
 using PrivoRo.Services;
 using Xunit;
+using static PrivoRo.Tests.Accounts;
 
 namespace PrivoRo.Tests
 {
@@ -17,11 +18,6 @@ namespace PrivoRo.Tests
     public class BandBoxTests
     {
         private readonly CMService _Service = new CMService();
-
-        private static CommonServiceRequestWithToken<T> With<T>(string Token, T Param)
-        {
-            return new CommonServiceRequestWithToken<T> { AuthenticationToken = Token, RequestParam = Param };
-        }
 
         /// <summary>The start of hour Index (0-3) of the user's own hours in 2030.</summary>
         private static int Hour(long UserId, int Index)

@@ -9,22 +9,13 @@ using PrivoRo.Models.Common;
 using PrivoRo.Models.Media;
 using PrivoRo.Services;
 using Xunit;
+using static PrivoRo.Tests.Accounts;
 
 namespace PrivoRo.Tests
 {
     public class BandTests
     {
         private readonly CMService _Service = new CMService();
-
-        private static CommonServiceRequestWithToken<T> With<T>(string Token, T Param)
-        {
-            return new CommonServiceRequestWithToken<T> { AuthenticationToken = Token, RequestParam = Param };
-        }
-
-        private static CommonServiceRequestWithToken<ModuleIdRequestModel> Id(string Token, long ModuleId)
-        {
-            return With(Token, new ModuleIdRequestModel { ModuleId = ModuleId });
-        }
 
         private static CommonServiceRequestWithToken<CommonPagingFilterRequest<string>> Page(string Token, int PageIndex = 1)
         {
@@ -58,11 +49,6 @@ namespace PrivoRo.Tests
         private bool Publish(string Token, long BandId, PublishUnpublishFlag Flag)
         {
             return _Service.MakeBandPublishUnPublish(With(Token, new MakePublishUnPublishRequest { ModuleId = BandId, Module = CMModules.BAND, Publish = (int)Flag })).Result == 1;
-        }
-
-        private static string Word()
-        {
-            return "w" + Guid.NewGuid().ToString("N").Substring(0, 10);
         }
 
         private static MemoryStream Form(string Token, long BandId, string MediaType, string FileName)

@@ -6,6 +6,7 @@ using PrivoRo.Models.Notification;
 using PrivoRo.Models.Read;
 using PrivoRo.Services;
 using Xunit;
+using static PrivoRo.Tests.Accounts;
 
 namespace PrivoRo.Tests
 {
@@ -15,11 +16,6 @@ namespace PrivoRo.Tests
     public class BeatsTests
     {
         private readonly CMService _Service = new CMService();
-
-        private static CommonServiceRequestWithToken<T> With<T>(string Token, T Param)
-        {
-            return new CommonServiceRequestWithToken<T> { AuthenticationToken = Token, RequestParam = Param };
-        }
 
         private CommonServiceResponse<float> Pay(string Token, long ToUserId, float Beats)
         {

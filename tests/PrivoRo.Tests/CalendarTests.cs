@@ -5,6 +5,7 @@ using PrivoRo.Models.Common;
 using PrivoRo.Models.Learn;
 using PrivoRo.Services;
 using Xunit;
+using static PrivoRo.Tests.Accounts;
 using static PrivoRo.Tests.LearnTests;
 
 namespace PrivoRo.Tests

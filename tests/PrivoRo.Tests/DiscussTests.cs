@@ -1,13 +1,12 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Text;
 using PrivoRo.Models.Common;
 using PrivoRo.Models.Discuss;
 using PrivoRo.Models.Notification;
 using PrivoRo.Services;
 using Xunit;
+using static PrivoRo.Tests.Accounts;
 
 namespace PrivoRo.Tests
 {
@@ -15,68 +14,31 @@ namespace PrivoRo.Tests
     {
         private readonly CMService _Service = new CMService();
 
-        /// <summary>
-        /// A multipart/form-data body as a client posts it: the fields, then the file when there is one.
-        /// </summary>
-        private static Stream Form(byte[] File, params string[] NamesAndValues)
-        {
-            string _Boundary = "----form" + Guid.NewGuid().ToString("N");
-            StringBuilder _Text = new StringBuilder();
-            for (int i = 0; i < NamesAndValues.Length; i += 2)
-            {
-                _Text.Append("--" + _Boundary + "\r\nContent-Disposition: form-data; name=\"" + NamesAndValues[i] + "\"\r\n\r\n" + NamesAndValues[i + 1] + "\r\n");
-            }
-            MemoryStream _Body = new MemoryStream();
-            byte[] _Fields = Encoding.UTF8.GetBytes(_Text.ToString());
-            _Body.Write(_Fields, 0, _Fields.Length);
-            if (File != null)
-            {
-                byte[] _Head = Encoding.UTF8.GetBytes("--" + _Boundary + "\r\nContent-Disposition: form-data; name=\"file\"; filename=\"pic.png\"\r\nContent-Type: image/png\r\n\r\n");
-                _Body.Write(_Head, 0, _Head.Length);
-                _Body.Write(File, 0, File.Length);
-                _Body.Write(Encoding.UTF8.GetBytes("\r\n"), 0, 2);
-            }
-            byte[] _End = Encoding.UTF8.GetBytes("--" + _Boundary + "--\r\n");
-            _Body.Write(_End, 0, _End.Length);
-            _Body.Position = 0;
-            return _Body;
-        }
-
-        private static CommonServiceRequestWithToken<T> Request<T>(string Token, T Param)
-        {
-            return new CommonServiceRequestWithToken<T> { AuthenticationToken = Token, RequestParam = Param };
-        }
-
-        private static string Word()
-        {
-            return "w" + Guid.NewGuid().ToString("N").Substring(0, 10);
-        }
-
         private long NewTopic(string Token, string Title, byte[] File = null)
         {
-            CommonServiceResponse<long> _Created = _Service.CreateTopic(Form(File, "AuthenticationToken", Token, "Title", Title, "Detail", "About " + Title));
+            CommonServiceResponse<long> _Created = _Service.CreateTopic(Form(File, "pic.png", "AuthenticationToken", Token, "Title", Title, "Detail", "About " + Title));
             Assert.Equal(1, _Created.Result);
             return _Created.Result_value;
         }
 
         private CommonServiceResponse<TopicCommentViewModel> Comment(string Token, long TopicId, string Text)
         {
-            return _Service.CreateComment(Form(null, "AuthenticationToken", Token, "CommentText", Text, "CommentType", "1", "TopicId", TopicId.ToString(), "UserTimeStamp", "0"));
+            return _Service.CreateComment(Form(null, null, "AuthenticationToken", Token, "CommentText", Text, "CommentType", "1", "TopicId", TopicId.ToString(), "UserTimeStamp", "0"));
         }
 
         private List<AdvancedTopicViewModel> UserTopics(string Token, int PageIndex = 1)
         {
-            return _Service.GetUserTopicList(Request(Token, new CommonPagingFilterRequest<string> { PageIndex = PageIndex })).Result_value.SearchResult;
+            return _Service.GetUserTopicList(With(Token, new CommonPagingFilterRequest<string> { PageIndex = PageIndex })).Result_value.SearchResult;
         }
 
         private CommonServiceResponse<LastVisitViewModel> Detail(string Token, long TopicId)
         {
-            return _Service.GetLastVisitTopicDetail(Request(Token, new ModuleIdRequestModel { ModuleId = TopicId }));
+            return _Service.GetLastVisitTopicDetail(With(Token, new ModuleIdRequestModel { ModuleId = TopicId }));
         }
 
         private List<AdvancedTopicViewModel> Search(string Token, string Text)
         {
-            return _Service.GetSearchFindTopicList(Request(Token, new CommonPagingFilterRequest<string> { PageIndex = 1, Filter = Text })).Result_value.SearchResult;
+            return _Service.GetSearchFindTopicList(With(Token, new CommonPagingFilterRequest<string> { PageIndex = 1, Filter = Text })).Result_value.SearchResult;
         }
 
         [Fact]
@@ -84,7 +46,7 @@ namespace PrivoRo.Tests
         {
             var _Owner = Accounts.SignedIn(_Service);
             long _TopicId = NewTopic(_Owner.Token, "Tuning", new byte[] { 137, 80, 78, 71, 1, 2, 3 });
-            CommonServiceResponse<long> _Empty = _Service.CreateTopic(Form(null, "AuthenticationToken", _Owner.Token, "Title", " ", "Detail", ""));
+            CommonServiceResponse<long> _Empty = _Service.CreateTopic(Form(null, null, "AuthenticationToken", _Owner.Token, "Title", " ", "Detail", ""));
 
             AdvancedTopicViewModel _Topic = UserTopics(_Owner.Token).Single();
             Assert.Equal(_TopicId, _Topic.TopicId);
@@ -105,8 +67,8 @@ namespace PrivoRo.Tests
                 NewTopic(_Owner.Token, "Topic " + i);
             }
 
-            var _First = _Service.GetUserTopicList(Request(_Owner.Token, new CommonPagingFilterRequest<string> { PageIndex = 1 })).Result_value;
-            var _Second = _Service.GetUserTopicList(Request(_Owner.Token, new CommonPagingFilterRequest<string> { PageIndex = 2 })).Result_value;
+            var _First = _Service.GetUserTopicList(With(_Owner.Token, new CommonPagingFilterRequest<string> { PageIndex = 1 })).Result_value;
+            var _Second = _Service.GetUserTopicList(With(_Owner.Token, new CommonPagingFilterRequest<string> { PageIndex = 2 })).Result_value;
 
             Assert.Equal(10, _First.SearchResult.Count);
             Assert.Equal("Topic 10", _First.SearchResult[0].Title);
@@ -122,8 +84,8 @@ namespace PrivoRo.Tests
             var _Other = Accounts.SignedIn(_Service);
             long _TopicId = NewTopic(_Owner.Token, "Draft", new byte[] { 1, 2, 3 });
 
-            CommonServiceResponse<bool> _Updated = _Service.UpdateTopic(Form(null, "AuthenticationToken", _Owner.Token, "TopicId", _TopicId.ToString(), "Title", "Final", "Detail", "New text", "IsPicChanged", "1"));
-            CommonServiceResponse<bool> _Refused = _Service.UpdateTopic(Form(null, "AuthenticationToken", _Other.Token, "TopicId", _TopicId.ToString(), "Title", "Mine", "Detail", "x", "IsPicChanged", "0"));
+            CommonServiceResponse<bool> _Updated = _Service.UpdateTopic(Form(null, null, "AuthenticationToken", _Owner.Token, "TopicId", _TopicId.ToString(), "Title", "Final", "Detail", "New text", "IsPicChanged", "1"));
+            CommonServiceResponse<bool> _Refused = _Service.UpdateTopic(Form(null, null, "AuthenticationToken", _Other.Token, "TopicId", _TopicId.ToString(), "Title", "Mine", "Detail", "x", "IsPicChanged", "0"));
 
             AdvancedTopicViewModel _Topic = Detail(_Owner.Token, _TopicId).Result_value.TopicDetail;
             Assert.True(_Updated.Result_value);
@@ -142,9 +104,9 @@ namespace PrivoRo.Tests
             long _TopicId = NewTopic(_Owner.Token, "Short lived");
             ModuleIdRequestModel _Topic = new ModuleIdRequestModel { ModuleId = _TopicId };
 
-            CommonServiceResponse<bool> _Refused = _Service.DeleteTopic(Request(_Other.Token, _Topic));
-            CommonServiceResponse<bool> _Deleted = _Service.DeleteTopic(Request(_Owner.Token, _Topic));
-            CommonServiceResponse<bool> _Again = _Service.DeleteTopic(Request(_Owner.Token, _Topic));
+            CommonServiceResponse<bool> _Refused = _Service.DeleteTopic(With(_Other.Token, _Topic));
+            CommonServiceResponse<bool> _Deleted = _Service.DeleteTopic(With(_Owner.Token, _Topic));
+            CommonServiceResponse<bool> _Again = _Service.DeleteTopic(With(_Owner.Token, _Topic));
 
             Assert.Equal(105, _Refused.Error_value.ErrorCode);
             Assert.True(_Deleted.Result_value);
@@ -161,17 +123,17 @@ namespace PrivoRo.Tests
             string _Word = Word();
             long _TopicId = NewTopic(_Owner.Token, "Jam " + _Word);
             Func<int, MakePublishUnPublishRequest> _Publish = p => new MakePublishUnPublishRequest { ModuleId = _TopicId, Module = CMModules.Discuss, Publish = p };
-            Func<bool> _InFind = () => _Service.GetFindTopicList(Request(_Other.Token, new CommonPagingFilterRequest<int> { PageIndex = 1 })).Result_value.SearchResult.Any(t => t.TopicId == _TopicId);
+            Func<bool> _InFind = () => _Service.GetFindTopicList(With(_Other.Token, new CommonPagingFilterRequest<int> { PageIndex = 1 })).Result_value.SearchResult.Any(t => t.TopicId == _TopicId);
 
             Assert.Equal(_TopicId, Search(_Other.Token, _Word).Single().TopicId);
             Assert.True(_InFind());
-            Assert.Equal(0, _Service.MakeTopicPublishUnPublish(Request(_Other.Token, _Publish(0))).Result);
-            Assert.True(_Service.MakeTopicPublishUnPublish(Request(_Owner.Token, _Publish(0))).Result_value);
+            Assert.Equal(0, _Service.MakeTopicPublishUnPublish(With(_Other.Token, _Publish(0))).Result);
+            Assert.True(_Service.MakeTopicPublishUnPublish(With(_Owner.Token, _Publish(0))).Result_value);
             Assert.Empty(Search(_Other.Token, _Word));
             Assert.False(_InFind());
             Assert.Equal(103, Detail(_Other.Token, _TopicId).Error_value.ErrorCode);
             Assert.Equal(0, UserTopics(_Owner.Token).Single().Publish);
-            Assert.True(_Service.MakeTopicPublishUnPublish(Request(_Owner.Token, _Publish(1))).Result_value);
+            Assert.True(_Service.MakeTopicPublishUnPublish(With(_Owner.Token, _Publish(1))).Result_value);
             Assert.Equal(_TopicId, Search(_Other.Token, _Word).Single().TopicId);
         }
 
@@ -202,14 +164,14 @@ namespace PrivoRo.Tests
             var _Fan = Accounts.SignedIn(_Service);
             var _Other = Accounts.SignedIn(_Service);
             long _TopicId = NewTopic(_Owner.Token, "Likeable");
-            Func<string, int, CommonServiceResponse<long>> _Like = (t, c) => _Service.MakeTopicLikeUnlike(Request(t, new ModuleIdRequestModel { ModuleId = _TopicId, SubModuleId = c }));
+            Func<string, int, CommonServiceResponse<long>> _Like = (t, c) => _Service.MakeTopicLikeUnlike(With(t, new ModuleIdRequestModel { ModuleId = _TopicId, SubModuleId = c }));
 
             Assert.Equal(1, _Like(_Fan.Token, 1).Result_value);
             Assert.Equal(1, _Like(_Fan.Token, 1).Result_value);
             Assert.Equal(2, _Like(_Other.Token, 1).Result_value);
             Assert.Equal(1, _Like(_Fan.Token, 0).Result_value);
             Assert.Equal(1, UserTopics(_Owner.Token).Single().LikeCount);
-            Assert.Equal(0, _Service.MakeTopicLikeUnlike(Request(_Fan.Token, new ModuleIdRequestModel { ModuleId = -1, SubModuleId = 1 })).Result);
+            Assert.Equal(0, _Service.MakeTopicLikeUnlike(With(_Fan.Token, new ModuleIdRequestModel { ModuleId = -1, SubModuleId = 1 })).Result);
         }
 
         [Fact]
@@ -222,8 +184,8 @@ namespace PrivoRo.Tests
             CommonServiceResponse<TopicCommentViewModel> _Comment = Comment(_Fan.Token, _TopicId, " a<b & 'c' ");
             Comment(_Owner.Token, _TopicId, "Thanks");
 
-            var _Notices = _Service.GetNotificationList(Request(_Owner.Token, new CommonPagingFilterRequest<NotificationRequestViewModel> { PageIndex = 1, Filter = new NotificationRequestViewModel { NotificationTypeId = 80 } })).Result_value.SearchResult;
-            var _Comments = _Service.GetTopicCommentList(Request(_Owner.Token, new CommonPagingFilterRequest<TopicCommentsRequestViewModel> { Filter = new TopicCommentsRequestViewModel { TopicId = _TopicId } })).Result_value;
+            var _Notices = _Service.GetNotificationList(With(_Owner.Token, new CommonPagingFilterRequest<NotificationRequestViewModel> { PageIndex = 1, Filter = new NotificationRequestViewModel { NotificationTypeId = 80 } })).Result_value.SearchResult;
+            var _Comments = _Service.GetTopicCommentList(With(_Owner.Token, new CommonPagingFilterRequest<TopicCommentsRequestViewModel> { Filter = new TopicCommentsRequestViewModel { TopicId = _TopicId } })).Result_value;
             AdvancedTopicViewModel _Topic = UserTopics(_Owner.Token).Single();
 
             Assert.Equal("a<b & 'c'", _Comment.Result_value.CommentText);
@@ -244,7 +206,7 @@ namespace PrivoRo.Tests
             long _TopicId = NewTopic(_Owner.Token, "Rules");
             long _First = Comment(_Fan.Token, _TopicId, "one").Result_value.CommentId;
             long _Second = Comment(_Fan.Token, _TopicId, "two").Result_value.CommentId;
-            Func<string, long, CommonServiceResponse<bool>> _Delete = (t, c) => _Service.DeleteComment(Request(t, new ModuleIdRequestModel { ModuleId = c }));
+            Func<string, long, CommonServiceResponse<bool>> _Delete = (t, c) => _Service.DeleteComment(With(t, new ModuleIdRequestModel { ModuleId = c }));
 
             Assert.Equal(103, Comment(_Fan.Token, -1, "lost").Error_value.ErrorCode);
             Assert.Equal(102, Comment(_Fan.Token, _TopicId, "   ").Error_value.ErrorCode);
@@ -262,12 +224,12 @@ namespace PrivoRo.Tests
             long _TopicId = NewTopic(_Owner.Token, "Busy");
             List<long> _Ids = Enumerable.Range(1, 12).Select(i => Comment(_Owner.Token, _TopicId, "c" + i).Result_value.CommentId).ToList();
             Func<long, CommonServiceRequestWithToken<CommonPagingFilterRequest<TopicCommentsRequestViewModel>>> _From = c =>
-                Request(_Owner.Token, new CommonPagingFilterRequest<TopicCommentsRequestViewModel> { PageIndex = 1, Filter = new TopicCommentsRequestViewModel { TopicId = _TopicId, CommentId = c } });
+                With(_Owner.Token, new CommonPagingFilterRequest<TopicCommentsRequestViewModel> { PageIndex = 1, Filter = new TopicCommentsRequestViewModel { TopicId = _TopicId, CommentId = c } });
 
             var _Page = _Service.GetTopicCommentList(_From(0)).Result_value;
             var _Latest = _Service.GetTopicLatestCommentList(_From(_Ids[9])).Result_value;
             var _Notified = _Service.GetTopicCommentListForNotification(_From(_Ids[4])).Result_value;
-            LastVisitViewModel _Detail = _Service.GetTopicDetailForNotification(Request(_Owner.Token, new ModuleIdRequestModel { ModuleId = _TopicId, SubModuleId = _Ids[4] })).Result_value;
+            LastVisitViewModel _Detail = _Service.GetTopicDetailForNotification(With(_Owner.Token, new ModuleIdRequestModel { ModuleId = _TopicId, SubModuleId = _Ids[4] })).Result_value;
 
             Assert.Equal(10, _Page.SearchResult.Count);
             Assert.Equal("c12", _Page.SearchResult[0].CommentText);
@@ -292,8 +254,8 @@ namespace PrivoRo.Tests
             NewTopic(_Owner.Token, "Not mine");
             Comment(_Member.Token, _Joined, "me too");
 
-            var _Threads = _Service.GetMyThreadList(Request(_Member.Token, new CommonPagingFilterRequest<int> { PageIndex = 1 })).Result_value;
-            var _Found = _Service.GetSearchMyThreadList(Request(_Member.Token, new CommonPagingFilterRequest<string> { PageIndex = 1, Filter = _Word })).Result_value;
+            var _Threads = _Service.GetMyThreadList(With(_Member.Token, new CommonPagingFilterRequest<int> { PageIndex = 1 })).Result_value;
+            var _Found = _Service.GetSearchMyThreadList(With(_Member.Token, new CommonPagingFilterRequest<string> { PageIndex = 1, Filter = _Word })).Result_value;
 
             Assert.Equal(new[] { _Joined, _Started }, _Threads.SearchResult.Select(t => t.TopicId).OrderBy(t => t));
             Assert.Equal(2, _Threads.TotalRecords);
@@ -306,9 +268,9 @@ namespace PrivoRo.Tests
             var _Owner = Accounts.SignedIn(_Service);
             long _Shown = NewTopic(_Owner.Token, "Shown");
             long _Hidden = NewTopic(_Owner.Token, "Hidden");
-            _Service.MakeTopicPublishUnPublish(Request(_Owner.Token, new MakePublishUnPublishRequest { ModuleId = _Hidden, Publish = 0 }));
+            _Service.MakeTopicPublishUnPublish(With(_Owner.Token, new MakePublishUnPublishRequest { ModuleId = _Hidden, Publish = 0 }));
 
-            var _List = _Service.GetUserTopicList_RedeemBeat(Request(_Owner.Token, new CommonPagingFilterRequest<string> { PageIndex = 1 })).Result_value;
+            var _List = _Service.GetUserTopicList_RedeemBeat(With(_Owner.Token, new CommonPagingFilterRequest<string> { PageIndex = 1 })).Result_value;
 
             Assert.Equal(_Shown, _List.SearchResult.Single().TopicId);
             Assert.Equal(1, _List.TotalRecords);
@@ -320,18 +282,18 @@ namespace PrivoRo.Tests
             var _Artist = Accounts.SignedIn(_Service);
             string _Word = Word();
             NewTopic(_Artist.Token, "A topic, not a feed " + _Word);
-            CommonServiceResponse<LastVisitViewModel> _Created = _Service.CreateEditFeed(Form(new byte[] { 5, 6, 7 }, "AuthenticationToken", _Artist.Token, "TopicId", "0", "Title", "New song",
+            CommonServiceResponse<LastVisitViewModel> _Created = _Service.CreateEditFeed(Form(new byte[] { 5, 6, 7 }, "pic.png", "AuthenticationToken", _Artist.Token, "TopicId", "0", "Title", "New song",
                 "Detail", "Out now " + _Word, "TopicType", "4", "TopicMediaType", "1", "IsPicChanged", "0"));
             long _FeedId = _Created.Result_value.TopicDetail.TopicId;
-            CommonServiceResponse<LastVisitViewModel> _Edited = _Service.CreateEditFeed(Form(null, "AuthenticationToken", _Artist.Token, "TopicId", _FeedId.ToString(), "Title", "New single",
+            CommonServiceResponse<LastVisitViewModel> _Edited = _Service.CreateEditFeed(Form(null, null, "AuthenticationToken", _Artist.Token, "TopicId", _FeedId.ToString(), "Title", "New single",
                 "Detail", "Out today " + _Word, "TopicType", "4", "TopicMediaType", "1", "IsPicChanged", "0"));
-            CommonServiceResponse<LastVisitViewModel> _Untyped = _Service.CreateEditFeed(Form(null, "AuthenticationToken", _Artist.Token, "TopicId", "0", "Title", "?", "Detail", "?", "TopicMediaType", "0", "IsPicChanged", "0"));
+            CommonServiceResponse<LastVisitViewModel> _Untyped = _Service.CreateEditFeed(Form(null, null, "AuthenticationToken", _Artist.Token, "TopicId", "0", "Title", "?", "Detail", "?", "TopicMediaType", "0", "IsPicChanged", "0"));
             Func<long, ModuleIdRequestModel> _Feeds = s => new ModuleIdRequestModel { TopicType = TopicType.Feed, SubModuleId = s, SearchText = _Word };
 
-            var _Mine = _Service.GetArtistFeedList(Request(_Artist.Token, new CommonPagingFilterRequest<ModuleIdRequestModel> { PageIndex = 1, Filter = _Feeds(0) })).Result_value.SearchResult;
-            var _Found = _Service.GetSearchFeedList(Request(_Artist.Token, new CommonPagingFilterRequest<ModuleIdRequestModel> { PageIndex = 1, Filter = _Feeds(0) })).Result_value.SearchResult;
-            LastVisitViewModel _Detail = _Service.GetFeedDetail(Request(_Artist.Token, new ModuleIdRequestModel { ModuleId = _FeedId })).Result_value;
-            CommonServiceResponse<bool> _Deleted = _Service.DeleteFeed(Request(_Artist.Token, new ModuleIdRequestModel { ModuleId = _FeedId }));
+            var _Mine = _Service.GetArtistFeedList(With(_Artist.Token, new CommonPagingFilterRequest<ModuleIdRequestModel> { PageIndex = 1, Filter = _Feeds(0) })).Result_value.SearchResult;
+            var _Found = _Service.GetSearchFeedList(With(_Artist.Token, new CommonPagingFilterRequest<ModuleIdRequestModel> { PageIndex = 1, Filter = _Feeds(0) })).Result_value.SearchResult;
+            LastVisitViewModel _Detail = _Service.GetFeedDetail(With(_Artist.Token, new ModuleIdRequestModel { ModuleId = _FeedId })).Result_value;
+            CommonServiceResponse<bool> _Deleted = _Service.DeleteFeed(With(_Artist.Token, new ModuleIdRequestModel { ModuleId = _FeedId }));
 
             Assert.Equal(MediaType.IMAGE, _Created.Result_value.TopicDetail.TopicMediaType);
             Assert.Equal("New single", _Edited.Result_value.TopicDetail.Title);
@@ -340,7 +302,7 @@ namespace PrivoRo.Tests
             Assert.Equal("Out today " + _Word, _Found.Single().Detail);
             Assert.Equal(_FeedId, _Detail.TopicDetail.TopicId);
             Assert.True(_Deleted.Result_value);
-            Assert.Equal(103, _Service.GetFeedDetail(Request(_Artist.Token, new ModuleIdRequestModel { ModuleId = _FeedId })).Error_value.ErrorCode);
+            Assert.Equal(103, _Service.GetFeedDetail(With(_Artist.Token, new ModuleIdRequestModel { ModuleId = _FeedId })).Error_value.ErrorCode);
         }
     }
 }

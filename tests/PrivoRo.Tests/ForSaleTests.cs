@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Text;
 using PrivoRo.Models.Common;
@@ -10,6 +9,7 @@ using PrivoRo.Models.Rating;
 using PrivoRo.Models.User;
 using PrivoRo.Services;
 using Xunit;
+using static PrivoRo.Tests.Accounts;
 
 namespace PrivoRo.Tests
 {
@@ -22,16 +22,6 @@ namespace PrivoRo.Tests
     {
         private readonly CMService _Service = new CMService();
         private static readonly Random _Random = new Random();
-
-        private static CommonServiceRequestWithToken<T> With<T>(string Token, T Param)
-        {
-            return new CommonServiceRequestWithToken<T> { AuthenticationToken = Token, RequestParam = Param };
-        }
-
-        private static decimal SomePlace()
-        {
-            lock (_Random) { return Math.Round((decimal)(_Random.NextDouble() * 120 - 60), 4); }
-        }
 
         private static string SomeZip()
         {
@@ -82,10 +72,7 @@ namespace PrivoRo.Tests
 
         private CommonServiceResponse<MediaViewModel> Upload(string Token, long EquipmentId)
         {
-            string _Body = "--b1\r\nContent-Disposition: form-data; name=\"authenticationtoken\"\r\n\r\n" + Token
-                + "\r\n--b1\r\nContent-Disposition: form-data; name=\"equipmentid\"\r\n\r\n" + EquipmentId
-                + "\r\n--b1\r\nContent-Disposition: form-data; name=\"file\"; filename=\"amp.png\"\r\nContent-Type: image/png\r\n\r\nPNGDATA\r\n--b1--\r\n";
-            return _Service.UploadEquipmentImage(new MemoryStream(Encoding.UTF8.GetBytes(_Body)));
+            return _Service.UploadEquipmentImage(Form(Encoding.UTF8.GetBytes("PNGDATA"), "amp.png", "authenticationtoken", Token, "equipmentid", EquipmentId.ToString()));
         }
 
         [Fact]

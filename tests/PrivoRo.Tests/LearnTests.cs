@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Text;
 using PrivoRo.Models.Common;
@@ -10,6 +9,7 @@ using PrivoRo.Models.Rating;
 using PrivoRo.Models.Notification;
 using PrivoRo.Services;
 using Xunit;
+using static PrivoRo.Tests.Accounts;
 
 namespace PrivoRo.Tests
 {
@@ -22,38 +22,16 @@ namespace PrivoRo.Tests
 
         internal static readonly int Today = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 
-        internal static CommonServiceRequestWithToken<T> With<T>(string Token, T Param)
-        {
-            return new CommonServiceRequestWithToken<T> { AuthenticationToken = Token, RequestParam = Param };
-        }
+        private static readonly byte[] _Picture = Encoding.UTF8.GetBytes("PNGDATA");
 
         internal static CommonServiceRequestWithToken<CommonPagingFilterRequest<T>> Page<T>(string Token, int PageIndex, T Filter)
         {
             return With(Token, new CommonPagingFilterRequest<T> { PageIndex = PageIndex, Filter = Filter });
         }
 
-        /// <summary>
-        /// A multipart/form-data body as a client posts it: the fields, then a picture when given.
-        /// </summary>
-        internal static Stream Form(bool WithPicture, params string[] NamesAndValues)
-        {
-            string _Boundary = "----form" + Guid.NewGuid().ToString("N");
-            StringBuilder _Text = new StringBuilder();
-            for (int i = 0; i < NamesAndValues.Length; i += 2)
-            {
-                _Text.Append("--" + _Boundary + "\r\nContent-Disposition: form-data; name=\"" + NamesAndValues[i] + "\"\r\n\r\n" + NamesAndValues[i + 1] + "\r\n");
-            }
-            if (WithPicture)
-            {
-                _Text.Append("--" + _Boundary + "\r\nContent-Disposition: form-data; name=\"file\"; filename=\"pic.png\"\r\nContent-Type: image/png\r\n\r\nPNGDATA\r\n");
-            }
-            _Text.Append("--" + _Boundary + "--\r\n");
-            return new MemoryStream(Encoding.UTF8.GetBytes(_Text.ToString()));
-        }
-
         internal static long CreateTeacher(CMService Service, string Token, string Name = "Teacher T", int OpenForPrivate = 1)
         {
-            CommonServiceResponse<long> _Created = Service.CreateTeacherProfile(Form(false, "AuthenticationToken", Token, "TeacherName", Name,
+            CommonServiceResponse<long> _Created = Service.CreateTeacherProfile(Form(null, null, "AuthenticationToken", Token, "TeacherName", Name,
                 "Description", "Teaches well", "TeachingSince", "2010", "ExpertiseId", "2", "IsOpenForPrivateLesson", OpenForPrivate.ToString(),
                 "Skills", "1:1,2:0", "UseProfilePic", "1"));
             Assert.Equal(1, Created(_Created));
@@ -88,7 +66,7 @@ namespace PrivoRo.Tests
 
         internal static long AddLesson(CMService Service, string Token, string Name, params string[] Changes)
         {
-            CommonServiceResponse<long> _Added = Service.AddLesson(Form(true, LessonFields(Token, Name, Changes)));
+            CommonServiceResponse<long> _Added = Service.AddLesson(Form(_Picture, "pic.png", LessonFields(Token, Name, Changes)));
             Assert.Equal(1, Created(_Added));
             return _Added.Result_value;
         }
@@ -176,13 +154,13 @@ namespace PrivoRo.Tests
             var _Other = Accounts.SignedIn(_Service);
             long _OthersProfile = CreateTeacher(_Service, _Other.Token);
 
-            CommonServiceResponse<long> _NoName = _Service.CreateTeacherProfile(Form(false, "AuthenticationToken", _User.Token, "TeacherName", " ", "ExpertiseId", "1"));
-            CommonServiceResponse<long> _NoExpertise = _Service.CreateTeacherProfile(Form(false, "AuthenticationToken", _User.Token, "TeacherName", "Ann"));
-            CommonServiceResponse<long> _BadSkill = _Service.CreateTeacherProfile(Form(false, "AuthenticationToken", _User.Token, "TeacherName", "Ann", "ExpertiseId", "1", "Skills", "99:0", "UseProfilePic", "1"));
+            CommonServiceResponse<long> _NoName = _Service.CreateTeacherProfile(Form(null, null, "AuthenticationToken", _User.Token, "TeacherName", " ", "ExpertiseId", "1"));
+            CommonServiceResponse<long> _NoExpertise = _Service.CreateTeacherProfile(Form(null, null, "AuthenticationToken", _User.Token, "TeacherName", "Ann"));
+            CommonServiceResponse<long> _BadSkill = _Service.CreateTeacherProfile(Form(null, null, "AuthenticationToken", _User.Token, "TeacherName", "Ann", "ExpertiseId", "1", "Skills", "99:0", "UseProfilePic", "1"));
             CreateTeacher(_Service, _User.Token);
-            CommonServiceResponse<long> _Second = _Service.CreateTeacherProfile(Form(false, "AuthenticationToken", _User.Token, "TeacherName", "Ann", "ExpertiseId", "1", "UseProfilePic", "1"));
-            CommonServiceResponse<bool> _NoId = _Service.UpdateTeacherProfile(Form(false, "AuthenticationToken", _User.Token, "TeacherName", "Ann", "ExpertiseId", "1"));
-            CommonServiceResponse<bool> _OthersUpdate = _Service.UpdateTeacherProfile(Form(false, "AuthenticationToken", _User.Token, "TeacherId", _OthersProfile.ToString(), "TeacherName", "Ann", "ExpertiseId", "1"));
+            CommonServiceResponse<long> _Second = _Service.CreateTeacherProfile(Form(null, null, "AuthenticationToken", _User.Token, "TeacherName", "Ann", "ExpertiseId", "1", "UseProfilePic", "1"));
+            CommonServiceResponse<bool> _NoId = _Service.UpdateTeacherProfile(Form(null, null, "AuthenticationToken", _User.Token, "TeacherName", "Ann", "ExpertiseId", "1"));
+            CommonServiceResponse<bool> _OthersUpdate = _Service.UpdateTeacherProfile(Form(null, null, "AuthenticationToken", _User.Token, "TeacherId", _OthersProfile.ToString(), "TeacherName", "Ann", "ExpertiseId", "1"));
 
             Assert.Equal(new[] { 102, 102, 102, 106, 102, 105 }, new[] { _NoName.Error_value.ErrorCode, _NoExpertise.Error_value.ErrorCode,
                 _BadSkill.Error_value.ErrorCode, _Second.Error_value.ErrorCode, _NoId.Error_value.ErrorCode, _OthersUpdate.Error_value.ErrorCode });
@@ -196,7 +174,7 @@ namespace PrivoRo.Tests
             var _User = Accounts.SignedIn(_Service);
             long _Id = CreateTeacher(_Service, _User.Token);
 
-            CommonServiceResponse<bool> _Updated = _Service.UpdateTeacherProfile(Form(true, "AuthenticationToken", _User.Token, "TeacherId", _Id.ToString(),
+            CommonServiceResponse<bool> _Updated = _Service.UpdateTeacherProfile(Form(_Picture, "pic.png", "AuthenticationToken", _User.Token, "TeacherId", _Id.ToString(),
                 "TeacherName", "New Name", "Description", "New brief", "ExpertiseId", "3", "IsOpenForPrivateLesson", "0", "Skills", "3:6", "IsPicChanged", "1"));
             TeacherProfileViewModel _Profile = _Service.GetTeacherProfileDetail(With(_User.Token, "")).Result_value;
 
@@ -238,7 +216,7 @@ namespace PrivoRo.Tests
         public void LessonRulesRefuseWhatTheyCheck()
         {
             var _User = Accounts.SignedIn(_Service);
-            CommonServiceResponse<long> _NoProfile = _Service.AddLesson(Form(false, LessonFields(_User.Token, "Piano")));
+            CommonServiceResponse<long> _NoProfile = _Service.AddLesson(Form(null, null, LessonFields(_User.Token, "Piano")));
             CreateTeacher(_Service, _User.Token);
             long _Id = AddLesson(_Service, _User.Token, "Piano");
             var _Other = TeacherWithLesson(_Service);
@@ -246,12 +224,12 @@ namespace PrivoRo.Tests
             int[] _Codes = new[]
             {
                 _NoProfile.Error_value.ErrorCode,
-                _Service.AddLesson(Form(false, LessonFields(_User.Token, ""))).Error_value.ErrorCode,
-                _Service.AddLesson(Form(false, LessonFields(_User.Token, "Piano", "LevelId", "0"))).Error_value.ErrorCode,
-                _Service.AddLesson(Form(false, LessonFields(_User.Token, "Piano", "EndDate", (Today - 5 * 86400).ToString()))).Error_value.ErrorCode,
-                _Service.AddLesson(Form(false, LessonFields(_User.Token, "Piano", "SubCategoryId", "9"))).Error_value.ErrorCode,
-                _Service.UpdateLesson(Form(false, LessonFields(_User.Token, "Piano", "LessonId", "0"))).Error_value.ErrorCode,
-                _Service.UpdateLesson(Form(false, LessonFields(_User.Token, "Piano", "LessonId", _Other.LessonId.ToString()))).Error_value.ErrorCode,
+                _Service.AddLesson(Form(null, null, LessonFields(_User.Token, ""))).Error_value.ErrorCode,
+                _Service.AddLesson(Form(null, null, LessonFields(_User.Token, "Piano", "LevelId", "0"))).Error_value.ErrorCode,
+                _Service.AddLesson(Form(null, null, LessonFields(_User.Token, "Piano", "EndDate", (Today - 5 * 86400).ToString()))).Error_value.ErrorCode,
+                _Service.AddLesson(Form(null, null, LessonFields(_User.Token, "Piano", "SubCategoryId", "9"))).Error_value.ErrorCode,
+                _Service.UpdateLesson(Form(null, null, LessonFields(_User.Token, "Piano", "LessonId", "0"))).Error_value.ErrorCode,
+                _Service.UpdateLesson(Form(null, null, LessonFields(_User.Token, "Piano", "LessonId", _Other.LessonId.ToString()))).Error_value.ErrorCode,
                 _Service.DeleteLesson(With(_User.Token, new ModuleIdRequestModel { ModuleId = _Other.LessonId })).Error_value.ErrorCode
             };
 
@@ -268,7 +246,7 @@ namespace PrivoRo.Tests
             CreateTeacher(_Service, _User.Token);
             long _Id = AddLesson(_Service, _User.Token, "Old name");
 
-            CommonServiceResponse<bool> _Updated = _Service.UpdateLesson(Form(true, "AuthenticationToken", _User.Token, "LessonId", _Id.ToString(),
+            CommonServiceResponse<bool> _Updated = _Service.UpdateLesson(Form(_Picture, "pic.png", "AuthenticationToken", _User.Token, "LessonId", _Id.ToString(),
                 "LessonName", "New name", "Description", "New text", "CategoryId", "2", "SubCategoryId", "5", "LevelId", "3", "GroupId", "1", "IsLessonPicChanged", "0"));
             AdvancedLessonViewModel _Lesson = Manage(_Service, _User.Token, _Id);
 

@@ -7,6 +7,7 @@ using PrivoRo.Models.Common;
 using PrivoRo.Models.Lute;
 using PrivoRo.Services;
 using Xunit;
+using static PrivoRo.Tests.Accounts;
 
 namespace PrivoRo.Tests
 {
@@ -18,11 +19,6 @@ namespace PrivoRo.Tests
     public class LuteTests
     {
         private readonly CMService _Service = new CMService();
-
-        private static CommonServiceRequestWithToken<T> With<T>(string Token, T Param)
-        {
-            return new CommonServiceRequestWithToken<T> { AuthenticationToken = Token, RequestParam = Param };
-        }
 
         private CommonServiceResponse<string> Buy(string Token, float Lutes, long WalletId = 0, int ModuleType = 0, string Payment = null, float Amount = 5f)
         {

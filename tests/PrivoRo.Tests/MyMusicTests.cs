@@ -6,6 +6,7 @@ using PrivoRo.Models.Media;
 using PrivoRo.Models.Record;
 using PrivoRo.Services;
 using Xunit;
+using static PrivoRo.Tests.Accounts;
 
 namespace PrivoRo.Tests
 {
@@ -15,11 +16,6 @@ namespace PrivoRo.Tests
     public class MyMusicTests
     {
         private readonly CMService _Service = new CMService();
-
-        private static CommonServiceRequestWithToken<T> With<T>(string Token, T Param)
-        {
-            return new CommonServiceRequestWithToken<T> { AuthenticationToken = Token, RequestParam = Param };
-        }
 
         private static CommonPagingFilterRequest<MyMusicFilterViewModel> After(long SharedId)
         {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Text;
 using PrivoRo.Models.Common;
@@ -8,6 +7,7 @@ using PrivoRo.Models.Discuss;
 using PrivoRo.Models.Patronage;
 using PrivoRo.Services;
 using Xunit;
+using static PrivoRo.Tests.Accounts;
 
 namespace PrivoRo.Tests
 {
@@ -15,43 +15,16 @@ namespace PrivoRo.Tests
     {
         private readonly CMService _Service = new CMService();
 
-        private static CommonServiceRequestWithToken<T> With<T>(string Token, T Param)
-        {
-            return new CommonServiceRequestWithToken<T> { AuthenticationToken = Token, RequestParam = Param };
-        }
+        private static readonly byte[] _Picture = Encoding.UTF8.GetBytes("not really a png");
 
         private static CommonServiceRequestWithToken<CommonPagingFilterRequest<ModuleIdRequestModel>> Page(string Token, int PageIndex, ModuleIdRequestModel Filter = null)
         {
             return With(Token, new CommonPagingFilterRequest<ModuleIdRequestModel> { PageIndex = PageIndex, Filter = Filter ?? new ModuleIdRequestModel() });
         }
 
-        private static string Word()
-        {
-            return "w" + Guid.NewGuid().ToString("N").Substring(0, 10);
-        }
-
-        /// <summary>
-        /// A multipart/form-data body as a client posts it: the fields, then a picture when given.
-        /// </summary>
-        private static Stream Form(bool WithFile, params string[] NamesAndValues)
-        {
-            string _Boundary = "----form" + Guid.NewGuid().ToString("N");
-            StringBuilder _Text = new StringBuilder();
-            for (int i = 0; i < NamesAndValues.Length; i += 2)
-            {
-                _Text.Append("--" + _Boundary + "\r\nContent-Disposition: form-data; name=\"" + NamesAndValues[i] + "\"\r\n\r\n" + NamesAndValues[i + 1] + "\r\n");
-            }
-            if (WithFile)
-            {
-                _Text.Append("--" + _Boundary + "\r\nContent-Disposition: form-data; name=\"file\"; filename=\"pic.png\"\r\nContent-Type: image/png\r\n\r\nnot really a png\r\n");
-            }
-            _Text.Append("--" + _Boundary + "--\r\n");
-            return new MemoryStream(Encoding.UTF8.GetBytes(_Text.ToString()));
-        }
-
         private CommonServiceResponse<ArtistProfileViewModel> Save(string Token, long ArtistProfileId, string Title, bool WithFile = false, string Skills = "Guitar, Vocals")
         {
-            return _Service.CreateArtistProfile(Form(WithFile, "AuthenticationToken", Token, "ArtistProfileId", ArtistProfileId.ToString(), "Title", Title,
+            return _Service.CreateArtistProfile(Form(WithFile ? _Picture : null, "pic.png", "AuthenticationToken", Token, "ArtistProfileId", ArtistProfileId.ToString(), "Title", Title,
                 "MyStatus", "On tour", "Header", "Hello", "Details", "About " + Title, "EnableMessage", "1", "EnableDonation", "1",
                 "UseProfilePic", WithFile ? "0" : "1", "IsProfilePicChanged", WithFile ? "1" : "0", "Skills", Skills));
         }
@@ -136,8 +109,8 @@ namespace PrivoRo.Tests
             var _Other = Accounts.SignedIn(_Service);
             long _Id = NewArtist(_Owner.Token, "With media");
 
-            ArtistProfileViewModel _Banner = _Service.ArtistProfileMediaUpdate(Form(true, "AuthenticationToken", _Owner.Token, "ArtistProfileId", _Id.ToString(), "Type", "1", "MediaType", "1")).Result_value;
-            ArtistProfileViewModel _Intro = _Service.ArtistProfileMediaUpdate(Form(true, "AuthenticationToken", _Owner.Token, "ArtistProfileId", _Id.ToString(), "Type", "2", "MediaType", "2")).Result_value;
+            ArtistProfileViewModel _Banner = _Service.ArtistProfileMediaUpdate(Form(_Picture, "pic.png", "AuthenticationToken", _Owner.Token, "ArtistProfileId", _Id.ToString(), "Type", "1", "MediaType", "1")).Result_value;
+            ArtistProfileViewModel _Intro = _Service.ArtistProfileMediaUpdate(Form(_Picture, "pic.png", "AuthenticationToken", _Owner.Token, "ArtistProfileId", _Id.ToString(), "Type", "2", "MediaType", "2")).Result_value;
 
             Assert.StartsWith("http", _Banner.ProfileBannerURL);
             Assert.EndsWith(".png", _Banner.ProfileBannerURL);
@@ -146,9 +119,9 @@ namespace PrivoRo.Tests
             Assert.Equal(_Banner.ProfileBannerURL, _Intro.ProfileBannerURL);
             Assert.EndsWith(".png", _Intro.IntroductionMediaURL);
             Assert.Equal(MediaType.Video, _Intro.IntroductionMediaType);
-            Assert.Equal(101, _Service.ArtistProfileMediaUpdate(Form(true, "AuthenticationToken", _Other.Token, "ArtistProfileId", _Id.ToString(), "Type", "1", "MediaType", "1")).Error_value.ErrorCode);
-            Assert.Equal(101, _Service.ArtistProfileMediaUpdate(Form(true, "AuthenticationToken", _Owner.Token, "ArtistProfileId", _Id.ToString(), "Type", "7", "MediaType", "1")).Error_value.ErrorCode);
-            Assert.Equal(102, _Service.ArtistProfileMediaUpdate(Form(false, "AuthenticationToken", _Owner.Token, "ArtistProfileId", _Id.ToString(), "Type", "1", "MediaType", "1")).Error_value.ErrorCode);
+            Assert.Equal(101, _Service.ArtistProfileMediaUpdate(Form(_Picture, "pic.png", "AuthenticationToken", _Other.Token, "ArtistProfileId", _Id.ToString(), "Type", "1", "MediaType", "1")).Error_value.ErrorCode);
+            Assert.Equal(101, _Service.ArtistProfileMediaUpdate(Form(_Picture, "pic.png", "AuthenticationToken", _Owner.Token, "ArtistProfileId", _Id.ToString(), "Type", "7", "MediaType", "1")).Error_value.ErrorCode);
+            Assert.Equal(102, _Service.ArtistProfileMediaUpdate(Form(null, null, "AuthenticationToken", _Owner.Token, "ArtistProfileId", _Id.ToString(), "Type", "1", "MediaType", "1")).Error_value.ErrorCode);
         }
 
         [Fact]
@@ -364,7 +337,7 @@ namespace PrivoRo.Tests
 
             long _Window = _Open(_Fan.Token, _Id, _Owner.UserId).Result_value;
             _Service.ArtistFollowUnFollow(With(_Fan.Token, new ArtistFollowUnFollowViewModel { ArtistProfileId = _Id, Follow = 1 }));
-            Func<string, long> _Write = t => _Service.CreateComment(Form(false, "AuthenticationToken", t, "CommentText", "Thanks!", "CommentType", "1", "TopicId", _Window.ToString(), "UserTimeStamp", "0")).Result;
+            Func<string, long> _Write = t => _Service.CreateComment(Form(null, null, "AuthenticationToken", t, "CommentText", "Thanks!", "CommentType", "1", "TopicId", _Window.ToString(), "UserTimeStamp", "0")).Result;
             Assert.Equal(1, _Write(_Owner.Token));
             Assert.Equal(0, _Write(Accounts.SignedIn(_Service).Token));
             AdvancedTopicViewModel _FanSees = Assert.Single(_Service.GetUserMessageWindowList(Page(_Fan.Token, 1)).Result_value.SearchResult);

@@ -1,14 +1,13 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Text;
 using PrivoRo.Models.Common;
 using PrivoRo.Models.Media;
 using PrivoRo.Models.Notification;
 using PrivoRo.Models.Play;
 using PrivoRo.Services;
 using Xunit;
+using static PrivoRo.Tests.Accounts;
 
 namespace PrivoRo.Tests
 {
@@ -19,16 +18,6 @@ namespace PrivoRo.Tests
         private static readonly int Now = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 
         private const int Day = 86400;
-
-        private static CommonServiceRequestWithToken<T> With<T>(string Token, T Param)
-        {
-            return new CommonServiceRequestWithToken<T> { AuthenticationToken = Token, RequestParam = Param };
-        }
-
-        private static CommonServiceRequestWithToken<ModuleIdRequestModel> Id(string Token, long PlayId)
-        {
-            return With(Token, new ModuleIdRequestModel { ModuleId = PlayId });
-        }
 
         private static CommonServiceRequestWithToken<CommonPagingFilterRequest<PlayRequestViewModel>> Filter(string Token, PlayRequestViewModel Filter)
         {
@@ -74,26 +63,6 @@ namespace PrivoRo.Tests
         private static int FarDay()
         {
             return Now + new Random(Guid.NewGuid().GetHashCode()).Next(400, 3500) * Day;
-        }
-
-        private static Stream Form(byte[] File, params string[] NamesAndValues)
-        {
-            string _Boundary = "----form" + Guid.NewGuid().ToString("N");
-            StringBuilder _Text = new StringBuilder();
-            for (int i = 0; i < NamesAndValues.Length; i += 2)
-            {
-                _Text.Append("--" + _Boundary + "\r\nContent-Disposition: form-data; name=\"" + NamesAndValues[i] + "\"\r\n\r\n" + NamesAndValues[i + 1] + "\r\n");
-            }
-            MemoryStream _Body = new MemoryStream();
-            byte[] _Fields = Encoding.UTF8.GetBytes(_Text.ToString());
-            _Body.Write(_Fields, 0, _Fields.Length);
-            byte[] _Head = Encoding.UTF8.GetBytes("--" + _Boundary + "\r\nContent-Disposition: form-data; name=\"file\"; filename=\"stage.png\"\r\nContent-Type: image/png\r\n\r\n");
-            _Body.Write(_Head, 0, _Head.Length);
-            _Body.Write(File, 0, File.Length);
-            byte[] _End = Encoding.UTF8.GetBytes("\r\n--" + _Boundary + "--\r\n");
-            _Body.Write(_End, 0, _End.Length);
-            _Body.Position = 0;
-            return _Body;
         }
 
         [Fact]
@@ -176,7 +145,7 @@ namespace PrivoRo.Tests
             var _Owner = Accounts.SignedIn(_Service);
             long _PlayId = Add(_Owner.Token, Play("With a picture", Now + 5 * Day));
 
-            CommonServiceResponse<MediaViewModel> _Uploaded = _Service.UploadPerformanceImage(Form(new byte[] { 137, 80, 78, 71, 1, 2, 3 },
+            CommonServiceResponse<MediaViewModel> _Uploaded = _Service.UploadPerformanceImage(Form(new byte[] { 137, 80, 78, 71, 1, 2, 3 }, "stage.png",
                 "authenticationtoken", _Owner.Token, "playid", _PlayId.ToString(), "index", "0", "primary", "true"));
             Assert.Equal(1, _Uploaded.Result);
             MediaViewModel _Image = Detail(_Owner.Token, _PlayId).ImageList.Single();
@@ -307,7 +276,7 @@ namespace PrivoRo.Tests
             Assert.Equal(141, _Service.UpdatePerformance(With(_Other.Token, _Change)).Error_value.ErrorCode);
             Assert.Equal(141, _Service.DeletePerformance(Id(_Other.Token, _PlayId)).Error_value.ErrorCode);
             Assert.Equal(0, SetPublish(_Other.Token, _PlayId, 0).Result);
-            Assert.Equal(0, _Service.UploadPerformanceImage(Form(new byte[] { 1, 2, 3 }, "authenticationtoken", _Other.Token, "playid", _PlayId.ToString())).Result);
+            Assert.Equal(0, _Service.UploadPerformanceImage(Form(new byte[] { 1, 2, 3 }, "stage.png", "authenticationtoken", _Other.Token, "playid", _PlayId.ToString())).Result);
             _Change.PlayId = _PlayId + 1000000;
             Assert.Equal(112, _Service.UpdatePerformance(With(_Owner.Token, _Change)).Error_value.ErrorCode);
             Assert.Equal(112, _Service.DeletePerformance(Id(_Owner.Token, _PlayId + 1000000)).Error_value.ErrorCode);

@@ -8,27 +8,13 @@ using PrivoRo.Models.Notification;
 using PrivoRo.Models.Record;
 using PrivoRo.Services;
 using Xunit;
+using static PrivoRo.Tests.Accounts;
 
 namespace PrivoRo.Tests
 {
     public class ProducerTests
     {
         private readonly CMService _Service = new CMService();
-
-        private static CommonServiceRequestWithToken<T> With<T>(string Token, T Param)
-        {
-            return new CommonServiceRequestWithToken<T> { AuthenticationToken = Token, RequestParam = Param };
-        }
-
-        private static CommonServiceRequestWithToken<ModuleIdRequestModel> Id(string Token, long ModuleId)
-        {
-            return With(Token, new ModuleIdRequestModel { ModuleId = ModuleId });
-        }
-
-        private static string Word()
-        {
-            return "w" + Guid.NewGuid().ToString("N").Substring(0, 10);
-        }
 
         /// <summary>
         /// A multipart/form-data body as a client sends it: the fields, then a picture when given.

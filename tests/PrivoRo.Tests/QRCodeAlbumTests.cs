@@ -5,6 +5,7 @@ using PrivoRo.Models.Common;
 using PrivoRo.Models.QRCode;
 using PrivoRo.Services;
 using Xunit;
+using static PrivoRo.Tests.Accounts;
 
 namespace PrivoRo.Tests
 {
@@ -17,11 +18,6 @@ namespace PrivoRo.Tests
     {
         private const string WriterToken = "NFC_WRITER_TOKEN_PLACEHOLDER";
         private readonly CMService _Service = new CMService();
-
-        private static CommonServiceRequestWithToken<T> With<T>(string Token, T Param)
-        {
-            return new CommonServiceRequestWithToken<T> { AuthenticationToken = Token, RequestParam = Param };
-        }
 
         private static string Fresh()
         {

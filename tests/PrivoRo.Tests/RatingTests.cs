@@ -4,6 +4,7 @@ using PrivoRo.Models.Common;
 using PrivoRo.Models.Rating;
 using PrivoRo.Services;
 using Xunit;
+using static PrivoRo.Tests.Accounts;
 
 namespace PrivoRo.Tests
 {
@@ -13,11 +14,6 @@ namespace PrivoRo.Tests
     public class RatingTests
     {
         private readonly CMService _Service = new CMService();
-
-        private static CommonServiceRequestWithToken<T> With<T>(string Token, T Param)
-        {
-            return new CommonServiceRequestWithToken<T> { AuthenticationToken = Token, RequestParam = Param };
-        }
 
         private static RatingViewModel Of(long OwnerId, int Rating, long RatingId = 0)
         {

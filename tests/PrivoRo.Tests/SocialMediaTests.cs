@@ -5,6 +5,7 @@ using PrivoRo.Models.Common;
 using PrivoRo.Models.Media;
 using PrivoRo.Services;
 using Xunit;
+using static PrivoRo.Tests.Accounts;
 
 namespace PrivoRo.Tests
 {
@@ -14,11 +15,6 @@ namespace PrivoRo.Tests
     public class SocialMediaTests
     {
         private readonly CMService _Service = new CMService();
-
-        private static CommonServiceRequestWithToken<T> With<T>(string Token, T Param)
-        {
-            return new CommonServiceRequestWithToken<T> { AuthenticationToken = Token, RequestParam = Param };
-        }
 
         public static SoundCloudTrackViewModel Track(long UserId, string Key, string Title = "Song")
         {

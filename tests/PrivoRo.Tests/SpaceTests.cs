@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Text;
 using PrivoRo.Models.Common;
@@ -11,6 +10,7 @@ using PrivoRo.Models.Space;
 using PrivoRo.Models.User;
 using PrivoRo.Services;
 using Xunit;
+using static PrivoRo.Tests.Accounts;
 
 namespace PrivoRo.Tests
 {
@@ -21,17 +21,6 @@ namespace PrivoRo.Tests
     public class SpaceTests
     {
         private readonly CMService _Service = new CMService();
-        private static readonly Random _Random = new Random();
-
-        private static CommonServiceRequestWithToken<T> With<T>(string Token, T Param)
-        {
-            return new CommonServiceRequestWithToken<T> { AuthenticationToken = Token, RequestParam = Param };
-        }
-
-        private static decimal SomePlace()
-        {
-            lock (_Random) { return Math.Round((decimal)(_Random.NextDouble() * 120 - 60), 4); }
-        }
 
         private SpaceViewModel NewSpace(string Token, string Title, decimal Latitude, decimal Longitude, string Zip = "10115")
         {
@@ -66,10 +55,7 @@ namespace PrivoRo.Tests
 
         private CommonServiceResponse<MediaViewModel> Upload(string Token, long SpaceId)
         {
-            string _Body = "--b1\r\nContent-Disposition: form-data; name=\"authenticationtoken\"\r\n\r\n" + Token
-                + "\r\n--b1\r\nContent-Disposition: form-data; name=\"spaceid\"\r\n\r\n" + SpaceId
-                + "\r\n--b1\r\nContent-Disposition: form-data; name=\"file\"; filename=\"room.png\"\r\nContent-Type: image/png\r\n\r\nPNGDATA\r\n--b1--\r\n";
-            return _Service.UploadSpaceImage(new MemoryStream(Encoding.UTF8.GetBytes(_Body)));
+            return _Service.UploadSpaceImage(Form(Encoding.UTF8.GetBytes("PNGDATA"), "room.png", "authenticationtoken", Token, "spaceid", SpaceId.ToString()));
         }
 
         [Fact]
