@@ -58,8 +58,9 @@ namespace PrivoRo.BusinessLayer.User
         }
 
         /// <summary>
-        /// Checks, in this order: the user exists (104), the password of an e-mail account (105),
-        /// the account is not deleted (111) and is verified (112); then starts a new session.
+        /// Checks, in this order: the user exists (104), the password of an e-mail account (105) and
+        /// the account is not deleted (111); then starts a new session. An account not verified yet
+        /// gets its token too, and the token check refuses it (112) until the account is verified.
         /// </summary>
         public CommonServiceResponse<SignUpSignInResult> UserSignIn(UserBasicInfoViewModel _Request)
         {
@@ -85,10 +86,6 @@ namespace PrivoRo.BusinessLayer.User
             if (_User.Deleted == 1)
             {
                 return Failure<SignUpSignInResult>(111, "User account deactivated.");
-            }
-            if (!_User.IsAccountVerified)
-            {
-                return Failure<SignUpSignInResult>(112, "User account is not verified yet.");
             }
 
             return _UserDAL.GetAuthenticationToken(_UserId, _Request.AccountType, NewAccessToken());

@@ -29,7 +29,8 @@ namespace PrivoRo.Tests
             string _UserName = Accounts.NewUserName();
             UserBasicInfoViewModel _User = Accounts.SignUp(_Service, _UserName, "secret1", out _);
             string _FirstCode = Accounts.LastCodeMailedTo(_UserName);
-            Assert.Equal(0, Accounts.SignIn(_Service, _UserName, "secret1").Result);
+            string _Token = Accounts.SignIn(_Service, _UserName, "secret1").Result_value.AuthenticationToken;
+            Assert.Equal(112, new UserBL().IsAuthenticationTokenValid(_Token).Error_value.ErrorCode);
 
             CommonServiceResponse<long> _Resent = _Service.ResendSignupVerificationToken(new UserBasicInfoViewModel { UserName = _UserName, AccountType = UserAccountType.Email });
             Assert.Equal(_User.UserID, _Resent.Result_value);
@@ -40,7 +41,7 @@ namespace PrivoRo.Tests
                 Assert.Equal(0, _Service.SignupVerification(new VerificationViewModel { UserId = _User.UserID, VerificationToken = _FirstCode }).Result);
             }
             Assert.Equal(1, _Service.SignupVerification(new VerificationViewModel { UserId = _User.UserID, VerificationToken = _SecondCode }).Result);
-            Assert.Equal(1, Accounts.SignIn(_Service, _UserName, "secret1").Result);
+            Assert.Equal(_User.UserID, new UserBL().IsAuthenticationTokenValid(_Token).Result_value);
         }
 
         [Fact]
