@@ -8,8 +8,9 @@ namespace PrivoRo.Models.Common
         Video = 2,
         AUDIO = 3,
         Audio = 3,
-        SOUNDCLOUD = 4,
-        YOUTUBE = 5,
+        // The band gallery's names for stored types 2 and 3.
+        SOUNDCLOUD = 2,
+        YOUTUBE = 3,
         GalleryImage = 6
     }
 }

@@ -730,11 +730,11 @@ namespace PrivoRo.DataAccessLayer.Band
                         }
                         else if (item.MediaType == 2)
                         {
-                            image.MediaType = MediaType.VIDEO;
+                            image.MediaType = MediaType.SOUNDCLOUD;
                         }
                         else if (item.MediaType == 3)
                         {
-                            image.MediaType = MediaType.AUDIO;
+                            image.MediaType = MediaType.YOUTUBE;
                         }
                         image.MediaURL = item.OriginalMediaURL;
                         image.MediaURL_T = item.ThumbnailMediaURL;
@@ -1361,11 +1361,11 @@ namespace PrivoRo.DataAccessLayer.Band
                         }
                         else if (item.MediaType == 2)
                         {
-                            image.MediaType = MediaType.VIDEO;
+                            image.MediaType = MediaType.SOUNDCLOUD;
                         }
                         else if (item.MediaType == 3)
                         {
-                            image.MediaType = MediaType.AUDIO;
+                            image.MediaType = MediaType.YOUTUBE;
                         }
                         image.MediaURL = item.OriginalMediaURL;
                         image.MediaURL_T = item.ThumbnailMediaURL;
