@@ -7,7 +7,7 @@
 -- videos of a band are the shared ones of ModuleType 3. Lists page by 10, PageIndex 1 being the first.
 -- Errors: 102 invalid input, 103 no such band, 104 no such member, 105 another member's band.
 
--- One row a band with what every list shows; dates as DATETIME (FN_BeatsUnixTime makes them INT).
+-- One row a band with what every list shows; dates as DATETIME (FN_UnixTime makes them INT).
 CREATE VIEW BandCards AS
 SELECT b.BandId, b.UserId, b.CategoryId, c.CategoryName, b.SubCategoryId, s.SubCategoryName, b.BandTitle,
     b.Description AS BandDescription, b.IsPublished AS Publish, b.CreatedDate AS CreatedAt,
@@ -26,10 +26,6 @@ LEFT JOIN BandSubCategories s ON s.SubCategoryId = b.SubCategoryId;
 
 DELIMITER //
 
--- Text made safe inside an XML element.
-CREATE FUNCTION FN_BandXml(Value LONGTEXT) RETURNS LONGTEXT DETERMINISTIC
-RETURN REPLACE(REPLACE(REPLACE(Value, '&', '&amp;'), '<', '&lt;'), '>', '&gt;') //
-
 -- The text of the element at Path of XML that XmlSerializer wrote, entities decoded; NULL if empty.
 CREATE FUNCTION FN_BandXmlValue(Xml LONGTEXT, Path VARCHAR(300)) RETURNS LONGTEXT DETERMINISTIC
 RETURN NULLIF(TRIM(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(ExtractValue(Xml, Path),
@@ -38,16 +34,16 @@ RETURN NULLIF(TRIM(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(ExtractValue(Xml, Pat
 -- The members of a band as a List<BandMemberViewModel>; NULL when it has none.
 CREATE FUNCTION FN_BandMembersXml(BandId BIGINT) RETURNS LONGTEXT READS SQL DATA
 RETURN (SELECT CONCAT('<ArrayOfBandMemberViewModel>', GROUP_CONCAT(CONCAT('<BandMemberViewModel><UserId>', m.UserId,
-        '</UserId><UserName>', FN_BandXml(m.MemberName), '</UserName></BandMemberViewModel>') ORDER BY m.CreatedDate, m.UserId SEPARATOR ''),
+        '</UserId><UserName>', FN_XmlText(m.MemberName), '</UserName></BandMemberViewModel>') ORDER BY m.CreatedDate, m.UserId SEPARATOR ''),
         '</ArrayOfBandMemberViewModel>')
     FROM BandMembers m WHERE m.BandId = BandId) //
 
 -- The band's SoundCloud tracks as a List<SoundCloudTrackViewModel>; NULL when it has none.
 CREATE FUNCTION FN_BandTracksXml(BandId BIGINT) RETURNS LONGTEXT READS SQL DATA
 RETURN (SELECT CONCAT('<ArrayOfSoundCloudTrackViewModel>', GROUP_CONCAT(CONCAT('<SoundCloudTrackViewModel><TrackId>', t.ModuleSoundCloudTrackId, '</TrackId>',
-        COALESCE(CONCAT('<SoundCloudTrackId>', FN_BandXml(t.SoundCloudTrackId), '</SoundCloudTrackId>'), ''),
-        COALESCE(CONCAT('<Title>', FN_BandXml(t.Title), '</Title>'), ''), COALESCE(CONCAT('<Artist>', FN_BandXml(t.Artist), '</Artist>'), ''),
-        COALESCE(CONCAT('<URL>', FN_BandXml(t.URL), '</URL>'), ''), '<ModuleId>', t.ModuleId, '</ModuleId><Module>BAND</Module><AddedDate>',
+        COALESCE(CONCAT('<SoundCloudTrackId>', FN_XmlText(t.SoundCloudTrackId), '</SoundCloudTrackId>'), ''),
+        COALESCE(CONCAT('<Title>', FN_XmlText(t.Title), '</Title>'), ''), COALESCE(CONCAT('<Artist>', FN_XmlText(t.Artist), '</Artist>'), ''),
+        COALESCE(CONCAT('<URL>', FN_XmlText(t.URL), '</URL>'), ''), '<ModuleId>', t.ModuleId, '</ModuleId><Module>BAND</Module><AddedDate>',
         UNIX_TIMESTAMP(t.CreatedDate), '</AddedDate></SoundCloudTrackViewModel>') ORDER BY t.ModuleSoundCloudTrackId SEPARATOR ''),
         '</ArrayOfSoundCloudTrackViewModel>')
     FROM ModuleSoundCloudTracks t WHERE t.ModuleType = 3 AND t.ModuleId = BandId) //
@@ -55,9 +51,9 @@ RETURN (SELECT CONCAT('<ArrayOfSoundCloudTrackViewModel>', GROUP_CONCAT(CONCAT('
 -- The band's YouTube videos as a List<YouTubeVideoViewModel>; NULL when it has none.
 CREATE FUNCTION FN_BandVideosXml(BandId BIGINT) RETURNS LONGTEXT READS SQL DATA
 RETURN (SELECT CONCAT('<ArrayOfYouTubeVideoViewModel>', GROUP_CONCAT(CONCAT('<YouTubeVideoViewModel><VideoId>', v.ModuleYouTubeVideoId, '</VideoId>',
-        COALESCE(CONCAT('<YouTubeVideoId>', FN_BandXml(v.YouTubeVideoId), '</YouTubeVideoId>'), ''),
-        COALESCE(CONCAT('<Title>', FN_BandXml(v.Title), '</Title>'), ''), COALESCE(CONCAT('<Artist>', FN_BandXml(v.Artist), '</Artist>'), ''),
-        COALESCE(CONCAT('<URL>', FN_BandXml(v.URL), '</URL>'), ''), '<ModuleId>', v.ModuleId, '</ModuleId><Module>BAND</Module><AddedDate>',
+        COALESCE(CONCAT('<YouTubeVideoId>', FN_XmlText(v.YouTubeVideoId), '</YouTubeVideoId>'), ''),
+        COALESCE(CONCAT('<Title>', FN_XmlText(v.Title), '</Title>'), ''), COALESCE(CONCAT('<Artist>', FN_XmlText(v.Artist), '</Artist>'), ''),
+        COALESCE(CONCAT('<URL>', FN_XmlText(v.URL), '</URL>'), ''), '<ModuleId>', v.ModuleId, '</ModuleId><Module>BAND</Module><AddedDate>',
         UNIX_TIMESTAMP(v.CreatedDate), '</AddedDate></YouTubeVideoViewModel>') ORDER BY v.ModuleYouTubeVideoId SEPARATOR ''),
         '</ArrayOfYouTubeVideoViewModel>')
     FROM ModuleYouTubeVideos v WHERE v.ModuleType = 3 AND v.ModuleId = BandId) //
@@ -65,8 +61,8 @@ RETURN (SELECT CONCAT('<ArrayOfYouTubeVideoViewModel>', GROUP_CONCAT(CONCAT('<Yo
 -- The member's own rating of the band as a one-item List<RatingViewModel>; NULL when he has none.
 CREATE FUNCTION FN_BandUserRatingXml(BandId BIGINT, UserId BIGINT) RETURNS LONGTEXT READS SQL DATA
 RETURN (SELECT CONCAT('<ArrayOfRatingViewModel><RatingViewModel><RatingId>', r.RatingId, '</RatingId><Rating>', r.Rating, '</Rating>',
-        COALESCE(CONCAT('<RatingTitle>', FN_BandXml(r.RatingTitle), '</RatingTitle>'), ''),
-        COALESCE(CONCAT('<RatingDescription>', FN_BandXml(r.RatingDescription), '</RatingDescription>'), ''),
+        COALESCE(CONCAT('<RatingTitle>', FN_XmlText(r.RatingTitle), '</RatingTitle>'), ''),
+        COALESCE(CONCAT('<RatingDescription>', FN_XmlText(r.RatingDescription), '</RatingDescription>'), ''),
         '<Module>BAND</Module><ModuleId>', r.ModuleId, '</ModuleId><OwnerId>', r.OwnerId, '</OwnerId><CreatedDate>', UNIX_TIMESTAMP(r.CreatedDate),
         '</CreatedDate><ModifiedDate>', COALESCE(UNIX_TIMESTAMP(r.ModifiedDate), 0), '</ModifiedDate></RatingViewModel></ArrayOfRatingViewModel>')
     FROM Ratings r WHERE r.ModuleType = 3 AND r.ModuleId = BandId AND r.UserId = UserId LIMIT 1) //
@@ -114,7 +110,7 @@ CREATE PROCEDURE USP_GetBandCategorySubCategoryList()
 BEGIN
     SELECT c.CategoryId, c.CategoryName, c.IconURL,
         (SELECT CONCAT('<ArrayOfBandSubCategoryViewModel>', GROUP_CONCAT(CONCAT('<BandSubCategoryViewModel><CategoryId>', s.CategoryId,
-            '</CategoryId><SubCategoryId>', s.SubCategoryId, '</SubCategoryId><SubCategoryName>', FN_BandXml(s.SubCategoryName),
+            '</CategoryId><SubCategoryId>', s.SubCategoryId, '</SubCategoryId><SubCategoryName>', FN_XmlText(s.SubCategoryName),
             '</SubCategoryName></BandSubCategoryViewModel>') ORDER BY s.SubCategoryName, s.SubCategoryId SEPARATOR ''), '</ArrayOfBandSubCategoryViewModel>')
          FROM BandSubCategories s WHERE s.CategoryId = c.CategoryId) AS SubCategories,
         (SELECT COUNT(*) FROM BandSubCategories s WHERE s.CategoryId = c.CategoryId) AS TotalSubCategory
@@ -219,7 +215,7 @@ BEGIN
     SET PageSize = 10, Skip = (GREATEST(COALESCE(PageIndex, 1), 1) - 1) * 10;
     SELECT COUNT(*) INTO TotalRecords FROM Bands b WHERE b.UserId = UserId;
     SELECT c.BandId, c.CategoryId, c.CategoryName, c.SubCategoryId, c.SubCategoryName, c.BandTitle, c.ProfilePicURL,
-        c.ThumbnailProfilePicURL, c.SmallPicURL, c.Publish, FN_BeatsUnixTime(c.CreatedAt) AS CreatedDate, c.BandDescription,
+        c.ThumbnailProfilePicURL, c.SmallPicURL, c.Publish, FN_UnixTime(c.CreatedAt) AS CreatedDate, c.BandDescription,
         FN_BandMembersXml(c.BandId) AS BandMember, FN_BandTracksXml(c.BandId) AS SoundCloudTrackList, FN_BandVideosXml(c.BandId) AS YouTubeVideoList,
         c.UserId AS BandOwnerId, c.BandOwnerName, COALESCE(f.FavoriteId, 0) AS FavouriteBandid, c.LoveCount AS BandLoveCount,
         c.Images AS ImagesCount, CAST(c.Rating AS FLOAT) AS AvgRating, FN_BandUserRatingXml(c.BandId, UserId) AS UserRatingDetail
@@ -235,7 +231,7 @@ BEGIN
     SET PageSize = 10, Skip = (GREATEST(COALESCE(PageIndex, 1), 1) - 1) * 10;
     SELECT COUNT(*) INTO TotalRecords FROM BandMembers m WHERE m.UserId = UserId;
     SELECT c.BandId, c.CategoryId, c.CategoryName, c.SubCategoryId, c.SubCategoryName, c.BandTitle, c.ProfilePicURL,
-        c.ThumbnailProfilePicURL, c.SmallPicURL, c.Publish, FN_BeatsUnixTime(c.CreatedAt) AS CreatedDate, c.BandDescription
+        c.ThumbnailProfilePicURL, c.SmallPicURL, c.Publish, FN_UnixTime(c.CreatedAt) AS CreatedDate, c.BandDescription
     FROM BandMembers m JOIN BandCards c ON c.BandId = m.BandId
     WHERE m.UserId = UserId
     ORDER BY m.CreatedDate DESC, c.BandId DESC LIMIT 10 OFFSET Skip;
@@ -260,7 +256,7 @@ BEGIN
     WHERE b.IsPublished = 1 AND (COALESCE(BandCategoryId, 0) = 0 OR b.CategoryId = BandCategoryId)
       AND (Subs = '' OR FIND_IN_SET(b.SubCategoryId, Subs));
     SELECT c.BandId, c.CategoryId, c.CategoryName, c.SubCategoryId, c.SubCategoryName, c.BandTitle, c.UserId, c.ProfilePicURL,
-        c.ThumbnailProfilePicURL, c.SmallPicURL, FN_BeatsUnixTime(c.CreatedAt) AS CreatedDate, COALESCE(f.FavoriteId, 0) AS FavouriteBandid,
+        c.ThumbnailProfilePicURL, c.SmallPicURL, FN_UnixTime(c.CreatedAt) AS CreatedDate, COALESCE(f.FavoriteId, 0) AS FavouriteBandid,
         c.BandOwnerName, CAST(c.Rating AS DOUBLE) AS BandRating
     FROM BandCards c LEFT JOIN UserFavorites f ON f.UserId = UserId AND f.ModuleType = 3 AND f.ModuleId = c.BandId
     WHERE c.Publish = 1 AND (COALESCE(BandCategoryId, 0) = 0 OR c.CategoryId = BandCategoryId)
@@ -279,7 +275,7 @@ BEGIN
     WHERE b.IsPublished = 1 AND (COALESCE(BandCategoryId, 0) = 0 OR b.CategoryId = BandCategoryId)
       AND (b.BandTitle LIKE Pattern OR b.Description LIKE Pattern);
     SELECT c.BandId, c.CategoryId, c.CategoryName, c.SubCategoryId, c.SubCategoryName, c.BandTitle, c.UserId, c.ProfilePicURL,
-        c.ThumbnailProfilePicURL, c.SmallPicURL, FN_BeatsUnixTime(c.CreatedAt) AS CreatedDate, COALESCE(f.FavoriteId, 0) AS FavouriteBandid,
+        c.ThumbnailProfilePicURL, c.SmallPicURL, FN_UnixTime(c.CreatedAt) AS CreatedDate, COALESCE(f.FavoriteId, 0) AS FavouriteBandid,
         c.BandOwnerName, CAST(c.Rating AS DOUBLE) AS BandRating
     FROM BandCards c LEFT JOIN UserFavorites f ON f.UserId = UserId AND f.ModuleType = 3 AND f.ModuleId = c.BandId
     WHERE c.Publish = 1 AND (COALESCE(BandCategoryId, 0) = 0 OR c.CategoryId = BandCategoryId)
@@ -297,7 +293,7 @@ BEGIN
         ON DUPLICATE KEY UPDATE ModuleId = FoundId, VisitedDate = NOW();
     END IF;
     SELECT c.BandId, c.CategoryId, c.CategoryName, c.SubCategoryId, c.SubCategoryName, c.BandTitle, c.BandDescription,
-        FN_BeatsUnixTime(c.CreatedAt) AS CreatedDate, FN_BandMembersXml(c.BandId) AS BandMember, c.ProfilePicURL, c.ThumbnailProfilePicURL,
+        FN_UnixTime(c.CreatedAt) AS CreatedDate, FN_BandMembersXml(c.BandId) AS BandMember, c.ProfilePicURL, c.ThumbnailProfilePicURL,
         c.SmallPicURL, COALESCE(f.FavoriteId, 0) AS FavouriteBandid, CAST(c.Rating AS FLOAT) AS AvgRating, c.LoveCount AS BandLoveCount,
         c.Records AS RecordCount, c.Videos AS VideoCount, c.Images AS ImagesCount, NULL AS SounCloudID, NULL AS YouTubeID,
         FN_BandTracksXml(c.BandId) AS SoundCloudTrackList, FN_BandVideosXml(c.BandId) AS YouTubeVideoList,
@@ -325,7 +321,7 @@ BEGIN
         SET Result = 1, ErrorText = NULL;
     END IF;
     SELECT c.BandId, c.CategoryId, c.CategoryName, c.SubCategoryId, c.SubCategoryName, c.BandTitle, c.BandDescription,
-        FN_BeatsUnixTime(c.CreatedAt) AS CreatedDate, c.BandOwnerName, c.ProfilePicURL, c.ThumbnailProfilePicURL, c.SmallPicURL,
+        FN_UnixTime(c.CreatedAt) AS CreatedDate, c.BandOwnerName, c.ProfilePicURL, c.ThumbnailProfilePicURL, c.SmallPicURL,
         COALESCE(f.FavoriteId, 0) AS FavouriteBandid, CAST(c.Rating AS FLOAT) AS AvgRating, c.LoveCount AS BandLoveCount,
         c.Records AS RecordCount, c.Videos AS VideoCount, c.Images AS ImagesCount, FN_BandMembersXml(c.BandId) AS BandMember,
         NULL AS SounCloudID, NULL AS YouTubeID, FN_BandTracksXml(c.BandId) AS SoundCloudTrackList, FN_BandVideosXml(c.BandId) AS YouTubeVideoList,
@@ -343,7 +339,7 @@ BEGIN
     WHERE m.ModuleType = 3 AND m.ModuleId = BandId AND m.GalleryType = 2 AND m.IsDeleted = 0
       AND (COALESCE(MediaType, 0) = 0 OR m.MediaType = MediaType);
     SELECT m.MediaId AS BandImageId, m.MediaType, m.MediaURL AS OriginalMediaURL, m.MediaURL_T AS ThumbnailMediaURL,
-        m.MediaURL_S AS SmallMediaURL, NOT m.IsDeleted AS Status, FN_BeatsUnixTime(m.CreatedDate) AS CreatedDate
+        m.MediaURL_S AS SmallMediaURL, NOT m.IsDeleted AS Status, FN_UnixTime(m.CreatedDate) AS CreatedDate
     FROM Media m JOIN Bands b ON b.BandId = m.ModuleId AND b.IsPublished = 1
     WHERE m.ModuleType = 3 AND m.ModuleId = BandId AND m.GalleryType = 2 AND m.IsDeleted = 0
       AND (COALESCE(MediaType, 0) = 0 OR m.MediaType = MediaType)
@@ -359,7 +355,7 @@ BEGIN
     WHERE m.ModuleType = 3 AND m.ModuleId = BandId AND m.GalleryType = 2 AND m.IsDeleted = 0
       AND (COALESCE(MediaType, 0) = 0 OR m.MediaType = MediaType);
     SELECT m.MediaId, m.MediaType, m.MediaURL AS OriginalMediaURL, m.MediaURL_T AS ThumbnailMediaURL,
-        m.MediaURL_S AS SmallMediaURL, NOT m.IsDeleted AS Status, FN_BeatsUnixTime(m.CreatedDate) AS CreatedDate
+        m.MediaURL_S AS SmallMediaURL, NOT m.IsDeleted AS Status, FN_UnixTime(m.CreatedDate) AS CreatedDate
     FROM Media m
     WHERE m.ModuleType = 3 AND m.ModuleId = BandId AND m.GalleryType = 2 AND m.IsDeleted = 0
       AND (COALESCE(MediaType, 0) = 0 OR m.MediaType = MediaType)
@@ -409,7 +405,7 @@ BEGIN
     WHERE f.UserId = UserId AND f.ModuleType = 3 AND (b.IsPublished = 1 OR b.UserId = UserId)
       AND (b.BandTitle LIKE Pattern OR b.Description LIKE Pattern);
     SELECT c.BandId, c.CategoryId, c.CategoryName, c.SubCategoryId, c.SubCategoryName, c.BandTitle, c.UserId, c.ProfilePicURL,
-        c.ThumbnailProfilePicURL, c.SmallPicURL, FN_BeatsUnixTime(c.CreatedAt) AS CreatedDate, f.FavoriteId AS FavouriteBandid,
+        c.ThumbnailProfilePicURL, c.SmallPicURL, FN_UnixTime(c.CreatedAt) AS CreatedDate, f.FavoriteId AS FavouriteBandid,
         c.BandOwnerName, CAST(c.Rating AS DOUBLE) AS BandRating
     FROM UserFavorites f JOIN BandCards c ON c.BandId = f.ModuleId
     WHERE f.UserId = UserId AND f.ModuleType = 3 AND (c.Publish = 1 OR c.UserId = UserId)
@@ -424,7 +420,7 @@ BEGIN
     SET PageSize = 10, Skip = (GREATEST(COALESCE(PageIndex, 1), 1) - 1) * 10;
     SELECT COUNT(*) INTO TotalRecords FROM Bands b WHERE b.UserId = UserId AND b.IsPublished = 1;
     SELECT c.BandId, c.CategoryId, c.CategoryName, c.SubCategoryId, c.SubCategoryName, c.BandTitle, c.UserId, c.ProfilePicURL,
-        c.ThumbnailProfilePicURL, c.SmallPicURL, FN_BeatsUnixTime(c.CreatedAt) AS CreatedDate, CAST(c.Rating AS DOUBLE) AS BandRating
+        c.ThumbnailProfilePicURL, c.SmallPicURL, FN_UnixTime(c.CreatedAt) AS CreatedDate, CAST(c.Rating AS DOUBLE) AS BandRating
     FROM BandCards c WHERE c.UserId = UserId AND c.Publish = 1
     ORDER BY c.CreatedAt DESC, c.BandId DESC LIMIT 10 OFFSET Skip;
 END //

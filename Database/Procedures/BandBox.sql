@@ -6,27 +6,15 @@
 -- Errors: 102 invalid period or already waiting, 103 no such room, 123 room already booked then.
 DELIMITER //
 
--- Text made safe inside an XML element.
-CREATE FUNCTION FN_BandBoxXml(Value LONGTEXT) RETURNS LONGTEXT DETERMINISTIC
-BEGIN
-    RETURN REPLACE(REPLACE(REPLACE(Value, '&', '&amp;'), '<', '&lt;'), '>', '&gt;');
-END //
-
--- Typed result: only BOOLEAN (TINYINT(1)) reads as bool.
-CREATE FUNCTION FN_BandBoxBool(Value INT) RETURNS BOOLEAN DETERMINISTIC
-BEGIN
-    RETURN COALESCE(Value, 0) <> 0;
-END //
-
 -- Images and videos of a building (RoomId NULL) or of one room, as a List<MediaViewModel> XML; NULL if none.
 CREATE FUNCTION FN_BandBoxMediaXml(BuildingId INT, RoomId INT) RETURNS LONGTEXT READS SQL DATA
 BEGIN
     DECLARE Xml LONGTEXT;
     SELECT GROUP_CONCAT(CONCAT('<MediaViewModel><MediaId>', m.MediaId, '</MediaId><MediaType>', CASE m.MediaType WHEN 2 THEN 'VIDEO' ELSE 'IMAGE' END,
-            '</MediaType>', COALESCE(CONCAT('<MediaURL>', FN_BandBoxXml(m.MediaURL), '</MediaURL>'), ''),
-            COALESCE(CONCAT('<MediaURL_T>', FN_BandBoxXml(m.MediaURL_T), '</MediaURL_T>'), ''),
-            COALESCE(CONCAT('<MediaURL_S>', FN_BandBoxXml(m.MediaURL_S), '</MediaURL_S>'), ''),
-            '<UploadedDate>', FN_BeatsUnixTime(m.CreatedDate), '</UploadedDate><Status>true</Status></MediaViewModel>')
+            '</MediaType>', COALESCE(CONCAT('<MediaURL>', FN_XmlText(m.MediaURL), '</MediaURL>'), ''),
+            COALESCE(CONCAT('<MediaURL_T>', FN_XmlText(m.MediaURL_T), '</MediaURL_T>'), ''),
+            COALESCE(CONCAT('<MediaURL_S>', FN_XmlText(m.MediaURL_S), '</MediaURL_S>'), ''),
+            '<UploadedDate>', FN_UnixTime(m.CreatedDate), '</UploadedDate><Status>true</Status></MediaViewModel>')
         ORDER BY m.MediaId SEPARATOR '') INTO Xml
     FROM BandBoxMedia m
     WHERE m.BuildingId = BuildingId AND ((RoomId IS NULL AND m.RoomId IS NULL) OR m.RoomId = RoomId);
@@ -37,8 +25,8 @@ END //
 CREATE FUNCTION FN_BandBoxAmenityXml(BuildingId INT, RoomId INT) RETURNS LONGTEXT READS SQL DATA
 BEGIN
     DECLARE Xml LONGTEXT;
-    SELECT GROUP_CONCAT(CONCAT('<AmenityViewModel><AmenityId>', a.AmenityId, '</AmenityId><Title>', FN_BandBoxXml(a.Title), '</Title>',
-            COALESCE(CONCAT('<Description>', FN_BandBoxXml(a.Description), '</Description>'), ''), '</AmenityViewModel>')
+    SELECT GROUP_CONCAT(CONCAT('<AmenityViewModel><AmenityId>', a.AmenityId, '</AmenityId><Title>', FN_XmlText(a.Title), '</Title>',
+            COALESCE(CONCAT('<Description>', FN_XmlText(a.Description), '</Description>'), ''), '</AmenityViewModel>')
         ORDER BY a.AmenityId SEPARATOR '') INTO Xml
     FROM BandBoxAmenityLinks l JOIN BandBoxAmenities a ON a.AmenityId = l.AmenityId
     WHERE l.BuildingId = BuildingId AND ((RoomId IS NULL AND l.RoomId IS NULL) OR l.RoomId = RoomId);
@@ -52,7 +40,7 @@ BEGIN
     DECLARE Xml LONGTEXT;
     SELECT GROUP_CONCAT(CONCAT('<BookingViewModel><BuildingId>', k.BuildingId, '</BuildingId><RoomId>', k.RoomId, '</RoomId><StartDate>', k.StartDate,
             '</StartDate><EndDate>', k.EndDate, '</EndDate>',
-            CASE WHEN k.UserId = Viewer THEN COALESCE(CONCAT('<BookingNote>', FN_BandBoxXml(k.BookingNote), '</BookingNote>'), '') ELSE '' END,
+            CASE WHEN k.UserId = Viewer THEN COALESCE(CONCAT('<BookingNote>', FN_XmlText(k.BookingNote), '</BookingNote>'), '') ELSE '' END,
             '</BookingViewModel>')
         ORDER BY k.StartDate SEPARATOR '' LIMIT 100) INTO Xml
     FROM BandBoxBookings k
@@ -64,8 +52,8 @@ END //
 CREATE FUNCTION FN_BandBoxRoomTypeXml(BuildingId INT) RETURNS LONGTEXT READS SQL DATA
 BEGIN
     DECLARE Xml LONGTEXT;
-    SELECT GROUP_CONCAT(CONCAT('<RoomTypeViewModel><RoomTypeId>', t.RoomTypeId, '</RoomTypeId><Title>', FN_BandBoxXml(t.Title), '</Title>',
-            COALESCE(CONCAT('<Description>', FN_BandBoxXml(t.Description), '</Description>'), ''), '<RoomCount>', t.RoomCount,
+    SELECT GROUP_CONCAT(CONCAT('<RoomTypeViewModel><RoomTypeId>', t.RoomTypeId, '</RoomTypeId><Title>', FN_XmlText(t.Title), '</Title>',
+            COALESCE(CONCAT('<Description>', FN_XmlText(t.Description), '</Description>'), ''), '<RoomCount>', t.RoomCount,
             '</RoomCount></RoomTypeViewModel>') ORDER BY t.RoomTypeId SEPARATOR '') INTO Xml
     FROM (SELECT y.RoomTypeId, y.Title, y.Description, COUNT(*) AS RoomCount FROM BandBoxRooms r JOIN BandBoxRoomTypes y ON y.RoomTypeId = r.RoomTypeId
           WHERE r.BuildingId = BuildingId GROUP BY y.RoomTypeId, y.Title, y.Description) t;
@@ -76,7 +64,7 @@ END //
 CREATE FUNCTION FN_BandBoxInvoiceItemXml(InvoiceId BIGINT) RETURNS LONGTEXT READS SQL DATA
 BEGIN
     DECLARE Xml LONGTEXT;
-    SELECT GROUP_CONCAT(CONCAT('<InvoiceItemViewModel><InvoiceItemId>', i.InvoiceItemId, '</InvoiceItemId><Description>', FN_BandBoxXml(i.Description),
+    SELECT GROUP_CONCAT(CONCAT('<InvoiceItemViewModel><InvoiceItemId>', i.InvoiceItemId, '</InvoiceItemId><Description>', FN_XmlText(i.Description),
             '</Description><Quantity>', i.Quantity, '</Quantity><UnitPrice>', i.UnitPrice, '</UnitPrice><Amount>', i.Amount, '</Amount></InvoiceItemViewModel>')
         ORDER BY i.InvoiceItemId SEPARATOR '') INTO Xml
     FROM BandBoxInvoiceItems i WHERE i.InvoiceId = InvoiceId;
@@ -88,25 +76,25 @@ END //
 CREATE PROCEDURE USP_GetBuildingDetail(IN BuildingId INT)
 BEGIN
     SELECT b.BuildingId AS id, b.Title AS title, b.Street AS street, ci.CityName AS city, st.StateName AS state, co.CountryName AS country,
-        b.Zip AS zip, b.Latitude AS lat, b.Longitude AS lng, FN_BeatsUnixTime(b.LaunchDate) AS launch_date, b.LaunchDateReason AS launch_date_reason,
-        b.Summary AS summary, FN_BeatsUnixTime(b.CreatedDate) AS date_entered, FN_BeatsUnixTime(COALESCE(b.ModifiedDate, b.CreatedDate)) AS date_modified,
+        b.Zip AS zip, b.Latitude AS lat, b.Longitude AS lng, FN_UnixTime(b.LaunchDate) AS launch_date, b.LaunchDateReason AS launch_date_reason,
+        b.Summary AS summary, FN_UnixTime(b.CreatedDate) AS date_entered, FN_UnixTime(COALESCE(b.ModifiedDate, b.CreatedDate)) AS date_modified,
         b.FloorPlanURL AS floor_plan, FN_BandBoxMediaXml(b.BuildingId, NULL) AS MediaList,
         FN_BandBoxRoomTypeXml(b.BuildingId) AS RoomTypeList,
         FN_BandBoxAmenityXml(b.BuildingId, NULL) AS AmenitiesList,
         (SELECT CONCAT('<ArrayOfBuildingGuideViewModel>', GROUP_CONCAT(CONCAT('<BuildingGuideViewModel><GuideId>', g.GuideId, '</GuideId><Title>',
-                FN_BandBoxXml(g.Title), '</Title>', COALESCE(CONCAT('<Description>', FN_BandBoxXml(g.Description), '</Description>'), ''),
-                COALESCE(CONCAT('<GuideURL>', FN_BandBoxXml(g.GuideURL), '</GuideURL>'), ''), '</BuildingGuideViewModel>')
+                FN_XmlText(g.Title), '</Title>', COALESCE(CONCAT('<Description>', FN_XmlText(g.Description), '</Description>'), ''),
+                COALESCE(CONCAT('<GuideURL>', FN_XmlText(g.GuideURL), '</GuideURL>'), ''), '</BuildingGuideViewModel>')
                 ORDER BY g.SortOrder, g.GuideId SEPARATOR ''), '</ArrayOfBuildingGuideViewModel>')
          FROM BandBoxGuides g WHERE g.BuildingId = b.BuildingId) AS BuildingGuideList,
         (SELECT CONCAT('<ArrayOfBuildingInfoViewModel>', GROUP_CONCAT(CONCAT('<BuildingInfoViewModel><InfoId>', i.InfoId, '</InfoId><Title>',
-                FN_BandBoxXml(i.Title), '</Title>', COALESCE(CONCAT('<Description>', FN_BandBoxXml(i.Description), '</Description>'), ''),
+                FN_XmlText(i.Title), '</Title>', COALESCE(CONCAT('<Description>', FN_XmlText(i.Description), '</Description>'), ''),
                 '</BuildingInfoViewModel>') ORDER BY i.SortOrder, i.InfoId SEPARATOR ''), '</ArrayOfBuildingInfoViewModel>')
          FROM BandBoxInfo i WHERE i.BuildingId = b.BuildingId) AS BuildingInfoList,
         (SELECT CONCAT('<ArrayOfBuildingSupportTeamViewModel>', GROUP_CONCAT(CONCAT('<BuildingSupportTeamViewModel><SupportTeamId>', s.SupportTeamId,
-                '</SupportTeamId><Name>', FN_BandBoxXml(s.Name), '</Name>', COALESCE(CONCAT('<Designation>', FN_BandBoxXml(s.Designation), '</Designation>'), ''),
-                COALESCE(CONCAT('<EmailAddress>', FN_BandBoxXml(s.EmailAddress), '</EmailAddress>'), ''),
-                COALESCE(CONCAT('<PhoneNo>', FN_BandBoxXml(s.PhoneNo), '</PhoneNo>'), ''),
-                COALESCE(CONCAT('<ProfilePicURL>', FN_BandBoxXml(s.ProfilePicURL), '</ProfilePicURL>'), ''), '</BuildingSupportTeamViewModel>')
+                '</SupportTeamId><Name>', FN_XmlText(s.Name), '</Name>', COALESCE(CONCAT('<Designation>', FN_XmlText(s.Designation), '</Designation>'), ''),
+                COALESCE(CONCAT('<EmailAddress>', FN_XmlText(s.EmailAddress), '</EmailAddress>'), ''),
+                COALESCE(CONCAT('<PhoneNo>', FN_XmlText(s.PhoneNo), '</PhoneNo>'), ''),
+                COALESCE(CONCAT('<ProfilePicURL>', FN_XmlText(s.ProfilePicURL), '</ProfilePicURL>'), ''), '</BuildingSupportTeamViewModel>')
                 ORDER BY s.SortOrder, s.SupportTeamId SEPARATOR ''), '</ArrayOfBuildingSupportTeamViewModel>')
          FROM BandBoxSupportTeam s WHERE s.BuildingId = b.BuildingId) AS SupportTeamList
     FROM BandBoxBuildings b
@@ -132,10 +120,10 @@ BEGIN
     DECLARE Types LONGTEXT DEFAULT REPLACE(COALESCE(RoomTypes, ''), ' ', '');
     SELECT r.RoomId, r.BuildingId AS building_id, r.Title AS title, r.SeatsRangeStart AS seats_range_start, r.SeatsRangeEnd AS seats_range_end,
         r.RoomTypeId AS room_type, r.Dimension AS dimension, r.TimingStart AS timing_start, r.TimingEnd AS timing_end,
-        CAST(r.MonthlyRent AS DOUBLE) AS monthly_rent, FN_BeatsUnixTime(r.CreatedDate) AS date_entered,
-        FN_BeatsUnixTime(COALESCE(r.ModifiedDate, r.CreatedDate)) AS date_modified, FN_BandBoxMediaXml(r.BuildingId, r.RoomId) AS MediaList,
+        CAST(r.MonthlyRent AS DOUBLE) AS monthly_rent, FN_UnixTime(r.CreatedDate) AS date_entered,
+        FN_UnixTime(COALESCE(r.ModifiedDate, r.CreatedDate)) AS date_modified, FN_BandBoxMediaXml(r.BuildingId, r.RoomId) AS MediaList,
         FN_BandBoxBookingXml(r.RoomId, UserId) AS BookingDetails, FN_BandBoxAmenityXml(r.BuildingId, r.RoomId) AS RoomAmenities,
-        FN_BandBoxBool(w.WaitingListId IS NOT NULL) AS join_waiting
+        FN_Bool(w.WaitingListId IS NOT NULL) AS join_waiting
     FROM BandBoxRooms r
     LEFT JOIN BandBoxWaitingList w ON w.RoomId = r.RoomId AND w.UserId = UserId
     WHERE r.BuildingId = BuildingId
@@ -226,8 +214,8 @@ CREATE PROCEDURE USP_GetMySpaceList(IN UserId BIGINT, IN BuildingId INT)
 BEGIN
     SELECT r.RoomId, r.BuildingId AS building_id, b.Title AS BuildingTitle, r.Title AS title, r.SeatsRangeStart AS seats_range_start,
         r.SeatsRangeEnd AS seats_range_end, r.RoomTypeId AS room_type, r.Dimension AS dimension, r.TimingStart AS timing_start,
-        r.TimingEnd AS timing_end, CAST(r.MonthlyRent AS DOUBLE) AS monthly_rent, FN_BeatsUnixTime(r.CreatedDate) AS date_entered,
-        FN_BeatsUnixTime(COALESCE(r.ModifiedDate, r.CreatedDate)) AS date_modified, k.BookingId, FN_BeatsUnixTime(k.CreatedDate) AS BookingDate,
+        r.TimingEnd AS timing_end, CAST(r.MonthlyRent AS DOUBLE) AS monthly_rent, FN_UnixTime(r.CreatedDate) AS date_entered,
+        FN_UnixTime(COALESCE(r.ModifiedDate, r.CreatedDate)) AS date_modified, k.BookingId, FN_UnixTime(k.CreatedDate) AS BookingDate,
         k.StartDate AS BookedStartDate, k.EndDate AS BookedEndDate, k.Status AS BookingStatus,
         FN_BandBoxMediaXml(r.BuildingId, r.RoomId) AS MediaList, FN_BandBoxAmenityXml(r.BuildingId, r.RoomId) AS RoomAmenities
     FROM BandBoxBookings k

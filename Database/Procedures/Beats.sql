@@ -6,12 +6,6 @@
 -- 113 paying oneself.
 DELIMITER //
 
--- Seconds since 1970 as INT, the type the result classes read dates in.
-CREATE FUNCTION FN_BeatsUnixTime(Value DATETIME) RETURNS INT DETERMINISTIC
-BEGIN
-    RETURN UNIX_TIMESTAMP(Value);
-END //
-
 CREATE PROCEDURE USP_GetBeatsDetail(IN UserId BIGINT, INOUT TotalEarnedBeats DOUBLE, INOUT TotalSpentBeats DOUBLE)
 BEGIN
     SELECT COALESCE(SUM(CASE WHEN b.BeatType = 2 THEN b.Beats END), 0), COALESCE(SUM(CASE WHEN b.BeatType = 1 THEN b.Beats END), 0)
@@ -29,7 +23,7 @@ BEGIN
     WHERE b.UserId = UserId AND (COALESCE(BeatType, 0) = 0 OR b.BeatType = BeatType);
     SELECT b.BeatId, CAST(b.Beats AS DOUBLE) AS Beats, b.BeatType, b.ModuleType,
         COALESCE(e.EarnBeadModuleType, r.RedeemBeatModuleType, 'Beats Exchange') AS Module,
-        b.Description, FN_BeatsUnixTime(b.CreatedDate) AS CreatedDate
+        b.Description, FN_UnixTime(b.CreatedDate) AS CreatedDate
     FROM BeatsPassbook b
     LEFT JOIN EarnBeatsMaster e ON e.Id = b.EarnBeatsMasterId
     LEFT JOIN RedeemBeatsMaster r ON r.Id = b.RedeemBeatsMasterId
@@ -161,7 +155,7 @@ BEGIN
       AND (COALESCE(UnseenOnly, 0) = 0 OR n.IsSeen = 0);
     SELECT n.NotificationId AS NotificationToId, n.NotificationId, COALESCE(n.NotificationType, 0) AS NotificationTypeId,
         n.ModuleType, n.ModuleId, n.Message, n.FromUserId, TRIM(CONCAT_WS(' ', f.FirstName, f.LastName)) AS FromUserName,
-        f.ProfilePicURL AS FromUserProfilePicURL, n.IsSeen, FN_BeatsUnixTime(n.CreatedDate) AS CreatedDate
+        f.ProfilePicURL AS FromUserProfilePicURL, n.IsSeen, FN_UnixTime(n.CreatedDate) AS CreatedDate
     FROM Notifications n LEFT JOIN Users f ON f.UserId = n.FromUserId
     WHERE n.UserId = UserId AND (COALESCE(NotificationTypeId, 0) = 0 OR n.NotificationType = NotificationTypeId)
       AND (COALESCE(UnseenOnly, 0) = 0 OR n.IsSeen = 0)

@@ -1,4 +1,4 @@
--- Delete and publish for an item a member owns, of the module (CMModules) the caller names. Modules
+-- Delete of an item a member owns, of the module (CMModules) the caller names. Modules
 -- handled here: equipment for sale (11). Any other module is refused (102).
 -- Errors: 102 module not handled here, 103 no such item, 105 another member's item.
 DELIMITER //
@@ -24,27 +24,6 @@ BEGIN
         DELETE FROM UserFavorites WHERE UserFavorites.ModuleType = Module AND UserFavorites.ModuleId = ModuleId;
         DELETE FROM UserLastVisits WHERE UserLastVisits.ModuleType = Module AND UserLastVisits.ModuleId = ModuleId;
         SET Result = 1;
-    END IF;
-END //
-
--- Sets the publish flag of the member's item. The DAL reads the row count: the update is the only
--- statement that counts, 1 when the member's item was set, 0 (with the error) otherwise.
-CREATE PROCEDURE USP_UpdateModulePublishDetail(IN UserId BIGINT, IN Module INT, IN ModuleId BIGINT, IN PublishStatus BOOLEAN,
-    INOUT ErrorCode INT, INOUT ErrorText LONGTEXT)
-BEGIN
-    DECLARE Owner BIGINT;
-    SET ErrorCode = 0, ErrorText = NULL;
-    IF Module = 11 THEN
-        SET Owner = (SELECT e.UserId FROM Equipments e WHERE e.EquipmentId = ModuleId AND e.IsDeleted = 0);
-    END IF;
-    IF COALESCE(Module, 0) <> 11 THEN
-        SET ErrorCode = 102, ErrorText = 'Items of this module cannot be published here.';
-    ELSEIF Owner IS NULL THEN
-        SET ErrorCode = 103, ErrorText = 'Item not found.';
-    ELSEIF Owner <> UserId THEN
-        SET ErrorCode = 105, ErrorText = 'This item belongs to another member.';
-    ELSE
-        UPDATE Equipments e SET e.Publish = COALESCE(PublishStatus, 0), e.ModifiedDate = NOW() WHERE e.EquipmentId = ModuleId;
     END IF;
 END //
 

@@ -9,24 +9,12 @@
 -- location of yours, 107 no such contact of yours, 108 in your favourites already.
 DELIMITER //
 
--- Text made safe inside an XML element.
-CREATE FUNCTION FN_ForSaleXml(Value LONGTEXT) RETURNS LONGTEXT DETERMINISTIC
-BEGIN
-    RETURN REPLACE(REPLACE(REPLACE(Value, '&', '&amp;'), '<', '&lt;'), '>', '&gt;');
-END //
-
--- The result classes read only BOOLEAN (TINYINT(1)) as bool.
-CREATE FUNCTION FN_ForSaleBool(Value INT) RETURNS BOOLEAN DETERMINISTIC
-BEGIN
-    RETURN COALESCE(Value, 0) <> 0;
-END //
-
 -- The images of an item as a List<MediaViewModel> XML, NULL when it has none.
 CREATE FUNCTION FN_ForSaleMediaXml(EquipmentId BIGINT) RETURNS LONGTEXT READS SQL DATA
 BEGIN
     RETURN (SELECT CONCAT('<ArrayOfMediaViewModel>', GROUP_CONCAT(CONCAT('<MediaViewModel><MediaId>', m.MediaId, '</MediaId><MediaType>IMAGE</MediaType>',
-            COALESCE(CONCAT('<MediaURL>', FN_ForSaleXml(m.MediaURL), '</MediaURL>'), ''), COALESCE(CONCAT('<MediaURL_T>', FN_ForSaleXml(m.MediaURL_T), '</MediaURL_T>'), ''),
-            COALESCE(CONCAT('<MediaURL_S>', FN_ForSaleXml(m.MediaURL_S), '</MediaURL_S>'), ''), '<UploadedDate>', FN_BeatsUnixTime(m.CreatedDate),
+            COALESCE(CONCAT('<MediaURL>', FN_XmlText(m.MediaURL), '</MediaURL>'), ''), COALESCE(CONCAT('<MediaURL_T>', FN_XmlText(m.MediaURL_T), '</MediaURL_T>'), ''),
+            COALESCE(CONCAT('<MediaURL_S>', FN_XmlText(m.MediaURL_S), '</MediaURL_S>'), ''), '<UploadedDate>', FN_UnixTime(m.CreatedDate),
             '</UploadedDate><Status>true</Status></MediaViewModel>') ORDER BY m.MediaId SEPARATOR ''), '</ArrayOfMediaViewModel>')
         FROM Media m WHERE m.ModuleType = 11 AND m.ModuleId = EquipmentId AND m.MediaType = 1 AND m.IsDeleted = 0);
 END //
@@ -41,10 +29,10 @@ END //
 CREATE FUNCTION FN_ForSaleUserRatingXml(EquipmentId BIGINT, Viewer BIGINT) RETURNS LONGTEXT READS SQL DATA
 BEGIN
     RETURN (SELECT CONCAT('<ArrayOfRatingViewModel><RatingViewModel><RatingId>', r.RatingId, '</RatingId><Rating>', r.Rating, '</Rating>',
-            COALESCE(CONCAT('<RatingTitle>', FN_ForSaleXml(r.RatingTitle), '</RatingTitle>'), ''),
-            COALESCE(CONCAT('<RatingDescription>', FN_ForSaleXml(r.RatingDescription), '</RatingDescription>'), ''),
-            '<Module>EQUIPMENT</Module><ModuleId>', r.ModuleId, '</ModuleId><OwnerId>', r.OwnerId, '</OwnerId><CreatedDate>', FN_BeatsUnixTime(r.CreatedDate),
-            '</CreatedDate><ModifiedDate>', COALESCE(FN_BeatsUnixTime(r.ModifiedDate), 0), '</ModifiedDate></RatingViewModel></ArrayOfRatingViewModel>')
+            COALESCE(CONCAT('<RatingTitle>', FN_XmlText(r.RatingTitle), '</RatingTitle>'), ''),
+            COALESCE(CONCAT('<RatingDescription>', FN_XmlText(r.RatingDescription), '</RatingDescription>'), ''),
+            '<Module>EQUIPMENT</Module><ModuleId>', r.ModuleId, '</ModuleId><OwnerId>', r.OwnerId, '</OwnerId><CreatedDate>', FN_UnixTime(r.CreatedDate),
+            '</CreatedDate><ModifiedDate>', COALESCE(FN_UnixTime(r.ModifiedDate), 0), '</ModifiedDate></RatingViewModel></ArrayOfRatingViewModel>')
         FROM Ratings r WHERE r.ModuleType = 11 AND r.ModuleId = EquipmentId AND r.UserId = Viewer LIMIT 1);
 END //
 
@@ -129,7 +117,7 @@ CREATE PROCEDURE USP_GetCategorySubCategoryList()
 BEGIN
     SELECT c.CategoryId, c.CategoryName, c.IconURL,
         (SELECT CONCAT('<ArrayOfForSaleSubCategoryViewModel>', GROUP_CONCAT(CONCAT('<ForSaleSubCategoryViewModel><SubCategoryID>', sc.SubCategoryId,
-            '</SubCategoryID><SubCategoryName>', FN_ForSaleXml(sc.SubCategoryName), '</SubCategoryName></ForSaleSubCategoryViewModel>')
+            '</SubCategoryID><SubCategoryName>', FN_XmlText(sc.SubCategoryName), '</SubCategoryName></ForSaleSubCategoryViewModel>')
             ORDER BY sc.DisplaySequence, sc.SubCategoryId SEPARATOR ''), '</ArrayOfForSaleSubCategoryViewModel>')
          FROM ForSaleSubCategories sc WHERE sc.CategoryId = c.CategoryId) AS SubCategories
     FROM ForSaleCategories c ORDER BY c.DisplaySequence, c.CategoryId;
@@ -138,9 +126,9 @@ END //
 -- The equipment columns every equipment row carries; the procedures add the viewer's columns.
 CREATE VIEW VW_EquipmentDetail AS
 SELECT e.EquipmentId, e.UserId, e.CategoryId, c.CategoryName, e.SubCategoryId, sc.SubCategoryName, e.Title, e.Description,
-    e.Price, e.ShippingCharge, e.Tax, e.CurrencyId, FN_BeatsUnixTime(e.CreatedDate) AS CreatedDate,
-    FN_BeatsUnixTime(COALESCE(e.ModifiedDate, e.CreatedDate)) AS ModifiedDate, e.CreatedDate AS CreatedOn, e.Publish,
-    FN_ForSaleBool(e.IsDeleted OR u.IsDeleted) AS IsDeleted, TRIM(CONCAT_WS(' ', u.FirstName, u.LastName)) AS UserName,
+    e.Price, e.ShippingCharge, e.Tax, e.CurrencyId, FN_UnixTime(e.CreatedDate) AS CreatedDate,
+    FN_UnixTime(COALESCE(e.ModifiedDate, e.CreatedDate)) AS ModifiedDate, e.CreatedDate AS CreatedOn, e.Publish,
+    FN_Bool(e.IsDeleted OR u.IsDeleted) AS IsDeleted, TRIM(CONCAT_WS(' ', u.FirstName, u.LastName)) AS UserName,
     l.LocationId, l.CountryId, co.CountryName, l.CityId, ci.CityName AS City, l.StateId, st.StateName, l.Street, l.Zip, l.IsPrimary,
     COALESCE(l.Latitude, 0) AS Latitude, COALESCE(l.Longitude, 0) AS Logitude,
     em.ContactId AS EmailContactDetailId, em.ContactDetail AS EmailAddress, ph.ContactId AS PhoneContactDetailId, ph.ContactDetail AS PhoneNo,
@@ -247,7 +235,7 @@ END //
 CREATE PROCEDURE USP_GetEquipmentOtherDetails(IN UserId BIGINT, IN EquipmentId BIGINT)
 BEGIN
     SELECT d.Description, COALESCE(r.RatingId, 0) AS RatingId, r.Rating, r.RatingTitle, r.RatingDescription,
-        FN_BeatsUnixTime(r.CreatedDate) AS CreatedDate, FN_BeatsUnixTime(COALESCE(r.ModifiedDate, r.CreatedDate)) AS ModifiedDate
+        FN_UnixTime(r.CreatedDate) AS CreatedDate, FN_UnixTime(COALESCE(r.ModifiedDate, r.CreatedDate)) AS ModifiedDate
     FROM VW_EquipmentDetail d
     LEFT JOIN Ratings r ON r.ModuleType = 11 AND r.ModuleId = d.EquipmentId AND r.UserId = UserId
     WHERE d.EquipmentId = EquipmentId AND d.IsDeleted = 0 AND (d.Publish = 1 OR d.UserId = UserId);

@@ -37,11 +37,6 @@ BEGIN
     RETURN COALESCE(LOWER(TRIM(Value)) IN ('true', 'yes', '1'), 0);
 END //
 
-CREATE FUNCTION FN_LearnUnix(Value DATETIME) RETURNS INT DETERMINISTIC
-BEGIN
-    RETURN IF(Value IS NULL, NULL, UNIX_TIMESTAMP(Value));
-END //
-
 CREATE FUNCTION FN_LearnUserName(UserId BIGINT) RETURNS VARCHAR(600) READS SQL DATA
 BEGIN
     RETURN (SELECT TRIM(CONCAT_WS(' ', u.FirstName, u.LastName)) FROM Users u WHERE u.UserId = UserId);
@@ -79,7 +74,7 @@ BEGIN
         FN_LearnXmlElement('Rating', r.Rating), FN_LearnXmlElement('RatingTitle', r.RatingTitle),
         FN_LearnXmlElement('RatingDescription', r.RatingDescription), '<Module>LearnLesson</Module>',
         FN_LearnXmlElement('ModuleId', r.ModuleId), FN_LearnXmlElement('OwnerId', r.OwnerId),
-        FN_LearnXmlElement('CreatedDate', FN_LearnUnix(r.CreatedDate)), FN_LearnXmlElement('ModifiedDate', FN_LearnUnix(r.ModifiedDate)),
+        FN_LearnXmlElement('CreatedDate', FN_UnixTime(r.CreatedDate)), FN_LearnXmlElement('ModifiedDate', FN_UnixTime(r.ModifiedDate)),
         '</RatingViewModel></ArrayOfRatingViewModel>')
         FROM Ratings r WHERE r.ModuleType = 7 AND r.ModuleId = LessonId AND r.UserId = UserId LIMIT 1);
 END //
@@ -106,11 +101,11 @@ BEGIN
         FN_LearnXmlElement('TotalClass', s.TotalClasses), FN_LearnXmlElement('BeatsAccepted', IF(s.BeatsAccepted, 'True', 'False')),
         FN_LearnXmlElement('BeatsForClasses', s.BeatsForClasses), FN_LearnXmlElement('BeatsPerClass', s.BeatsPerClass),
         FN_LearnXmlElement('Published', IF(s.IsPublished, 'true', 'false')), FN_LearnXmlElement('IsDeleted', IF(s.IsDeleted, 'true', 'false')),
-        FN_LearnXmlElement('CreatedDate', FN_LearnUnix(s.CreatedDate)), FN_LearnXmlElement('ModifiedDate', FN_LearnUnix(s.ModifiedDate)),
+        FN_LearnXmlElement('CreatedDate', FN_UnixTime(s.CreatedDate)), FN_LearnXmlElement('ModifiedDate', FN_UnixTime(s.ModifiedDate)),
         FN_LearnXmlElement('TopicId', s.TopicId), FN_LearnXmlElement('SeriesStudentsCount', FN_LearnStudentCounts(s.SeriesId)),
         FN_LearnXmlElement('JoinedRequestId', j.UserJoinedSeriesId), FN_LearnXmlElement('RequestStatus', j.Status),
-        FN_LearnXmlElement('RequestDate', FN_LearnUnix(j.RequestDate)), FN_LearnXmlElement('RejectedDate', FN_LearnUnix(j.RejectedDate)),
-        FN_LearnXmlElement('ApprovedDate', FN_LearnUnix(j.ApprovedDate)), FN_LearnXmlElement('DroppedDate', FN_LearnUnix(j.DroppedDate)),
+        FN_LearnXmlElement('RequestDate', FN_UnixTime(j.RequestDate)), FN_LearnXmlElement('RejectedDate', FN_UnixTime(j.RejectedDate)),
+        FN_LearnXmlElement('ApprovedDate', FN_UnixTime(j.ApprovedDate)), FN_LearnXmlElement('DroppedDate', FN_UnixTime(j.DroppedDate)),
         FN_LearnXmlElement('DroppedBy', j.DroppedBy), FN_LearnXmlElement('DroppedType', j.DroppedType),
         FN_LearnXmlElement('DroppedByName', IF(j.DroppedBy IS NULL, NULL, FN_LearnUserName(j.DroppedBy))),
         FN_LearnXmlElement('DroppedReason', j.DroppedReason), '</AdvancedSeriesViewModel>') INTO X
@@ -138,7 +133,7 @@ BEGIN
     RETURN (SELECT CONCAT('<ArrayOfSoundCloudTrackViewModel>', GROUP_CONCAT(CONCAT('<SoundCloudTrackViewModel>',
         FN_LearnXmlElement('TrackId', t.ModuleSoundCloudTrackId), FN_LearnXmlElement('SoundCloudTrackId', t.SoundCloudTrackId),
         FN_LearnXmlElement('Title', t.Title), FN_LearnXmlElement('Artist', t.Artist), FN_LearnXmlElement('URL', t.URL),
-        FN_LearnXmlElement('ModuleId', t.ModuleId), '<Module>LearnLesson</Module>', FN_LearnXmlElement('AddedDate', FN_LearnUnix(t.CreatedDate)),
+        FN_LearnXmlElement('ModuleId', t.ModuleId), '<Module>LearnLesson</Module>', FN_LearnXmlElement('AddedDate', FN_UnixTime(t.CreatedDate)),
         '</SoundCloudTrackViewModel>') ORDER BY t.ModuleSoundCloudTrackId SEPARATOR ''), '</ArrayOfSoundCloudTrackViewModel>')
         FROM ModuleSoundCloudTracks t WHERE t.ModuleType = 7 AND t.ModuleId = LessonId);
 END //
@@ -148,7 +143,7 @@ BEGIN
     RETURN (SELECT CONCAT('<ArrayOfYouTubeVideoViewModel>', GROUP_CONCAT(CONCAT('<YouTubeVideoViewModel>',
         FN_LearnXmlElement('VideoId', v.ModuleYouTubeVideoId), FN_LearnXmlElement('YouTubeVideoId', v.YouTubeVideoId),
         FN_LearnXmlElement('Title', v.Title), FN_LearnXmlElement('Artist', v.Artist), FN_LearnXmlElement('URL', v.URL),
-        FN_LearnXmlElement('ModuleId', v.ModuleId), '<Module>LearnLesson</Module>', FN_LearnXmlElement('AddedDate', FN_LearnUnix(v.CreatedDate)),
+        FN_LearnXmlElement('ModuleId', v.ModuleId), '<Module>LearnLesson</Module>', FN_LearnXmlElement('AddedDate', FN_UnixTime(v.CreatedDate)),
         '</YouTubeVideoViewModel>') ORDER BY v.ModuleYouTubeVideoId SEPARATOR ''), '</ArrayOfYouTubeVideoViewModel>')
         FROM ModuleYouTubeVideos v WHERE v.ModuleType = 7 AND v.ModuleId = LessonId);
 END //
@@ -186,7 +181,7 @@ END //
 CREATE VIEW LearnLessonCards AS
 SELECT l.LessonId, l.CategoryId, l.SubCategoryId, l.LessonName, l.LessonLevelId, l.AgeGroupId, l.Description,
     l.LessonPicUrl, l.LessonPicUrl_T, l.UserId, l.IsPrivateLesson, l.IsPublished AS LDPublish, l.IsDeleted AS LDIsDeleted,
-    FN_LearnUnix(l.CreatedDate) AS LDCreatedDate, l.UserId AS LDCreatedBy, FN_LearnUnix(l.ModifiedDate) AS LDModifiedDate,
+    FN_UnixTime(l.CreatedDate) AS LDCreatedDate, l.UserId AS LDCreatedBy, FN_UnixTime(l.ModifiedDate) AS LDModifiedDate,
     COALESCE(l.ModifiedBy, l.UserId) AS LDModifiedBy, l.CreatedDate AS CreatedAt,
     COALESCE(t.TeacherProfileId, 0) AS TeacherProfileId, t.TeacherName, t.ProfilePicURL, t.ProfilePicURL_T AS ProfileImageURL_T,
     t.ContactEmailId, e.ContactDetail AS EmailAddress, t.ContactPhoneId, p.ContactDetail AS PhoneNo
@@ -432,11 +427,11 @@ BEGIN
         c.TeacherName, s.SeriesId, s.SeriesName, s.LocationId, s.StartDate AS SeriesStartDate, s.EndDate AS SeriesEndDate, s.TimingFrom,
         s.TimingEnd, s.RepeatTypeId, s.Sun_Class, s.Mon_Class, s.Tue_Class, s.Wed_Class, s.Thu_Class, s.Fri_Class, s.Sat_Class,
         s.CostPerClass, s.SeriesCost, s.CurrencyId, s.Discount, s.TotalClasses, s.BeatsAccepted, s.BeatsForClasses, s.BeatsPerClass,
-        s.IsPublished AS SDPublish, FN_LearnUnix(s.CreatedDate) AS SDCreatedDate, COALESCE(s.CreatedBy, s.UserId) AS SDCreatedBy,
-        FN_LearnUnix(s.ModifiedDate) AS SDModifiedDate, COALESCE(s.ModifiedBy, s.UserId) AS SDModifiedBy,
-        FN_LearnStudentCounts(s.SeriesId) AS SeriesStudentsCount, j.Status, FN_LearnUnix(j.RequestDate) AS RequestDate,
-        FN_LearnUnix(j.RejectedDate) AS RejectedDate, FN_LearnUnix(j.ApprovedDate) AS ApprovedDate, FN_LearnUnix(j.DroppedDate) AS DroppedDate,
-        j.DroppedBy, j.DroppedReason, FN_LearnUnix(j.CreatedDate) AS CreatedDate, FN_LearnLessonRating(c.LessonId) AS AvgRating,
+        s.IsPublished AS SDPublish, FN_UnixTime(s.CreatedDate) AS SDCreatedDate, COALESCE(s.CreatedBy, s.UserId) AS SDCreatedBy,
+        FN_UnixTime(s.ModifiedDate) AS SDModifiedDate, COALESCE(s.ModifiedBy, s.UserId) AS SDModifiedBy,
+        FN_LearnStudentCounts(s.SeriesId) AS SeriesStudentsCount, j.Status, FN_UnixTime(j.RequestDate) AS RequestDate,
+        FN_UnixTime(j.RejectedDate) AS RejectedDate, FN_UnixTime(j.ApprovedDate) AS ApprovedDate, FN_UnixTime(j.DroppedDate) AS DroppedDate,
+        j.DroppedBy, j.DroppedReason, FN_UnixTime(j.CreatedDate) AS CreatedDate, FN_LearnLessonRating(c.LessonId) AS AvgRating,
         loc.CountryId, co.CountryName, loc.CityId, ci.CityName AS City, loc.StateId, st.StateName, loc.Street, loc.Zip, loc.IsPrimary,
         COALESCE(loc.Latitude, 0) AS Latitude, COALESCE(loc.Longitude, 0) AS Logitude, j.UserJoinedSeriesId
     FROM (SELECT l.LessonId, l.CreatedDate FROM Lessons l
@@ -869,8 +864,8 @@ BEGIN
         END IF;
     END IF;
     IF ErrorCode = 0 THEN
-        SELECT j.UserJoinedSeriesId, j.Status, FN_LearnUnix(j.RequestDate), FN_LearnUnix(j.RejectedDate), FN_LearnUnix(j.ApprovedDate),
-            FN_LearnUnix(j.DroppedDate), j.DroppedBy, j.DroppedReason
+        SELECT j.UserJoinedSeriesId, j.Status, FN_UnixTime(j.RequestDate), FN_UnixTime(j.RejectedDate), FN_UnixTime(j.ApprovedDate),
+            FN_UnixTime(j.DroppedDate), j.DroppedBy, j.DroppedReason
             INTO UserJoinedSeriesId, Status, RequestDate, RejectedDate, ApprovedDate, DroppedDate, DroppedBy, DroppedReason
         FROM UserJoinedSeries j WHERE j.UserJoinedSeriesId = JoinId;
         SET Result = JoinId;
@@ -887,9 +882,9 @@ BEGIN
         OR EXISTS (SELECT 1 FROM LessonSeries s WHERE s.SeriesId = SeriesId AND s.UserId = UserId), 0);
     SELECT COUNT(*) INTO LatestCount FROM UserJoinedSeries j WHERE j.SeriesId = SeriesId AND j.Status = Status AND Visible;
     SELECT j.UserJoinedSeriesId, j.UserId, FN_LearnUserName(j.UserId) AS UserName, u.ProfilePicURL, u.ProfilePicURL_T AS ThumbnailProfilePicURL,
-        j.Status, FN_LearnUnix(j.RequestDate) AS RequestDate, FN_LearnUnix(j.RejectedDate) AS RejectedDate,
-        FN_LearnUnix(j.ApprovedDate) AS ApprovedDate, FN_LearnUnix(j.DroppedDate) AS DroppedDate, j.DroppedBy, j.DroppedReason,
-        FN_LearnUnix(j.CreatedDate) AS CreatedDate, FN_LearnUnix(j.ModifiedDate) AS ModifiedDate, j.ModifiedBy
+        j.Status, FN_UnixTime(j.RequestDate) AS RequestDate, FN_UnixTime(j.RejectedDate) AS RejectedDate,
+        FN_UnixTime(j.ApprovedDate) AS ApprovedDate, FN_UnixTime(j.DroppedDate) AS DroppedDate, j.DroppedBy, j.DroppedReason,
+        FN_UnixTime(j.CreatedDate) AS CreatedDate, FN_UnixTime(j.ModifiedDate) AS ModifiedDate, j.ModifiedBy
     FROM UserJoinedSeries j JOIN Users u ON u.UserId = j.UserId
     WHERE j.SeriesId = SeriesId AND j.Status = Status AND Visible
       AND (COALESCE(UserJoinedSeriesId, 0) = 0 OR j.UserJoinedSeriesId < UserJoinedSeriesId)
@@ -899,9 +894,9 @@ END //
 -- A request, for its student and the series' teacher.
 CREATE PROCEDURE USP_GetStudentSeriesStatus(IN UserId BIGINT, IN UserJoinedSeriesId BIGINT)
 BEGIN
-    SELECT j.UserJoinedSeriesId, j.Status, FN_LearnUnix(j.RequestDate) AS RequestDate, FN_LearnUnix(j.RejectedDate) AS RejectedDate,
-        FN_LearnUnix(j.ApprovedDate) AS ApprovedDate, FN_LearnUnix(j.DroppedDate) AS DroppedDate, j.DroppedBy, j.DroppedReason,
-        FN_LearnUnix(j.CreatedDate) AS CreatedDate
+    SELECT j.UserJoinedSeriesId, j.Status, FN_UnixTime(j.RequestDate) AS RequestDate, FN_UnixTime(j.RejectedDate) AS RejectedDate,
+        FN_UnixTime(j.ApprovedDate) AS ApprovedDate, FN_UnixTime(j.DroppedDate) AS DroppedDate, j.DroppedBy, j.DroppedReason,
+        FN_UnixTime(j.CreatedDate) AS CreatedDate
     FROM UserJoinedSeries j JOIN LessonSeries s ON s.SeriesId = j.SeriesId
     WHERE j.UserJoinedSeriesId = UserJoinedSeriesId AND UserId IN (j.UserId, s.UserId);
 END //
@@ -943,8 +938,8 @@ BEGIN
         s.BeatsForClasses, s.BeatsPerClass, s.IsPublished AS SDPublish, s.IsDeleted AS SDIsDeleted,
         FN_LearnStudentCounts(s.SeriesId) AS SeriesStudentsCount, loc.LocationId, loc.CountryId, co.CountryName, loc.StateId, st.StateName,
         loc.CityId, ci.CityName AS City, loc.Street, loc.Zip, COALESCE(loc.Latitude, 0) AS Latitude, COALESCE(loc.Longitude, 0) AS Logitude,
-        j.UserJoinedSeriesId, j.Status, FN_LearnUnix(j.RequestDate) AS RequestDate, FN_LearnUnix(j.RejectedDate) AS RejectedDate,
-        FN_LearnUnix(j.ApprovedDate) AS ApprovedDate, FN_LearnUnix(j.DroppedDate) AS DroppedDate, j.DroppedBy, j.DroppedReason, s.TopicId
+        j.UserJoinedSeriesId, j.Status, FN_UnixTime(j.RequestDate) AS RequestDate, FN_UnixTime(j.RejectedDate) AS RejectedDate,
+        FN_UnixTime(j.ApprovedDate) AS ApprovedDate, FN_UnixTime(j.DroppedDate) AS DroppedDate, j.DroppedBy, j.DroppedReason, s.TopicId
     FROM UserJoinedSeries j
     JOIN LessonSeries s ON s.SeriesId = j.SeriesId
     JOIN LearnLessonCards c ON c.LessonId = s.LessonId
@@ -1232,7 +1227,7 @@ BEGIN
     SELECT t.TaskId AS Id, t.LessonId, t.SeriesId, t.AssignedToId, FN_LearnUserName(t.AssignedToId) AS AssignedToName, u.ProfilePicURL,
         u.ProfilePicURL_T AS ProfileImageURL_T, t.Title, t.StartDate, t.DueDate,
         CONCAT('<ArrayOfString>', COALESCE(FN_LearnTaskLinksXml(t.TaskId, NULL), ''), '</ArrayOfString>') AS SampleLinks, t.Status,
-        FN_LearnUnix(t.CreatedDate) AS CreatedDate, t.UserId AS CreatedBy, FN_LearnUnix(t.ModifiedDate) AS ModifiedDate,
+        FN_UnixTime(t.CreatedDate) AS CreatedDate, t.UserId AS CreatedBy, FN_UnixTime(t.ModifiedDate) AS ModifiedDate,
         COALESCE(t.ModifiedBy, t.UserId) AS ModifiedBy, FN_LearnTaskRepliesXml(t.TaskId) AS TaskReplyList, NULL AS UserRating
     FROM LessonTasks t JOIN Users u ON u.UserId = t.AssignedToId
     WHERE t.TaskId = TaskId AND UserId IN (t.UserId, t.AssignedToId);

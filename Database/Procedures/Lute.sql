@@ -31,7 +31,7 @@ BEGIN
     SELECT COALESCE(SUM(FN_LuteBalance(w.WalletId)), 0) INTO LuteBlance FROM LuteWallets w
     WHERE w.UserId = UserId AND (COALESCE(LuteId, 0) = 0 OR w.WalletId = LuteId);
     SELECT p.EntryId AS BeatId, CAST(p.Lutes AS DOUBLE) AS Beats, CAST(p.EntryType AS SIGNED) AS BeatType, p.Description,
-        p.ModuleType, p.ModuleName AS Module, FN_BeatsUnixTime(p.CreatedDate) AS CreatedDate
+        p.ModuleType, p.ModuleName AS Module, FN_UnixTime(p.CreatedDate) AS CreatedDate
     FROM LutePassbook p JOIN LuteWallets w ON w.WalletId = p.WalletId
     WHERE w.UserId = UserId AND (COALESCE(LuteId, 0) = 0 OR w.WalletId = LuteId)
     ORDER BY p.CreatedDate DESC, p.EntryId DESC

@@ -7,19 +7,37 @@ DELIMITER //
 CREATE FUNCTION MediaBaseUrl() RETURNS VARCHAR(255) DETERMINISTIC
 RETURN 'http://127.0.0.1:8085/media/' //
 
+-- The member who owns item ModuleId of module ModuleType (CMModules); NULL when there is no such
+-- item, 0 when the module keeps no table that tells (then nobody's item is refused).
+CREATE FUNCTION FN_ItemOwner(ModuleType INT, ModuleId BIGINT) RETURNS BIGINT READS SQL DATA
+BEGIN
+    DECLARE Owner BIGINT DEFAULT NULL;
+    DECLARE CONTINUE HANDLER FOR SQLSTATE '42S02' SET Owner = 0;
+    CASE ModuleType
+        WHEN 1 THEN SELECT u.UserId INTO Owner FROM Users u WHERE u.UserId = ModuleId AND u.IsDeleted = 0;
+        WHEN 3 THEN SELECT b.UserId INTO Owner FROM Bands b WHERE b.BandId = ModuleId;
+        WHEN 4 THEN SELECT a.UserId INTO Owner FROM Articles a WHERE a.ArticleId = ModuleId;
+        WHEN 5 THEN SELECT s.UserId INTO Owner FROM Spaces s WHERE s.SpaceId = ModuleId AND s.IsDeleted = 0;
+        WHEN 6 THEN SELECT p.UserId INTO Owner FROM Plays p WHERE p.PlayId = ModuleId;
+        WHEN 8 THEN SELECT t.UserId INTO Owner FROM Topics t WHERE t.TopicId = ModuleId AND t.IsDeleted = 0;
+        WHEN 9 THEN SELECT p.UserId INTO Owner FROM Producers p WHERE p.ProducerId = ModuleId;
+        WHEN 11 THEN SELECT e.UserId INTO Owner FROM Equipments e WHERE e.EquipmentId = ModuleId AND e.IsDeleted = 0;
+        ELSE SET Owner = 0;
+    END CASE;
+    RETURN Owner;
+END //
+
 -- Replaces the one media item of TypeOfMedia of a module's item (a profile picture, an article's
 -- picture): the earlier one is marked deleted and its URLs returned. Result 0 when there is no URL
--- or the item is not the caller's (modules whose owner is known here: user 1, band 3, article 4); gallery
--- items (GalleryType 2) are never the one replaced.
+-- or the item is not the caller's (FN_ItemOwner); gallery items (GalleryType 2) are never the one
+-- replaced.
 CREATE PROCEDURE USP_UpdateSingleMediaType(IN UserId BIGINT, IN Module INT, IN ModuleId BIGINT, IN TypeOfMedia INT,
     IN MediaURL LONGTEXT, IN MediaURL_T LONGTEXT, IN MediaURL_S LONGTEXT, INOUT CDN_URL LONGTEXT,
     INOUT OldURL LONGTEXT, INOUT OldURL_T LONGTEXT, INOUT OldURL_S LONGTEXT, INOUT Result INT)
 BEGIN
     SET CDN_URL = NULL, OldURL = NULL, OldURL_T = NULL, OldURL_S = NULL, Result = 0;
     IF COALESCE(MediaURL, '') <> ''
-       AND NOT (Module = 1 AND ModuleId <> UserId)
-       AND NOT (Module = 4 AND NOT EXISTS (SELECT 1 FROM Articles a WHERE a.ArticleId = ModuleId AND a.UserId = UserId))
-       AND NOT (Module = 3 AND NOT EXISTS (SELECT 1 FROM Bands b WHERE b.BandId = ModuleId AND b.UserId = UserId)) THEN
+       AND COALESCE(FN_ItemOwner(Module, ModuleId), -1) IN (0, UserId) THEN
         SET CDN_URL = IF(MediaURL LIKE 'http://%' OR MediaURL LIKE 'https://%', '', MediaBaseUrl());
         SELECT m.MediaURL, m.MediaURL_T, m.MediaURL_S INTO OldURL, OldURL_T, OldURL_S FROM Media m
         WHERE m.ModuleType = Module AND m.ModuleId = ModuleId AND m.MediaType = TypeOfMedia AND m.IsDeleted = 0 AND COALESCE(m.GalleryType, 0) <> 2
@@ -35,8 +53,7 @@ END //
 
 -- Adds one more media item to a module's item (a space's images, a band's gallery), marked as a
 -- gallery item (GalleryType 2), which USP_UpdateSingleMediaType never replaces; Result is the new MediaId, 0 when
--- there is no URL or the item is not the caller's (modules whose owner is known here: user 1,
--- band 3, article 4, space 5, performance 6, equipment 11).
+-- there is no URL or the item is not the caller's (FN_ItemOwner).
 CREATE PROCEDURE USP_UpdateMultipleMediaType(IN UserId BIGINT, IN Module INT, IN ModuleId BIGINT, IN TypeOfMedia INT,
     IN MediaURL LONGTEXT, IN MediaURL_T LONGTEXT, IN MediaURL_S LONGTEXT, IN IPAddress LONGTEXT,
     INOUT CDN_URL LONGTEXT, INOUT Result BIGINT, INOUT ErrorCode INT, INOUT ErrorText LONGTEXT)
@@ -44,12 +61,7 @@ BEGIN
     SET CDN_URL = NULL, Result = 0, ErrorCode = 0, ErrorText = NULL;
     IF COALESCE(MediaURL, '') = '' THEN
         SET ErrorCode = 102, ErrorText = 'No media was given.';
-    ELSEIF (Module = 1 AND ModuleId <> UserId)
-        OR (Module = 4 AND NOT EXISTS (SELECT 1 FROM Articles a WHERE a.ArticleId = ModuleId AND a.UserId = UserId))
-        OR (Module = 3 AND NOT EXISTS (SELECT 1 FROM Bands b WHERE b.BandId = ModuleId AND b.UserId = UserId))
-        OR (Module = 5 AND NOT EXISTS (SELECT 1 FROM Spaces s WHERE s.SpaceId = ModuleId AND s.UserId = UserId AND s.IsDeleted = 0))
-        OR (Module = 6 AND NOT EXISTS (SELECT 1 FROM Plays p WHERE p.PlayId = ModuleId AND p.UserId = UserId))
-        OR (Module = 11 AND NOT EXISTS (SELECT 1 FROM Equipments e WHERE e.EquipmentId = ModuleId AND e.UserId = UserId AND e.IsDeleted = 0)) THEN
+    ELSEIF COALESCE(FN_ItemOwner(Module, ModuleId), -1) NOT IN (0, UserId) THEN
         SET ErrorCode = 104, ErrorText = 'The item is not available.';
     ELSE
         SET CDN_URL = IF(MediaURL LIKE 'http://%' OR MediaURL LIKE 'https://%', '', MediaBaseUrl());

@@ -21,8 +21,8 @@ CREATE PROCEDURE USP_GetMyMusicSoundCloudList(IN UserId BIGINT, IN SharedId BIGI
 BEGIN
     SELECT COUNT(*) INTO TotalRecords FROM ModuleSoundCloudTracks t WHERE t.UserId = UserId;
     SELECT t.ModuleSoundCloudTrackId, t.SoundCloudTrackId, t.Title, t.Artist, t.URL, t.ModuleId, t.ModuleType,
-        FN_BeatsUnixTime(t.CreatedDate) AS AddedDate, CASE WHEN t.ModuleType = 8 THEN t.ModuleId ELSE 0 END AS TopicId,
-        CASE WHEN t.ModuleType = 8 THEN FN_SocialMediaInt((SELECT COUNT(*) FROM TopicComments c WHERE c.TopicId = t.ModuleId)) END AS DiscussCount
+        FN_UnixTime(t.CreatedDate) AS AddedDate, CASE WHEN t.ModuleType = 8 THEN t.ModuleId ELSE 0 END AS TopicId,
+        CASE WHEN t.ModuleType = 8 THEN FN_Int((SELECT COUNT(*) FROM TopicComments c WHERE c.TopicId = t.ModuleId)) END AS DiscussCount
     FROM ModuleSoundCloudTracks t
     WHERE t.UserId = UserId AND (COALESCE(SharedId, 0) = 0 OR t.ModuleSoundCloudTrackId < SharedId)
     ORDER BY t.ModuleSoundCloudTrackId DESC LIMIT 10;
@@ -32,8 +32,8 @@ CREATE PROCEDURE USP_GetMyMusicYouTubeList(IN UserId BIGINT, IN SharedId BIGINT,
 BEGIN
     SELECT COUNT(*) INTO TotalRecords FROM ModuleYouTubeVideos v WHERE v.UserId = UserId;
     SELECT v.ModuleYouTubeVideoId, v.YouTubeVideoId, v.Title, v.Artist, v.URL, v.ModuleId, v.ModuleType,
-        FN_BeatsUnixTime(v.CreatedDate) AS AddedDate, CASE WHEN v.ModuleType = 8 THEN v.ModuleId ELSE 0 END AS TopicId,
-        CASE WHEN v.ModuleType = 8 THEN FN_SocialMediaInt((SELECT COUNT(*) FROM TopicComments c WHERE c.TopicId = v.ModuleId)) END AS DiscussCount
+        FN_UnixTime(v.CreatedDate) AS AddedDate, CASE WHEN v.ModuleType = 8 THEN v.ModuleId ELSE 0 END AS TopicId,
+        CASE WHEN v.ModuleType = 8 THEN FN_Int((SELECT COUNT(*) FROM TopicComments c WHERE c.TopicId = v.ModuleId)) END AS DiscussCount
     FROM ModuleYouTubeVideos v
     WHERE v.UserId = UserId AND (COALESCE(SharedId, 0) = 0 OR v.ModuleYouTubeVideoId < SharedId)
     ORDER BY v.ModuleYouTubeVideoId DESC LIMIT 10;
@@ -54,8 +54,8 @@ BEGIN
     SELECT COUNT(*) INTO TotalRecords FROM SharedMedia s JOIN ModuleSoundCloudTracks t ON t.ModuleSoundCloudTrackId = s.MediaId
     WHERE s.SharedWithId = UserId AND s.MediaType = 1;
     SELECT t.ModuleSoundCloudTrackId, t.SoundCloudTrackId, t.Title, t.Artist, t.URL, t.ModuleId, t.ModuleType,
-        FN_BeatsUnixTime(t.CreatedDate) AS AddedDate, CASE WHEN t.ModuleType = 8 THEN t.ModuleId ELSE 0 END AS TopicId,
-        CASE WHEN t.ModuleType = 8 THEN FN_SocialMediaInt((SELECT COUNT(*) FROM TopicComments c WHERE c.TopicId = t.ModuleId)) END AS DiscussCount
+        FN_UnixTime(t.CreatedDate) AS AddedDate, CASE WHEN t.ModuleType = 8 THEN t.ModuleId ELSE 0 END AS TopicId,
+        CASE WHEN t.ModuleType = 8 THEN FN_Int((SELECT COUNT(*) FROM TopicComments c WHERE c.TopicId = t.ModuleId)) END AS DiscussCount
     FROM SharedMedia s JOIN ModuleSoundCloudTracks t ON t.ModuleSoundCloudTrackId = s.MediaId
     WHERE s.SharedWithId = UserId AND s.MediaType = 1 AND (COALESCE(SharedId, 0) = 0 OR t.ModuleSoundCloudTrackId < SharedId)
     ORDER BY t.ModuleSoundCloudTrackId DESC LIMIT 10;
@@ -66,8 +66,8 @@ BEGIN
     SELECT COUNT(*) INTO TotalRecords FROM SharedMedia s JOIN ModuleYouTubeVideos v ON v.ModuleYouTubeVideoId = s.MediaId
     WHERE s.SharedWithId = UserId AND s.MediaType = 2;
     SELECT v.ModuleYouTubeVideoId, v.YouTubeVideoId, v.Title, v.Artist, v.URL, v.ModuleId, v.ModuleType,
-        FN_BeatsUnixTime(v.CreatedDate) AS AddedDate, CASE WHEN v.ModuleType = 8 THEN v.ModuleId ELSE 0 END AS TopicId,
-        CASE WHEN v.ModuleType = 8 THEN FN_SocialMediaInt((SELECT COUNT(*) FROM TopicComments c WHERE c.TopicId = v.ModuleId)) END AS DiscussCount
+        FN_UnixTime(v.CreatedDate) AS AddedDate, CASE WHEN v.ModuleType = 8 THEN v.ModuleId ELSE 0 END AS TopicId,
+        CASE WHEN v.ModuleType = 8 THEN FN_Int((SELECT COUNT(*) FROM TopicComments c WHERE c.TopicId = v.ModuleId)) END AS DiscussCount
     FROM SharedMedia s JOIN ModuleYouTubeVideos v ON v.ModuleYouTubeVideoId = s.MediaId
     WHERE s.SharedWithId = UserId AND s.MediaType = 2 AND (COALESCE(SharedId, 0) = 0 OR v.ModuleYouTubeVideoId < SharedId)
     ORDER BY v.ModuleYouTubeVideoId DESC LIMIT 10;
@@ -77,9 +77,9 @@ END //
 CREATE PROCEDURE USP_GetSingleTrackSharedWithMe(IN UserId BIGINT, IN MediaId BIGINT)
 BEGIN
     SELECT t.ModuleSoundCloudTrackId, t.SoundCloudTrackId, t.Title, t.Artist, t.URL, t.ModuleId, t.ModuleType,
-        FN_BeatsUnixTime(t.CreatedDate) AS AddedDate, t.UserId AS CreatedBy,
+        FN_UnixTime(t.CreatedDate) AS AddedDate, t.UserId AS CreatedBy,
         CASE WHEN t.ModuleType = 8 THEN t.ModuleId ELSE 0 END AS TopicId,
-        CASE WHEN t.ModuleType = 8 THEN FN_SocialMediaInt((SELECT COUNT(*) FROM TopicComments c WHERE c.TopicId = t.ModuleId)) END AS DiscussCount
+        CASE WHEN t.ModuleType = 8 THEN FN_Int((SELECT COUNT(*) FROM TopicComments c WHERE c.TopicId = t.ModuleId)) END AS DiscussCount
     FROM (SELECT 1 AS One) d
     LEFT JOIN (SharedMedia s JOIN ModuleSoundCloudTracks t ON t.ModuleSoundCloudTrackId = s.MediaId)
         ON s.SharedWithId = UserId AND s.MediaType = 1 AND s.MediaId = MediaId;
@@ -89,9 +89,9 @@ END //
 CREATE PROCEDURE USP_GetSingleVideoSharedWithMe(IN UserId BIGINT, IN MediaId BIGINT)
 BEGIN
     SELECT v.ModuleYouTubeVideoId, v.YouTubeVideoId, v.Title, v.Artist, v.URL, v.ModuleId, v.ModuleType,
-        FN_BeatsUnixTime(v.CreatedDate) AS AddedDate, v.UserId AS CreatedBy,
+        FN_UnixTime(v.CreatedDate) AS AddedDate, v.UserId AS CreatedBy,
         CASE WHEN v.ModuleType = 8 THEN v.ModuleId ELSE 0 END AS TopicId,
-        CASE WHEN v.ModuleType = 8 THEN FN_SocialMediaInt((SELECT COUNT(*) FROM TopicComments c WHERE c.TopicId = v.ModuleId)) END AS DiscussCount
+        CASE WHEN v.ModuleType = 8 THEN FN_Int((SELECT COUNT(*) FROM TopicComments c WHERE c.TopicId = v.ModuleId)) END AS DiscussCount
     FROM SharedMedia s JOIN ModuleYouTubeVideos v ON v.ModuleYouTubeVideoId = s.MediaId
     WHERE s.SharedWithId = UserId AND s.MediaType = 2 AND s.MediaId = MediaId;
 END //
@@ -104,7 +104,7 @@ BEGIN
     WHERE s.UserId = UserId AND s.MediaId = MediaId AND s.MediaType = MediaType;
     SELECT s.SharedWithId, COALESCE(NULLIF(TRIM(CONCAT_WS(' ', u.FirstName, u.LastName)), ''), u.UserName) AS UserName,
         u.ProfilePicURL AS PicURL, u.ProfilePicURL_T AS ThumbPicURL, s.BandId, b.BandTitle,
-        FN_BeatsUnixTime(s.CreatedDate) AS CreatedDate
+        FN_UnixTime(s.CreatedDate) AS CreatedDate
     FROM SharedMedia s JOIN Users u ON u.UserId = s.SharedWithId LEFT JOIN Bands b ON b.BandId = s.BandId
     WHERE s.UserId = UserId AND s.MediaId = MediaId AND s.MediaType = MediaType
       AND (COALESCE(SharedId, 0) = 0 OR s.SharedWithId < SharedId)
@@ -192,7 +192,7 @@ CREATE PROCEDURE USP_GetShareMediaMasterDetail(IN UserId BIGINT)
 BEGIN
     SELECT b.BandId, b.BandTitle,
         (SELECT CONCAT('<ArrayOfMMBandMemberViewModel>', GROUP_CONCAT(CONCAT('<MMBandMemberViewModel><UserId>', u.UserId,
-                '</UserId><UserName>', FN_SocialMediaXml(COALESCE(NULLIF(TRIM(m.MemberName), ''), NULLIF(TRIM(CONCAT_WS(' ', u.FirstName, u.LastName)), ''), u.UserName)),
+                '</UserId><UserName>', FN_XmlText(COALESCE(NULLIF(TRIM(m.MemberName), ''), NULLIF(TRIM(CONCAT_WS(' ', u.FirstName, u.LastName)), ''), u.UserName)),
                 '</UserName></MMBandMemberViewModel>') ORDER BY u.UserId SEPARATOR ''), '</ArrayOfMMBandMemberViewModel>')
          FROM Users u LEFT JOIN BandMembers m ON m.BandId = b.BandId AND m.UserId = u.UserId
          WHERE u.IsDeleted = 0 AND u.UserId <> UserId AND (u.UserId = b.UserId OR m.UserId IS NOT NULL)) AS BandMember

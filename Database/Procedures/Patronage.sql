@@ -102,7 +102,7 @@ CREATE FUNCTION FN_PatronageDonationsXml(ForArtistId BIGINT, PatronId BIGINT) RE
 RETURN (SELECT CONCAT('<ArrayOfPatronDonationViewModel>', GROUP_CONCAT(CONCAT('<PatronDonationViewModel>',
         FN_PatronageXml('DonationId', d.DonationId), FN_PatronageXml('DonationPlanId', d.DonationPlanId),
         FN_PatronageXml('Title', p.Title), FN_PatronageXml('LutePerMonth', d.LutePerMonth),
-        FN_PatronageXml('StartDate', FN_BeatsUnixTime(d.StartDate)), FN_PatronageXml('EndDate', FN_BeatsUnixTime(d.EndDate)),
+        FN_PatronageXml('StartDate', FN_UnixTime(d.StartDate)), FN_PatronageXml('EndDate', FN_UnixTime(d.EndDate)),
         '</PatronDonationViewModel>') ORDER BY d.DonationId DESC SEPARATOR ''), '</ArrayOfPatronDonationViewModel>')
     FROM PatronDonations d JOIN DonationPlans p ON p.DonationPlanId = d.DonationPlanId
     WHERE d.ArtistId = ForArtistId AND d.UserId = PatronId) //
@@ -394,8 +394,8 @@ END //
 CREATE PROCEDURE USP_GetDonationList(IN ArtistId BIGINT)
 BEGIN
     SELECT p.DonationPlanId, p.ArtistId, p.Title, p.Description, p.LutePerMonth, p.MinMonthSupport, p.IsDeleted,
-        p.CreatedBy AS CreatedByUser, p.ModifiedBy AS ModifiedByUser, FN_BeatsUnixTime(p.CreatedDate) AS CreatedDate,
-        FN_BeatsUnixTime(COALESCE(p.ModifiedDate, p.CreatedDate)) AS ModifiedDate, p.IPAddress, CAST(p.AmountPerMonth AS DOUBLE) AS AmountPerMonth
+        p.CreatedBy AS CreatedByUser, p.ModifiedBy AS ModifiedByUser, FN_UnixTime(p.CreatedDate) AS CreatedDate,
+        FN_UnixTime(COALESCE(p.ModifiedDate, p.CreatedDate)) AS ModifiedDate, p.IPAddress, CAST(p.AmountPerMonth AS DOUBLE) AS AmountPerMonth
     FROM DonationPlans p JOIN ArtistProfiles a ON a.ArtistId = p.ArtistId AND a.IsDeleted = 0
     WHERE p.ArtistId = ArtistId AND p.IsDeleted = 0
     ORDER BY p.DonationPlanId;
@@ -474,7 +474,7 @@ BEGIN
     SELECT SQL_CALC_FOUND_ROWS x.ArtistId, x.PatronId AS UserId, TRIM(CONCAT_WS(' ', u.FirstName, u.LastName)) AS UserName,
         a.Title AS DonateToBandTitle, IF(u.ProfilePicURL IS NULL, NULL, 1) AS ProfileMediaType, u.ProfilePicURL,
         (SELECT pa.Skills FROM ArtistProfiles pa WHERE pa.UserId = x.PatronId AND pa.IsDeleted = 0 ORDER BY pa.ArtistId DESC LIMIT 1) AS Skills,
-        FN_BeatsUnixTime(f.CreatedDate) AS FollowDate, FN_BeatsUnixTime(x.LastDonatedAt) AS LastDonateDate,
+        FN_UnixTime(f.CreatedDate) AS FollowDate, FN_UnixTime(x.LastDonatedAt) AS LastDonateDate,
         f.FollowId IS NOT NULL AS IsFollowing,
         EXISTS (SELECT 1 FROM PatronDonations d WHERE d.ArtistId = x.ArtistId AND d.UserId = x.PatronId AND FN_PatronageActive(d.EndDate)) AS IsPatronage,
         FN_PatronageWindow(x.ArtistId, x.PatronId) AS MessageWindowId, FN_PatronageDonationsXml(x.ArtistId, x.PatronId) AS DonationDetails
@@ -583,7 +583,7 @@ BEGIN
         t.ImageURL, t.ImageURL_T, t.ImageURL_S, t.ViewCount,
         CAST((SELECT COUNT(*) FROM TopicComments k WHERE k.TopicId = t.TopicId AND k.UserId <> UserId
             AND k.CommentId > COALESCE((SELECT MAX(o.CommentId) FROM TopicComments o WHERE o.TopicId = t.TopicId AND o.UserId = UserId), 0)) AS INTEGER) AS UnReadCommentCount,
-        FN_BeatsUnixTime(t.CreatedDate) AS CreatedDate, t.IsPublished AS Publish,
+        FN_UnixTime(t.CreatedDate) AS CreatedDate, t.IsPublished AS Publish,
         IF(t.UserId = UserId, a.UserId, t.UserId) AS UserId,
         IF(t.UserId = UserId, c.ProfilePicURL, pu.ProfilePicURL) AS ProfilePicURL,
         IF(t.UserId = UserId, a.Title, TRIM(CONCAT_WS(' ', pu.FirstName, pu.LastName))) AS OwnerName,

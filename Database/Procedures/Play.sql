@@ -10,18 +10,6 @@
 -- highest, 147 unknown interest type, 148 no interest to remove.
 DELIMITER //
 
--- Text made safe inside an XML element.
-CREATE FUNCTION FN_PlayXml(Value LONGTEXT) RETURNS LONGTEXT DETERMINISTIC
-BEGIN
-    RETURN REPLACE(REPLACE(REPLACE(Value, '&', '&amp;'), '<', '&lt;'), '>', '&gt;');
-END //
-
--- Typed results: the result classes read INT as Int32.
-CREATE FUNCTION FN_PlayInt(Value BIGINT) RETURNS INT DETERMINISTIC
-BEGIN
-    RETURN Value;
-END //
-
 -- Whether Viewer may see performance PlayId: it is published, or his own.
 CREATE FUNCTION FN_PlayVisible(PlayId BIGINT, Viewer BIGINT) RETURNS BOOLEAN READS SQL DATA
 BEGIN
@@ -79,17 +67,17 @@ SELECT p.PlayId, p.ModuleType, p.ModuleId,
     COALESCE(l.Latitude, 0) AS Latitude, COALESCE(l.Longitude, 0) AS Logitude, p.BookingLink, NULLIF(p.AdditionalInfo, '') AS AdditionalInfo,
     (SELECT CONCAT('<ArrayOfMediaViewModel>', GROUP_CONCAT(CONCAT('<MediaViewModel><MediaId>', m.MediaId, '</MediaId><MediaType>',
         CASE m.MediaType WHEN 2 THEN 'VIDEO' WHEN 3 THEN 'AUDIO' WHEN 4 THEN 'SOUNDCLOUD' WHEN 5 THEN 'YOUTUBE' WHEN 6 THEN 'GalleryImage' ELSE 'IMAGE' END,
-        '</MediaType>', COALESCE(CONCAT('<MediaURL>', FN_PlayXml(m.MediaURL), '</MediaURL>'), ''),
-        COALESCE(CONCAT('<MediaURL_T>', FN_PlayXml(m.MediaURL_T), '</MediaURL_T>'), ''),
-        COALESCE(CONCAT('<MediaURL_S>', FN_PlayXml(m.MediaURL_S), '</MediaURL_S>'), ''), '<UploadedDate>', UNIX_TIMESTAMP(m.CreatedDate),
+        '</MediaType>', COALESCE(CONCAT('<MediaURL>', FN_XmlText(m.MediaURL), '</MediaURL>'), ''),
+        COALESCE(CONCAT('<MediaURL_T>', FN_XmlText(m.MediaURL_T), '</MediaURL_T>'), ''),
+        COALESCE(CONCAT('<MediaURL_S>', FN_XmlText(m.MediaURL_S), '</MediaURL_S>'), ''), '<UploadedDate>', UNIX_TIMESTAMP(m.CreatedDate),
         '</UploadedDate><Status>true</Status></MediaViewModel>') ORDER BY m.MediaId SEPARATOR ''), '</ArrayOfMediaViewModel>')
      FROM Media m WHERE m.ModuleType = 6 AND m.ModuleId = p.PlayId AND m.IsDeleted = 0) AS Media,
     CAST(NULL AS FLOAT) AS AvgRating, NULL AS UserRating, p.Publish,
-    FN_PlayInt(UNIX_TIMESTAMP(p.CreatedDate)) AS CreatedDate, FN_PlayInt(UNIX_TIMESTAMP(COALESCE(p.ModifiedDate, p.CreatedDate))) AS ModifiedDate,
+    FN_Int(UNIX_TIMESTAMP(p.CreatedDate)) AS CreatedDate, FN_Int(UNIX_TIMESTAMP(COALESCE(p.ModifiedDate, p.CreatedDate))) AS ModifiedDate,
     p.ModifiedBy AS ModifiedByUser,
-    FN_PlayInt((SELECT COUNT(*) FROM PlayInterests i WHERE i.PlayId = p.PlayId AND i.InterestType = 1)) AS GoingCount,
-    FN_PlayInt((SELECT COUNT(*) FROM PlayInterests i WHERE i.PlayId = p.PlayId AND i.InterestType = 2)) AS MayBeCount,
-    FN_PlayInt((SELECT COUNT(*) FROM PlayInterests i WHERE i.PlayId = p.PlayId AND i.InterestType = 3)) AS NotGoingCount,
+    FN_Int((SELECT COUNT(*) FROM PlayInterests i WHERE i.PlayId = p.PlayId AND i.InterestType = 1)) AS GoingCount,
+    FN_Int((SELECT COUNT(*) FROM PlayInterests i WHERE i.PlayId = p.PlayId AND i.InterestType = 2)) AS MayBeCount,
+    FN_Int((SELECT COUNT(*) FROM PlayInterests i WHERE i.PlayId = p.PlayId AND i.InterestType = 3)) AS NotGoingCount,
     COALESCE(NULLIF(p.DateRangeStart, 0), p.DateRangeEnd, 0) AS FirstDay,
     GREATEST(COALESCE(p.DateRangeStart, 0), COALESCE(p.DateRangeEnd, 0)) AS LastDay, p.StartTime AS SortTime
 FROM Plays p
@@ -273,7 +261,7 @@ BEGIN
         CREATE TEMPORARY TABLE PlayList AS SELECT d.PlayId, ROW_NUMBER() OVER (ORDER BY d.PlayId DESC) AS RowNo
         FROM VW_PlayDetail d WHERE d.UserId = UserId;
     END IF;
-    SELECT FN_PlayInt(COUNT(*)) INTO TotalRecord FROM PlayList;
+    SELECT FN_Int(COUNT(*)) INTO TotalRecord FROM PlayList;
     CALL PlayRows(UserId, 0, 1000000);
 END //
 
@@ -298,7 +286,7 @@ BEGIN
     FROM VW_PlayDetail d
     WHERE d.Publish = 1 AND (Kind = 0 OR d.ModuleType = Kind) AND FIND_IN_SET(d.IsFreeEvent, Free) > 0
       AND d.LastDay >= FromDay AND (UntilDay IS NULL OR d.FirstDay <= UntilDay);
-    SELECT FN_PlayInt(COUNT(*)) INTO TotalRecords FROM PlayList;
+    SELECT FN_Int(COUNT(*)) INTO TotalRecords FROM PlayList;
     CALL PlayRows(UserId, PlayId, 10);
 END //
 
@@ -311,7 +299,7 @@ BEGIN
     CREATE TEMPORARY TABLE PlayList AS SELECT d.PlayId, ROW_NUMBER() OVER (ORDER BY d.FirstDay, d.SortTime, d.PlayId) AS RowNo
     FROM VW_PlayDetail d
     WHERE d.Publish = 1 AND d.ModuleType IN (2, 3) AND (Artist = 0 OR d.ModuleId = Artist) AND d.LastDay >= UNIX_TIMESTAMP(CURDATE());
-    SELECT FN_PlayInt(COUNT(*)) INTO TotalRecords FROM PlayList;
+    SELECT FN_Int(COUNT(*)) INTO TotalRecords FROM PlayList;
     CALL PlayRows(UserId, PlayId, 10);
 END //
 
@@ -330,7 +318,7 @@ BEGIN
       AND CASE Kind WHEN 1 THEN d.FirstDay < Today + 86400 AND d.LastDay >= Today
                     WHEN 2 THEN d.FirstDay >= Today + 86400
                     WHEN 3 THEN d.LastDay < Today ELSE 1 END;
-    SELECT FN_PlayInt(COUNT(*)) INTO TotalRecords FROM PlayList;
+    SELECT FN_Int(COUNT(*)) INTO TotalRecords FROM PlayList;
     CALL PlayRows(UserId, PlayId, 10);
 END //
 
@@ -349,7 +337,7 @@ BEGIN
     FROM VW_PlayDetail d
     WHERE d.UserId = UserId AND d.Publish = 1 AND d.LastDay >= UNIX_TIMESTAMP(CURDATE())
       AND (Artist = 0 OR (d.ModuleType IN (2, 3) AND d.ModuleId = Artist));
-    SELECT FN_PlayInt(COUNT(*)) INTO TotalRecord FROM PlayList;
+    SELECT FN_Int(COUNT(*)) INTO TotalRecord FROM PlayList;
     CALL PlayRows(UserId, PlayId, 10);
 END //
 

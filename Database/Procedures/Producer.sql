@@ -34,19 +34,14 @@ WHERE u.IsDeleted = 0;
 
 DELIMITER //
 
-CREATE FUNCTION FN_ProducerXmlText(Value LONGTEXT) RETURNS LONGTEXT DETERMINISTIC
-BEGIN
-    RETURN REPLACE(REPLACE(REPLACE(Value, '&', '&amp;'), '<', '&lt;'), '>', '&gt;');
-END //
-
 -- The producer's services as XmlSerializer writes a List<ProducerServicesViewModel>; NULL when
 -- there are none. PublishedOnly leaves out the unpublished ones (what other members see).
 CREATE FUNCTION FN_ProducerServiceXml(ProducerId BIGINT, PublishedOnly BOOLEAN) RETURNS LONGTEXT READS SQL DATA
 BEGIN
     DECLARE Items LONGTEXT;
     SELECT GROUP_CONCAT(CONCAT('<ProducerServicesViewModel><ProducerServiceId>', s.ProducerServiceId, '</ProducerServiceId><ProducerId>',
-            s.ProducerId, '</ProducerId><ServiceId>', s.ServiceId, '</ServiceId><ServiceTitle>', FN_ProducerXmlText(s.ServiceTitle),
-            '</ServiceTitle>', COALESCE(CONCAT('<Description>', FN_ProducerXmlText(s.Description), '</Description>'), ''),
+            s.ProducerId, '</ProducerId><ServiceId>', s.ServiceId, '</ServiceId><ServiceTitle>', FN_XmlText(s.ServiceTitle),
+            '</ServiceTitle>', COALESCE(CONCAT('<Description>', FN_XmlText(s.Description), '</Description>'), ''),
             '</ProducerServicesViewModel>') ORDER BY s.ProducerServiceId SEPARATOR '')
     INTO Items
     FROM ProducerServices s WHERE s.ProducerId = ProducerId AND (s.IsPublished = 1 OR NOT PublishedOnly);

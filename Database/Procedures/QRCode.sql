@@ -6,29 +6,17 @@
 -- in the favourite list, 113 song card not saved, 114 song card already linked, 115 hash key used.
 DELIMITER //
 
--- Text made safe inside an XML element.
-CREATE FUNCTION FN_QRCodeXml(Value LONGTEXT) RETURNS LONGTEXT DETERMINISTIC
-BEGIN
-    RETURN REPLACE(REPLACE(REPLACE(Value, '&', '&amp;'), '<', '&lt;'), '>', '&gt;');
-END //
-
--- Typed results: the result classes read INT as Int32.
-CREATE FUNCTION FN_QRCodeInt(Value BIGINT) RETURNS INT DETERMINISTIC
-BEGIN
-    RETURN Value;
-END //
-
 -- One row an album with what every result shows: dates in Unix seconds, the number of members
 -- who added it (LikeCount) and its tracks as XmlSerializer's List<AlbumMediaViewModel>.
 CREATE VIEW QRCodeAlbumCards AS
 SELECT a.AlbumId AS Id, a.AlbumCode, a.HashKey, a.Title, a.AlbumPic, a.Description, a.Type, a.Status, a.NFCURL,
-    FN_BeatsUnixTime(a.CreatedDate) AS CreatedDate, a.CreatedBy, NULLIF(TRIM(CONCAT_WS(' ', u.FirstName, u.LastName)), '') AS CreatedByName,
-    FN_BeatsUnixTime(COALESCE(a.ModifiedDate, a.CreatedDate)) AS ModifiedDate, FN_QRCodeInt(COALESCE(a.ModifiedBy, 0)) AS ModifiedBy,
-    FN_QRCodeInt((SELECT COUNT(*) FROM UserFavorites f WHERE f.ModuleType = 19 AND f.ModuleId = a.AlbumId)) AS LikeCount,
+    FN_UnixTime(a.CreatedDate) AS CreatedDate, a.CreatedBy, NULLIF(TRIM(CONCAT_WS(' ', u.FirstName, u.LastName)), '') AS CreatedByName,
+    FN_UnixTime(COALESCE(a.ModifiedDate, a.CreatedDate)) AS ModifiedDate, FN_Int(COALESCE(a.ModifiedBy, 0)) AS ModifiedBy,
+    FN_Int((SELECT COUNT(*) FROM UserFavorites f WHERE f.ModuleType = 19 AND f.ModuleId = a.AlbumId)) AS LikeCount,
     (SELECT CONCAT('<ArrayOfAlbumMediaViewModel>', COALESCE(GROUP_CONCAT(CONCAT('<AlbumMediaViewModel><MediaId>', m.MediaId, '</MediaId>',
-        COALESCE(CONCAT('<Title>', FN_QRCodeXml(m.Title), '</Title>'), ''), '<MediaType>', m.MediaType, '</MediaType>',
-        COALESCE(CONCAT('<MediaURL>', FN_QRCodeXml(m.MediaURL), '</MediaURL>'), ''),
-        COALESCE(CONCAT('<MediaURL_T>', FN_QRCodeXml(m.MediaURL_T), '</MediaURL_T>'), ''),
+        COALESCE(CONCAT('<Title>', FN_XmlText(m.Title), '</Title>'), ''), '<MediaType>', m.MediaType, '</MediaType>',
+        COALESCE(CONCAT('<MediaURL>', FN_XmlText(m.MediaURL), '</MediaURL>'), ''),
+        COALESCE(CONCAT('<MediaURL_T>', FN_XmlText(m.MediaURL_T), '</MediaURL_T>'), ''),
         '</AlbumMediaViewModel>') ORDER BY m.MediaId SEPARATOR ''), ''), '</ArrayOfAlbumMediaViewModel>')
      FROM Media m WHERE m.ModuleType = 19 AND m.ModuleId = a.AlbumId AND m.IsDeleted = 0) AS MediaList
 FROM QRCodeAlbums a LEFT JOIN Users u ON u.UserId = a.CreatedBy //
@@ -54,7 +42,7 @@ BEGIN
         SET FoundId = (SELECT s.AlbumId FROM SongCards s WHERE s.SongCardId = CardId);
     END IF;
     SELECT c.Id, c.Title, c.AlbumPic, c.Type, c.Status, c.Description, c.CreatedDate, c.CreatedBy, c.ModifiedDate, c.ModifiedBy,
-        c.MediaList, FN_QRCodeInt(COALESCE(CardId, 0)) AS AlbumNID
+        c.MediaList, FN_Int(COALESCE(CardId, 0)) AS AlbumNID
     FROM QRCodeAlbumCards c WHERE c.Id = FoundId AND c.Status = 1;
 END //
 
@@ -62,7 +50,7 @@ END //
 CREATE PROCEDURE USP_GetAlbumList_CMLibrary(IN UserId BIGINT)
 BEGIN
     SELECT c.Id, c.Title, c.AlbumPic, c.Description, c.Type, c.Status, c.CreatedDate, c.CreatedBy, c.AlbumCode, c.CreatedByName,
-        c.ModifiedDate, c.ModifiedBy, c.MediaList, FN_QRCodeInt(COALESCE(f.FavoriteId, 0)) AS FavoriteAlbumId, c.LikeCount
+        c.ModifiedDate, c.ModifiedBy, c.MediaList, FN_Int(COALESCE(f.FavoriteId, 0)) AS FavoriteAlbumId, c.LikeCount
     FROM QRCodeAlbumCards c LEFT JOIN UserFavorites f ON f.UserId = UserId AND f.ModuleType = 19 AND f.ModuleId = c.Id
     WHERE c.Status = 1 AND c.Type = 1
     ORDER BY c.Id;
@@ -83,8 +71,8 @@ END //
 CREATE PROCEDURE USP_GetAlbumList_ToWriteNFC(IN UserId BIGINT)
 BEGIN
     SELECT c.Id, c.Title, c.AlbumPic, c.Description, c.Type, c.Status, c.CreatedDate, c.CreatedBy, c.AlbumCode, c.CreatedByName,
-        c.ModifiedDate, c.ModifiedBy, c.NFCURL, FN_QRCodeInt(COALESCE(f.FavoriteId, 0)) AS FavoriteAlbumId, c.LikeCount, c.MediaList,
-        FN_QRCodeInt(COALESCE((SELECT MAX(s.SongCardId) FROM SongCards s WHERE s.AlbumId = c.Id), 0)) AS AlbumNID
+        c.ModifiedDate, c.ModifiedBy, c.NFCURL, FN_Int(COALESCE(f.FavoriteId, 0)) AS FavoriteAlbumId, c.LikeCount, c.MediaList,
+        FN_Int(COALESCE((SELECT MAX(s.SongCardId) FROM SongCards s WHERE s.AlbumId = c.Id), 0)) AS AlbumNID
     FROM QRCodeAlbumCards c LEFT JOIN UserFavorites f ON f.UserId = UserId AND f.ModuleType = 19 AND f.ModuleId = c.Id
     WHERE c.Status = 1
     ORDER BY c.Id;

@@ -1,7 +1,7 @@
 -- Rating procedures: a member rates (1 to 5, with a title and text) an item of any module
 -- (ModuleType = CMModules, ModuleId = the item) once, not his own; he may change or delete his
 -- rating. AvgRating is the item's average after the change. Lists page 10 rows, PageIndex from 1,
--- newest first; dates go out as unix times. Owners come from FN_SocialMediaItemOwner (SocialMedia.sql).
+-- newest first; dates go out as unix times. Owners come from FN_ItemOwner (Media.sql).
 -- Errors: 102 invalid input, 103 no such item or rating, 105 own item or another member's rating,
 -- 106 rated already.
 DELIMITER //
@@ -10,7 +10,7 @@ CREATE PROCEDURE USP_AddRating(IN ModuleType INT, IN ModuleId BIGINT, IN OwnerId
     IN RatingTitle LONGTEXT, IN RatingDescription LONGTEXT, IN IPAddress LONGTEXT,
     INOUT RatingId BIGINT, INOUT AvgRating FLOAT, INOUT ErrorCode INT, INOUT ErrorText LONGTEXT)
 BEGIN
-    DECLARE Owner BIGINT DEFAULT FN_SocialMediaItemOwner(ModuleType, ModuleId);
+    DECLARE Owner BIGINT DEFAULT FN_ItemOwner(ModuleType, ModuleId);
     SET RatingId = 0, AvgRating = 0, ErrorCode = 0, ErrorText = NULL;
     IF Owner = 0 THEN
         SET Owner = COALESCE(OwnerId, 0);
@@ -69,7 +69,7 @@ BEGIN
     SELECT r.RatingId, r.Rating, r.RatingTitle, r.RatingDescription, r.UserId,
         COALESCE(NULLIF(TRIM(CONCAT_WS(' ', u.FirstName, u.LastName)), ''), u.UserName) AS UserName,
         u.ProfilePicURL, u.ProfilePicURL_T AS ThumbnailProfilePicURL, r.OwnerId,
-        FN_BeatsUnixTime(r.CreatedDate) AS CreatedDate, FN_BeatsUnixTime(COALESCE(r.ModifiedDate, r.CreatedDate)) AS ModifiedDate
+        FN_UnixTime(r.CreatedDate) AS CreatedDate, FN_UnixTime(COALESCE(r.ModifiedDate, r.CreatedDate)) AS ModifiedDate
     FROM Ratings r LEFT JOIN Users u ON u.UserId = r.UserId
     WHERE r.ModuleType = ModuleType AND r.ModuleId = ModuleId
     ORDER BY r.RatingId DESC LIMIT PageSize OFFSET SkipRows;

@@ -1,13 +1,13 @@
 -- Report procedure: a member reports an item of any module (ModuleType = CMModules, ModuleId =
 -- the item, ModuleOwnerId = whose it is) as offensive, once, and not his own. Owners come from
--- FN_SocialMediaItemOwner (SocialMedia.sql) where the module tells.
+-- FN_ItemOwner (Media.sql) where the module tells.
 -- Errors: 102 invalid input, 103 no such item, 105 own item, 106 reported already.
 DELIMITER //
 
 CREATE PROCEDURE USP_InsertReportData(IN UserId BIGINT, IN ModuleType INT, IN ModuleId BIGINT, IN ModuleOwnerId BIGINT,
     IN IPAddress LONGTEXT, INOUT ReportId BIGINT, INOUT ErrorCode INT, INOUT ErrorText LONGTEXT)
 BEGIN
-    DECLARE Owner BIGINT DEFAULT FN_SocialMediaItemOwner(ModuleType, ModuleId);
+    DECLARE Owner BIGINT DEFAULT FN_ItemOwner(ModuleType, ModuleId);
     SET ReportId = 0, ErrorCode = 0, ErrorText = NULL;
     IF Owner = 0 THEN
         SET Owner = COALESCE(ModuleOwnerId, 0);

@@ -15,41 +15,10 @@ BEGIN
         '&lt;', '<'), '&gt;', '>'), '&quot;', '"'), '&apos;', ''''), '&#xD;', '\r'), '&#xA;', '\n'), '&amp;', '&'), '');
 END //
 
--- Text made safe inside an XML element.
-CREATE FUNCTION FN_SocialMediaXml(Value LONGTEXT) RETURNS LONGTEXT DETERMINISTIC
-BEGIN
-    RETURN REPLACE(REPLACE(REPLACE(Value, '&', '&amp;'), '<', '&lt;'), '>', '&gt;');
-END //
-
--- Typed results: the result classes read INT as Int32.
-CREATE FUNCTION FN_SocialMediaInt(Value BIGINT) RETURNS INT DETERMINISTIC
-BEGIN
-    RETURN Value;
-END //
-
--- The member who owns item ModuleId of module ModuleType; NULL when there is no such item, 0 when
--- the module keeps no table that tells (then nobody's item is refused).
-CREATE FUNCTION FN_SocialMediaItemOwner(ModuleType INT, ModuleId BIGINT) RETURNS BIGINT READS SQL DATA
-BEGIN
-    DECLARE Owner BIGINT DEFAULT NULL;
-    DECLARE CONTINUE HANDLER FOR SQLSTATE '42S02' SET Owner = 0;
-    CASE ModuleType
-        WHEN 1 THEN SELECT u.UserId INTO Owner FROM Users u WHERE u.UserId = ModuleId AND u.IsDeleted = 0;
-        WHEN 3 THEN SELECT b.UserId INTO Owner FROM Bands b WHERE b.BandId = ModuleId;
-        WHEN 4 THEN SELECT a.UserId INTO Owner FROM Articles a WHERE a.ArticleId = ModuleId;
-        WHEN 5 THEN SELECT s.UserId INTO Owner FROM Spaces s WHERE s.SpaceId = ModuleId AND s.IsDeleted = 0;
-        WHEN 8 THEN SELECT t.UserId INTO Owner FROM Topics t WHERE t.TopicId = ModuleId AND t.IsDeleted = 0;
-        WHEN 9 THEN SELECT p.UserId INTO Owner FROM Producers p WHERE p.ProducerId = ModuleId;
-        WHEN 11 THEN SELECT e.UserId INTO Owner FROM Equipments e WHERE e.EquipmentId = ModuleId AND e.IsDeleted = 0;
-        ELSE SET Owner = 0;
-    END CASE;
-    RETURN Owner;
-END //
-
 -- NULL when the member may list media on the item, else why not (102, 103 or 105 before a colon).
 CREATE FUNCTION FN_SocialMediaListError(UserId BIGINT, ModuleType INT, ModuleId BIGINT, Items INT, Invalid INT) RETURNS LONGTEXT READS SQL DATA
 BEGIN
-    DECLARE Owner BIGINT DEFAULT FN_SocialMediaItemOwner(ModuleType, ModuleId);
+    DECLARE Owner BIGINT DEFAULT FN_ItemOwner(ModuleType, ModuleId);
     IF COALESCE(ModuleType, 0) <= 0 OR COALESCE(ModuleId, 0) <= 0 OR Items = 0 OR Invalid > 0 THEN
         RETURN '102:Every entry needs its id or URL, and the item its module and id.';
     ELSEIF Owner IS NULL THEN
@@ -244,7 +213,7 @@ BEGIN
     SET PageSize = 10;
     SET SkipRows = (GREATEST(COALESCE(PageIndex, 1), 1) - 1) * PageSize;
     SELECT COUNT(*) INTO TotalRecords FROM ModuleSoundCloudTracks t WHERE t.ModuleType = ModuleType AND t.ModuleId = ModuleId;
-    SELECT t.ModuleSoundCloudTrackId, t.SoundCloudTrackId, t.Title, t.Artist, t.URL, t.ModuleId, FN_BeatsUnixTime(t.CreatedDate) AS AddedDate
+    SELECT t.ModuleSoundCloudTrackId, t.SoundCloudTrackId, t.Title, t.Artist, t.URL, t.ModuleId, FN_UnixTime(t.CreatedDate) AS AddedDate
     FROM ModuleSoundCloudTracks t WHERE t.ModuleType = ModuleType AND t.ModuleId = ModuleId
     ORDER BY t.ModuleSoundCloudTrackId LIMIT PageSize OFFSET SkipRows;
 END //
@@ -256,7 +225,7 @@ BEGIN
     SET PageSize = 10;
     SET SkipRows = (GREATEST(COALESCE(PageIndex, 1), 1) - 1) * PageSize;
     SELECT COUNT(*) INTO TotalRecords FROM ModuleYouTubeVideos v WHERE v.ModuleType = ModuleType AND v.ModuleId = ModuleId;
-    SELECT v.ModuleYouTubeVideoId, v.YouTubeVideoId, v.Title, v.Artist, v.URL, v.ModuleId, FN_BeatsUnixTime(v.CreatedDate) AS AddedDate
+    SELECT v.ModuleYouTubeVideoId, v.YouTubeVideoId, v.Title, v.Artist, v.URL, v.ModuleId, FN_UnixTime(v.CreatedDate) AS AddedDate
     FROM ModuleYouTubeVideos v WHERE v.ModuleType = ModuleType AND v.ModuleId = ModuleId
     ORDER BY v.ModuleYouTubeVideoId LIMIT PageSize OFFSET SkipRows;
 END //
@@ -272,7 +241,7 @@ BEGIN
     SELECT COUNT(*) INTO TotalRecords FROM ModuleSoundCloudTracks t
     WHERE t.UserId = UserId AND (COALESCE(ModuleType, 0) IN (0, 16) OR t.ModuleType = ModuleType);
     SELECT t.ModuleSoundCloudTrackId AS TrackId, t.SoundCloudTrackId, t.Title, t.Artist, t.URL, t.ModuleId, t.ModuleType,
-        FN_BeatsUnixTime(t.CreatedDate) AS AddedDate, t.UserId AS CreatedBy
+        FN_UnixTime(t.CreatedDate) AS AddedDate, t.UserId AS CreatedBy
     FROM ModuleSoundCloudTracks t
     WHERE t.UserId = UserId AND (COALESCE(ModuleType, 0) IN (0, 16) OR t.ModuleType = ModuleType)
     ORDER BY t.ModuleSoundCloudTrackId DESC LIMIT PageSize OFFSET SkipRows;
@@ -287,7 +256,7 @@ BEGIN
     SELECT COUNT(*) INTO TotalRecords FROM ModuleYouTubeVideos v
     WHERE v.UserId = UserId AND (COALESCE(ModuleType, 0) IN (0, 16) OR v.ModuleType = ModuleType);
     SELECT v.ModuleYouTubeVideoId AS VideoId, v.YouTubeVideoId, v.Title, v.Artist, v.URL, v.ModuleId, v.ModuleType,
-        FN_BeatsUnixTime(v.CreatedDate) AS AddedDate, v.UserId AS CreatedBy
+        FN_UnixTime(v.CreatedDate) AS AddedDate, v.UserId AS CreatedBy
     FROM ModuleYouTubeVideos v
     WHERE v.UserId = UserId AND (COALESCE(ModuleType, 0) IN (0, 16) OR v.ModuleType = ModuleType)
     ORDER BY v.ModuleYouTubeVideoId DESC LIMIT PageSize OFFSET SkipRows;

@@ -9,23 +9,6 @@
 -- 126 title missing.
 DELIMITER //
 
--- Text made safe inside an XML element.
-CREATE FUNCTION FN_SpaceXml(Value LONGTEXT) RETURNS LONGTEXT DETERMINISTIC
-BEGIN
-    RETURN REPLACE(REPLACE(REPLACE(Value, '&', '&amp;'), '<', '&lt;'), '>', '&gt;');
-END //
-
--- Typed results: the result classes read INT as Int32 and only BOOLEAN (TINYINT(1)) as bool.
-CREATE FUNCTION FN_SpaceInt(Value BIGINT) RETURNS INT DETERMINISTIC
-BEGIN
-    RETURN Value;
-END //
-
-CREATE FUNCTION FN_SpaceBool(Value INT) RETURNS BOOLEAN DETERMINISTIC
-BEGIN
-    RETURN COALESCE(Value, 0) <> 0;
-END //
-
 -- Minutes after midnight of an opening time such as '09:00' or '6:30 PM'; Fallback when unreadable.
 CREATE FUNCTION FN_SpaceMinutes(Value VARCHAR(32), Fallback INT) RETURNS INT DETERMINISTIC
 BEGIN
@@ -75,12 +58,12 @@ BEGIN
     DECLARE Xml LONGTEXT;
     SELECT s.UserId INTO Owner FROM Spaces s WHERE s.SpaceId = SpaceId;
     SELECT GROUP_CONCAT(CONCAT('<SpaceScheduleMeetingViewModel><ScheduleMeetingId>', m.MeetingId, '</ScheduleMeetingId><UserId>', m.UserId,
-            '</UserId><UserName>', FN_SpaceXml(TRIM(CONCAT_WS(' ', u.FirstName, u.LastName))), '</UserName><ScheduleDate>', m.ScheduleDate,
+            '</UserId><UserName>', FN_XmlText(TRIM(CONCAT_WS(' ', u.FirstName, u.LastName))), '</UserName><ScheduleDate>', m.ScheduleDate,
             '</ScheduleDate><ScheduleTime>', m.ScheduleTime, '</ScheduleTime>',
-            COALESCE(CONCAT('<EmailAddress>', FN_SpaceXml(e.ContactDetail), '</EmailAddress>'), ''),
-            COALESCE(CONCAT('<PhoneNo>', FN_SpaceXml(p.ContactDetail), '</PhoneNo>'), ''),
-            COALESCE(CONCAT('<CompanyName>', FN_SpaceXml(m.CompanyName), '</CompanyName>'), ''),
-            COALESCE(CONCAT('<Notes>', FN_SpaceXml(m.Notes), '</Notes>'), ''), '</SpaceScheduleMeetingViewModel>')
+            COALESCE(CONCAT('<EmailAddress>', FN_XmlText(e.ContactDetail), '</EmailAddress>'), ''),
+            COALESCE(CONCAT('<PhoneNo>', FN_XmlText(p.ContactDetail), '</PhoneNo>'), ''),
+            COALESCE(CONCAT('<CompanyName>', FN_XmlText(m.CompanyName), '</CompanyName>'), ''),
+            COALESCE(CONCAT('<Notes>', FN_XmlText(m.Notes), '</Notes>'), ''), '</SpaceScheduleMeetingViewModel>')
         ORDER BY m.ScheduleTime SEPARATOR '' LIMIT 20) INTO Xml
     FROM SpaceMeetings m
     JOIN Users u ON u.UserId = m.UserId
@@ -95,8 +78,8 @@ END //
 CREATE FUNCTION FN_SpaceUserRatingXml(SpaceId BIGINT, Viewer BIGINT) RETURNS LONGTEXT READS SQL DATA
 BEGIN
     RETURN (SELECT CONCAT('<ArrayOfRatingViewModel><RatingViewModel><RatingId>', r.RatingId, '</RatingId><Rating>', r.Rating, '</Rating>',
-            COALESCE(CONCAT('<RatingTitle>', FN_SpaceXml(r.RatingTitle), '</RatingTitle>'), ''),
-            COALESCE(CONCAT('<RatingDescription>', FN_SpaceXml(r.RatingDescription), '</RatingDescription>'), ''),
+            COALESCE(CONCAT('<RatingTitle>', FN_XmlText(r.RatingTitle), '</RatingTitle>'), ''),
+            COALESCE(CONCAT('<RatingDescription>', FN_XmlText(r.RatingDescription), '</RatingDescription>'), ''),
             '<Module>SPACE</Module><ModuleId>', r.ModuleId, '</ModuleId><OwnerId>', r.OwnerId, '</OwnerId><CreatedDate>', UNIX_TIMESTAMP(r.CreatedDate),
             '</CreatedDate><ModifiedDate>', COALESCE(UNIX_TIMESTAMP(r.ModifiedDate), 0), '</ModifiedDate></RatingViewModel></ArrayOfRatingViewModel>')
         FROM Ratings r WHERE r.ModuleType = 5 AND r.ModuleId = SpaceId AND r.UserId = Viewer LIMIT 1);
@@ -240,8 +223,8 @@ SELECT s.SpaceId, s.Title, s.Description, s.SpaceArea AS Space_Area, s.Capacity,
         '</Rent></SpaceRentViewModel>') ORDER BY r.SpaceRentId SEPARATOR ''), '</ArrayOfSpaceRentViewModel>')
      FROM SpaceRents r WHERE r.SpaceId = s.SpaceId) AS RentDetail,
     (SELECT CONCAT('<ArrayOfMediaViewModel>', GROUP_CONCAT(CONCAT('<MediaViewModel><MediaId>', m.MediaId, '</MediaId><MediaType>IMAGE</MediaType>',
-        COALESCE(CONCAT('<MediaURL>', FN_SpaceXml(m.MediaURL), '</MediaURL>'), ''), COALESCE(CONCAT('<MediaURL_T>', FN_SpaceXml(m.MediaURL_T), '</MediaURL_T>'), ''),
-        COALESCE(CONCAT('<MediaURL_S>', FN_SpaceXml(m.MediaURL_S), '</MediaURL_S>'), ''), '<UploadedDate>', UNIX_TIMESTAMP(m.CreatedDate),
+        COALESCE(CONCAT('<MediaURL>', FN_XmlText(m.MediaURL), '</MediaURL>'), ''), COALESCE(CONCAT('<MediaURL_T>', FN_XmlText(m.MediaURL_T), '</MediaURL_T>'), ''),
+        COALESCE(CONCAT('<MediaURL_S>', FN_XmlText(m.MediaURL_S), '</MediaURL_S>'), ''), '<UploadedDate>', UNIX_TIMESTAMP(m.CreatedDate),
         '</UploadedDate></MediaViewModel>') ORDER BY m.MediaId SEPARATOR ''), '</ArrayOfMediaViewModel>')
      FROM Media m WHERE m.ModuleType = 5 AND m.ModuleId = s.SpaceId AND m.MediaType = 1 AND m.IsDeleted = 0) AS Media,
     (SELECT MIN(r.Rent) FROM SpaceRents r WHERE r.SpaceId = s.SpaceId AND r.CurrencyId = 1) AS UsdRent,
@@ -372,7 +355,7 @@ BEGIN
         d.Zip, d.IsPrimary, d.Latitude, d.Logitude, d.EmailContactDetailId, d.EmailAddress, d.PhoneContactDetailId, d.PhoneNo,
         d.RentDetail, d.Media, d.AvgRating, FN_SpaceUserRatingXml(d.SpaceId, UserId) AS UserRating,
         COALESCE((SELECT v.FavoriteId FROM UserFavorites v WHERE v.UserId = UserId AND v.ModuleType = 5 AND v.ModuleId = d.SpaceId), 0) AS FavouriteId,
-        FN_SpaceBool(d.IsDeleted OR d.OwnerDeleted) AS IsDeleted, d.OwnerName, d.OwnerDeleted, FN_SpaceMeetingXml(d.SpaceId, UserId, 0) AS MeetingScheduled
+        FN_Bool(d.IsDeleted OR d.OwnerDeleted) AS IsDeleted, d.OwnerName, d.OwnerDeleted, FN_SpaceMeetingXml(d.SpaceId, UserId, 0) AS MeetingScheduled
     FROM VW_SpaceDetail d WHERE d.SpaceId = Shown;
 END //
 
@@ -381,7 +364,7 @@ END //
 CREATE PROCEDURE USP_GetSpaceDetail_Notification_WithMeetingId(IN UserId BIGINT, IN SpaceId BIGINT, IN MeetingId BIGINT)
 BEGIN
     SELECT d.SpaceId, d.Title, d.Description, d.Space_Area, d.Capacity, d.Wifi, d.Parking, d.TimingFrom, d.TimingTo, d.AvailableFrom,
-        FN_SpaceBool(d.IsDeleted OR d.OwnerDeleted) AS IsDeleted, d.Publish, d.CreatedDate, d.UserId, d.OwnerName, d.OwnerDeleted, d.LocationId, d.CountryId,
+        FN_Bool(d.IsDeleted OR d.OwnerDeleted) AS IsDeleted, d.Publish, d.CreatedDate, d.UserId, d.OwnerName, d.OwnerDeleted, d.LocationId, d.CountryId,
         d.CountryName, d.CityId, d.City, d.StateId, d.StateName, d.Street, d.Zip, d.IsPrimary, d.Latitude, d.Logitude,
         d.EmailContactDetailId, d.EmailAddress, d.PhoneContactDetailId, d.PhoneNo, d.RentDetail, d.Media, d.AvgRating, FN_SpaceUserRatingXml(d.SpaceId, UserId) AS UserRating,
         COALESCE((SELECT v.FavoriteId FROM UserFavorites v WHERE v.UserId = UserId AND v.ModuleType = 5 AND v.ModuleId = d.SpaceId), 0) AS FavouriteId,
@@ -395,7 +378,7 @@ CREATE PROCEDURE USP_GetAailableTimeForSelectedDate(IN UserId BIGINT, IN SpaceId
 BEGIN
     DECLARE DayStart BIGINT DEFAULT UNIX_TIMESTAMP(DATE(FROM_UNIXTIME(SelectedDate)));
     WITH RECURSIVE Hours (H) AS (SELECT 0 UNION ALL SELECT H + 1 FROM Hours WHERE H < 23)
-    SELECT FN_SpaceInt(UNIX_TIMESTAMP(FROM_UNIXTIME(DayStart) + INTERVAL h.H HOUR)) AS BookingTimeStamp
+    SELECT FN_Int(UNIX_TIMESTAMP(FROM_UNIXTIME(DayStart) + INTERVAL h.H HOUR)) AS BookingTimeStamp
     FROM Hours h
     WHERE FN_SpaceSlotOpen(SpaceId, UNIX_TIMESTAMP(FROM_UNIXTIME(DayStart) + INTERVAL h.H HOUR))
     ORDER BY h.H;
@@ -407,7 +390,7 @@ BEGIN
     WITH RECURSIVE Days (D) AS (SELECT 0 UNION ALL SELECT D + 1 FROM Days WHERE D < 60),
          Hours (H) AS (SELECT 0 UNION ALL SELECT H + 1 FROM Hours WHERE H < 23),
          Slots AS (SELECT d.D, UNIX_TIMESTAMP(CURDATE() + INTERVAL d.D DAY + INTERVAL h.H HOUR) AS Slot FROM Days d JOIN Hours h)
-    SELECT FN_SpaceInt(MIN(s.Slot)) AS SuggestedBookingSlotsTimeStamp
+    SELECT FN_Int(MIN(s.Slot)) AS SuggestedBookingSlotsTimeStamp
     FROM Slots s
     WHERE FN_SpaceSlotOpen(SpaceId, s.Slot)
     GROUP BY s.D
