@@ -3,7 +3,7 @@
 -- path), so lists read Media.MediaURL as it is. A URL handed in whole (http...) is kept as given.
 DELIMITER //
 
--- Where the media folder is served; the same address as the host's MediaBaseUrl setting.
+-- The prefix (CDN_URL) of the stored media URLs: where this machine serves the media folder.
 CREATE FUNCTION MediaBaseUrl() RETURNS VARCHAR(255) DETERMINISTIC
 RETURN 'http://127.0.0.1:8085/media/' //
 
