@@ -26,11 +26,6 @@ LEFT JOIN BandSubCategories s ON s.SubCategoryId = b.SubCategoryId;
 
 DELIMITER //
 
--- The text of the element at Path of XML that XmlSerializer wrote, entities decoded; NULL if empty.
-CREATE FUNCTION FN_BandXmlValue(Xml LONGTEXT, Path VARCHAR(300)) RETURNS LONGTEXT DETERMINISTIC
-RETURN NULLIF(TRIM(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(ExtractValue(Xml, Path),
-    '&lt;', '<'), '&gt;', '>'), '&quot;', '"'), '&apos;', ''''), '&amp;', '&')), '') //
-
 -- The members of a band as a List<BandMemberViewModel>; NULL when it has none.
 CREATE FUNCTION FN_BandMembersXml(BandId BIGINT) RETURNS LONGTEXT READS SQL DATA
 RETURN (SELECT CONCAT('<ArrayOfBandMemberViewModel>', GROUP_CONCAT(CONCAT('<BandMemberViewModel><UserId>', m.UserId,
@@ -80,7 +75,7 @@ BEGIN
     DECLARE I INT DEFAULT 1;
     DECLARE MemberId LONGTEXT;
     WHILE I <= N DO
-        SET MemberId = FN_BandXmlValue(MemberXml, CONCAT(Root, '[', I, ']/UserId'));
+        SET MemberId = FN_XmlValue(MemberXml, CONCAT(Root, '[', I, ']/UserId'));
         IF NOT COALESCE(MemberId REGEXP '^[0-9]{1,18}$', 0)
            OR NOT EXISTS (SELECT 1 FROM Users u WHERE u.UserId = MemberId AND u.IsDeleted = 0) THEN
             RETURN 'A band member is not a member of the site.';
@@ -100,8 +95,8 @@ BEGIN
     DELETE FROM BandMembers WHERE BandMembers.BandId = TheBandId;
     WHILE I <= N DO
         INSERT IGNORE INTO BandMembers (BandId, UserId, MemberName)
-        SELECT TheBandId, u.UserId, LEFT(COALESCE(FN_BandXmlValue(MemberXml, CONCAT(Root, '[', I, ']/UserName')), TRIM(CONCAT_WS(' ', u.FirstName, u.LastName))), 255)
-        FROM Users u WHERE u.UserId = FN_BandXmlValue(MemberXml, CONCAT(Root, '[', I, ']/UserId')) AND u.UserId <> OwnerId;
+        SELECT TheBandId, u.UserId, LEFT(COALESCE(NULLIF(TRIM(FN_XmlValue(MemberXml, CONCAT(Root, '[', I, ']/UserName'))), ''), TRIM(CONCAT_WS(' ', u.FirstName, u.LastName))), 255)
+        FROM Users u WHERE u.UserId = FN_XmlValue(MemberXml, CONCAT(Root, '[', I, ']/UserId')) AND u.UserId <> OwnerId;
         SET I = I + 1;
     END WHILE;
 END //

@@ -7,8 +7,8 @@ DELIMITER //
 -- The event's users other than ExceptUserId who did not decline it, as ArrayOfEventMemberViewModel.
 CREATE FUNCTION FN_EventMembersXml(EventId BIGINT, ExceptUserId BIGINT) RETURNS LONGTEXT READS SQL DATA
 BEGIN
-    RETURN (SELECT CONCAT('<ArrayOfEventMemberViewModel>', GROUP_CONCAT(CONCAT('<EventMemberViewModel>', FN_LearnXmlElement('UserId', eu.UserId),
-        FN_LearnXmlElement('UserName', FN_LearnUserName(eu.UserId)), '</EventMemberViewModel>') ORDER BY eu.EventUserId SEPARATOR ''),
+    RETURN (SELECT CONCAT('<ArrayOfEventMemberViewModel>', GROUP_CONCAT(CONCAT('<EventMemberViewModel>', FN_XmlElement('UserId', eu.UserId),
+        FN_XmlElement('UserName', FN_LearnUserName(eu.UserId)), '</EventMemberViewModel>') ORDER BY eu.EventUserId SEPARATOR ''),
         '</ArrayOfEventMemberViewModel>')
         FROM EventUsers eu WHERE eu.EventId = EventId AND eu.UserId <> ExceptUserId AND eu.Declined = 0);
 END //

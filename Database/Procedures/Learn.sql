@@ -12,25 +12,6 @@
 
 DELIMITER //
 
--- Text made safe inside an XML element.
-CREATE FUNCTION FN_LearnXml(Value LONGTEXT) RETURNS LONGTEXT DETERMINISTIC
-BEGIN
-    RETURN REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(Value, '&', '&amp;'), '<', '&lt;'), '>', '&gt;'), '"', '&quot;'), '''', '&apos;');
-END //
-
--- <Name>Value</Name>; nothing for NULL, so that the property keeps its default.
-CREATE FUNCTION FN_LearnXmlElement(Name VARCHAR(100), Value LONGTEXT) RETURNS LONGTEXT DETERMINISTIC
-BEGIN
-    RETURN IF(Value IS NULL, '', CONCAT('<', Name, '>', FN_LearnXml(Value), '</', Name, '>'));
-END //
-
--- The text at Path of an XML input, entities decoded; NULL when empty.
-CREATE FUNCTION FN_LearnXmlValue(Xml LONGTEXT, Path VARCHAR(500)) RETURNS LONGTEXT DETERMINISTIC
-BEGIN
-    RETURN NULLIF(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(ExtractValue(COALESCE(Xml, ''), Path),
-        '&lt;', '<'), '&gt;', '>'), '&quot;', '"'), '&apos;', ''''), '&amp;', '&'), '');
-END //
-
 -- An IsYesNo or bool value of an XML input.
 CREATE FUNCTION FN_LearnIsTrue(Value LONGTEXT) RETURNS BOOLEAN DETERMINISTIC
 BEGIN
@@ -70,11 +51,11 @@ END //
 -- The user's own rating of a lesson as ArrayOfRatingViewModel, NULL when he has none.
 CREATE FUNCTION FN_LearnRatingXml(UserId BIGINT, LessonId BIGINT) RETURNS LONGTEXT READS SQL DATA
 BEGIN
-    RETURN (SELECT CONCAT('<ArrayOfRatingViewModel><RatingViewModel>', FN_LearnXmlElement('RatingId', r.RatingId),
-        FN_LearnXmlElement('Rating', r.Rating), FN_LearnXmlElement('RatingTitle', r.RatingTitle),
-        FN_LearnXmlElement('RatingDescription', r.RatingDescription), '<Module>LearnLesson</Module>',
-        FN_LearnXmlElement('ModuleId', r.ModuleId), FN_LearnXmlElement('OwnerId', r.OwnerId),
-        FN_LearnXmlElement('CreatedDate', FN_UnixTime(r.CreatedDate)), FN_LearnXmlElement('ModifiedDate', FN_UnixTime(r.ModifiedDate)),
+    RETURN (SELECT CONCAT('<ArrayOfRatingViewModel><RatingViewModel>', FN_XmlElement('RatingId', r.RatingId),
+        FN_XmlElement('Rating', r.Rating), FN_XmlElement('RatingTitle', r.RatingTitle),
+        FN_XmlElement('RatingDescription', r.RatingDescription), '<Module>LearnLesson</Module>',
+        FN_XmlElement('ModuleId', r.ModuleId), FN_XmlElement('OwnerId', r.OwnerId),
+        FN_XmlElement('CreatedDate', FN_UnixTime(r.CreatedDate)), FN_XmlElement('ModifiedDate', FN_UnixTime(r.ModifiedDate)),
         '</RatingViewModel></ArrayOfRatingViewModel>')
         FROM Ratings r WHERE r.ModuleType = 7 AND r.ModuleId = LessonId AND r.UserId = UserId LIMIT 1);
 END //
@@ -84,31 +65,31 @@ END //
 CREATE FUNCTION FN_LearnSeriesXml(SeriesId BIGINT, ViewerId BIGINT, JoinId BIGINT) RETURNS LONGTEXT READS SQL DATA
 BEGIN
     DECLARE X LONGTEXT;
-    SELECT CONCAT('<AdvancedSeriesViewModel>', FN_LearnXmlElement('SeriesId', s.SeriesId), FN_LearnXmlElement('SeriesName', s.SeriesName),
-        FN_LearnXmlElement('StartDate', s.StartDate), FN_LearnXmlElement('EndDate', s.EndDate), FN_LearnXmlElement('LocationId', COALESCE(s.LocationId, 0)),
-        IF(loc.LocationId IS NULL, '', CONCAT('<SeriesLocation>', FN_LearnXmlElement('AddressID', loc.LocationId),
-            FN_LearnXmlElement('CountryID', loc.CountryId), FN_LearnXmlElement('CountryName', co.CountryName),
-            FN_LearnXmlElement('StateID', loc.StateId), FN_LearnXmlElement('StateName', st.StateName),
-            FN_LearnXmlElement('CityID', loc.CityId), FN_LearnXmlElement('City', ci.CityName), FN_LearnXmlElement('Street', loc.Street),
-            FN_LearnXmlElement('Zip', loc.Zip), FN_LearnXmlElement('PrimaryAddress', IF(loc.IsPrimary, 'true', 'false')),
-            FN_LearnXmlElement('Latitude', COALESCE(loc.Latitude, 0)), FN_LearnXmlElement('Logitude', COALESCE(loc.Longitude, 0)), '</SeriesLocation>')),
-        FN_LearnXmlElement('TimingFrom', s.TimingFrom), FN_LearnXmlElement('TimingEnd', s.TimingEnd), FN_LearnXmlElement('RepeatTypeId', s.RepeatTypeId),
-        FN_LearnXmlElement('SunClass', IF(s.Sun_Class, 'True', 'False')), FN_LearnXmlElement('MonClass', IF(s.Mon_Class, 'True', 'False')),
-        FN_LearnXmlElement('TueClass', IF(s.Tue_Class, 'True', 'False')), FN_LearnXmlElement('WedClass', IF(s.Wed_Class, 'True', 'False')),
-        FN_LearnXmlElement('ThuClass', IF(s.Thu_Class, 'True', 'False')), FN_LearnXmlElement('FriClass', IF(s.Fri_Class, 'True', 'False')),
-        FN_LearnXmlElement('SatClass', IF(s.Sat_Class, 'True', 'False')), FN_LearnXmlElement('CostPerClass', s.CostPerClass),
-        FN_LearnXmlElement('SeriesCost', s.SeriesCost), FN_LearnXmlElement('CurrencyId', s.CurrencyId), FN_LearnXmlElement('Discount', s.Discount),
-        FN_LearnXmlElement('TotalClass', s.TotalClasses), FN_LearnXmlElement('BeatsAccepted', IF(s.BeatsAccepted, 'True', 'False')),
-        FN_LearnXmlElement('BeatsForClasses', s.BeatsForClasses), FN_LearnXmlElement('BeatsPerClass', s.BeatsPerClass),
-        FN_LearnXmlElement('Published', IF(s.IsPublished, 'true', 'false')), FN_LearnXmlElement('IsDeleted', IF(s.IsDeleted, 'true', 'false')),
-        FN_LearnXmlElement('CreatedDate', FN_UnixTime(s.CreatedDate)), FN_LearnXmlElement('ModifiedDate', FN_UnixTime(s.ModifiedDate)),
-        FN_LearnXmlElement('TopicId', s.TopicId), FN_LearnXmlElement('SeriesStudentsCount', FN_LearnStudentCounts(s.SeriesId)),
-        FN_LearnXmlElement('JoinedRequestId', j.UserJoinedSeriesId), FN_LearnXmlElement('RequestStatus', j.Status),
-        FN_LearnXmlElement('RequestDate', FN_UnixTime(j.RequestDate)), FN_LearnXmlElement('RejectedDate', FN_UnixTime(j.RejectedDate)),
-        FN_LearnXmlElement('ApprovedDate', FN_UnixTime(j.ApprovedDate)), FN_LearnXmlElement('DroppedDate', FN_UnixTime(j.DroppedDate)),
-        FN_LearnXmlElement('DroppedBy', j.DroppedBy), FN_LearnXmlElement('DroppedType', j.DroppedType),
-        FN_LearnXmlElement('DroppedByName', IF(j.DroppedBy IS NULL, NULL, FN_LearnUserName(j.DroppedBy))),
-        FN_LearnXmlElement('DroppedReason', j.DroppedReason), '</AdvancedSeriesViewModel>') INTO X
+    SELECT CONCAT('<AdvancedSeriesViewModel>', FN_XmlElement('SeriesId', s.SeriesId), FN_XmlElement('SeriesName', s.SeriesName),
+        FN_XmlElement('StartDate', s.StartDate), FN_XmlElement('EndDate', s.EndDate), FN_XmlElement('LocationId', COALESCE(s.LocationId, 0)),
+        IF(loc.LocationId IS NULL, '', CONCAT('<SeriesLocation>', FN_XmlElement('AddressID', loc.LocationId),
+            FN_XmlElement('CountryID', loc.CountryId), FN_XmlElement('CountryName', co.CountryName),
+            FN_XmlElement('StateID', loc.StateId), FN_XmlElement('StateName', st.StateName),
+            FN_XmlElement('CityID', loc.CityId), FN_XmlElement('City', ci.CityName), FN_XmlElement('Street', loc.Street),
+            FN_XmlElement('Zip', loc.Zip), FN_XmlElement('PrimaryAddress', IF(loc.IsPrimary, 'true', 'false')),
+            FN_XmlElement('Latitude', COALESCE(loc.Latitude, 0)), FN_XmlElement('Logitude', COALESCE(loc.Longitude, 0)), '</SeriesLocation>')),
+        FN_XmlElement('TimingFrom', s.TimingFrom), FN_XmlElement('TimingEnd', s.TimingEnd), FN_XmlElement('RepeatTypeId', s.RepeatTypeId),
+        FN_XmlElement('SunClass', IF(s.Sun_Class, 'True', 'False')), FN_XmlElement('MonClass', IF(s.Mon_Class, 'True', 'False')),
+        FN_XmlElement('TueClass', IF(s.Tue_Class, 'True', 'False')), FN_XmlElement('WedClass', IF(s.Wed_Class, 'True', 'False')),
+        FN_XmlElement('ThuClass', IF(s.Thu_Class, 'True', 'False')), FN_XmlElement('FriClass', IF(s.Fri_Class, 'True', 'False')),
+        FN_XmlElement('SatClass', IF(s.Sat_Class, 'True', 'False')), FN_XmlElement('CostPerClass', s.CostPerClass),
+        FN_XmlElement('SeriesCost', s.SeriesCost), FN_XmlElement('CurrencyId', s.CurrencyId), FN_XmlElement('Discount', s.Discount),
+        FN_XmlElement('TotalClass', s.TotalClasses), FN_XmlElement('BeatsAccepted', IF(s.BeatsAccepted, 'True', 'False')),
+        FN_XmlElement('BeatsForClasses', s.BeatsForClasses), FN_XmlElement('BeatsPerClass', s.BeatsPerClass),
+        FN_XmlElement('Published', IF(s.IsPublished, 'true', 'false')), FN_XmlElement('IsDeleted', IF(s.IsDeleted, 'true', 'false')),
+        FN_XmlElement('CreatedDate', FN_UnixTime(s.CreatedDate)), FN_XmlElement('ModifiedDate', FN_UnixTime(s.ModifiedDate)),
+        FN_XmlElement('TopicId', s.TopicId), FN_XmlElement('SeriesStudentsCount', FN_LearnStudentCounts(s.SeriesId)),
+        FN_XmlElement('JoinedRequestId', j.UserJoinedSeriesId), FN_XmlElement('RequestStatus', j.Status),
+        FN_XmlElement('RequestDate', FN_UnixTime(j.RequestDate)), FN_XmlElement('RejectedDate', FN_UnixTime(j.RejectedDate)),
+        FN_XmlElement('ApprovedDate', FN_UnixTime(j.ApprovedDate)), FN_XmlElement('DroppedDate', FN_UnixTime(j.DroppedDate)),
+        FN_XmlElement('DroppedBy', j.DroppedBy), FN_XmlElement('DroppedType', j.DroppedType),
+        FN_XmlElement('DroppedByName', IF(j.DroppedBy IS NULL, NULL, FN_LearnUserName(j.DroppedBy))),
+        FN_XmlElement('DroppedReason', j.DroppedReason), '</AdvancedSeriesViewModel>') INTO X
     FROM LessonSeries s
     LEFT JOIN UserLocations loc ON loc.LocationId = s.LocationId
     LEFT JOIN Countries co ON co.CountryId = loc.CountryId
@@ -131,9 +112,9 @@ END //
 CREATE FUNCTION FN_LearnSoundCloudXml(LessonId BIGINT) RETURNS LONGTEXT READS SQL DATA
 BEGIN
     RETURN (SELECT CONCAT('<ArrayOfSoundCloudTrackViewModel>', GROUP_CONCAT(CONCAT('<SoundCloudTrackViewModel>',
-        FN_LearnXmlElement('TrackId', t.ModuleSoundCloudTrackId), FN_LearnXmlElement('SoundCloudTrackId', t.SoundCloudTrackId),
-        FN_LearnXmlElement('Title', t.Title), FN_LearnXmlElement('Artist', t.Artist), FN_LearnXmlElement('URL', t.URL),
-        FN_LearnXmlElement('ModuleId', t.ModuleId), '<Module>LearnLesson</Module>', FN_LearnXmlElement('AddedDate', FN_UnixTime(t.CreatedDate)),
+        FN_XmlElement('TrackId', t.ModuleSoundCloudTrackId), FN_XmlElement('SoundCloudTrackId', t.SoundCloudTrackId),
+        FN_XmlElement('Title', t.Title), FN_XmlElement('Artist', t.Artist), FN_XmlElement('URL', t.URL),
+        FN_XmlElement('ModuleId', t.ModuleId), '<Module>LearnLesson</Module>', FN_XmlElement('AddedDate', FN_UnixTime(t.CreatedDate)),
         '</SoundCloudTrackViewModel>') ORDER BY t.ModuleSoundCloudTrackId SEPARATOR ''), '</ArrayOfSoundCloudTrackViewModel>')
         FROM ModuleSoundCloudTracks t WHERE t.ModuleType = 7 AND t.ModuleId = LessonId);
 END //
@@ -141,17 +122,17 @@ END //
 CREATE FUNCTION FN_LearnYouTubeXml(LessonId BIGINT) RETURNS LONGTEXT READS SQL DATA
 BEGIN
     RETURN (SELECT CONCAT('<ArrayOfYouTubeVideoViewModel>', GROUP_CONCAT(CONCAT('<YouTubeVideoViewModel>',
-        FN_LearnXmlElement('VideoId', v.ModuleYouTubeVideoId), FN_LearnXmlElement('YouTubeVideoId', v.YouTubeVideoId),
-        FN_LearnXmlElement('Title', v.Title), FN_LearnXmlElement('Artist', v.Artist), FN_LearnXmlElement('URL', v.URL),
-        FN_LearnXmlElement('ModuleId', v.ModuleId), '<Module>LearnLesson</Module>', FN_LearnXmlElement('AddedDate', FN_UnixTime(v.CreatedDate)),
+        FN_XmlElement('VideoId', v.ModuleYouTubeVideoId), FN_XmlElement('YouTubeVideoId', v.YouTubeVideoId),
+        FN_XmlElement('Title', v.Title), FN_XmlElement('Artist', v.Artist), FN_XmlElement('URL', v.URL),
+        FN_XmlElement('ModuleId', v.ModuleId), '<Module>LearnLesson</Module>', FN_XmlElement('AddedDate', FN_UnixTime(v.CreatedDate)),
         '</YouTubeVideoViewModel>') ORDER BY v.ModuleYouTubeVideoId SEPARATOR ''), '</ArrayOfYouTubeVideoViewModel>')
         FROM ModuleYouTubeVideos v WHERE v.ModuleType = 7 AND v.ModuleId = LessonId);
 END //
 
 CREATE FUNCTION FN_LearnSkillsXml(TeacherProfileId BIGINT) RETURNS LONGTEXT READS SQL DATA
 BEGIN
-    RETURN (SELECT CONCAT('<ArrayOfTeacherSkillViewModel>', GROUP_CONCAT(CONCAT('<TeacherSkillViewModel>', FN_LearnXmlElement('CategoryId', k.CategoryId),
-        FN_LearnXmlElement('SubCategoryId', k.SubCategoryId), '</TeacherSkillViewModel>') ORDER BY k.CategoryId, k.SubCategoryId SEPARATOR ''),
+    RETURN (SELECT CONCAT('<ArrayOfTeacherSkillViewModel>', GROUP_CONCAT(CONCAT('<TeacherSkillViewModel>', FN_XmlElement('CategoryId', k.CategoryId),
+        FN_XmlElement('SubCategoryId', k.SubCategoryId), '</TeacherSkillViewModel>') ORDER BY k.CategoryId, k.SubCategoryId SEPARATOR ''),
         '</ArrayOfTeacherSkillViewModel>')
         FROM TeacherSkills k WHERE k.TeacherProfileId = TeacherProfileId);
 END //
@@ -159,9 +140,9 @@ END //
 -- The teacher's places: his addresses in UserLocations.
 CREATE FUNCTION FN_LearnTeacherLocationsXml(TeacherUserId BIGINT) RETURNS LONGTEXT READS SQL DATA
 BEGIN
-    RETURN (SELECT CONCAT('<ArrayOfTeacherLocationViewModel>', GROUP_CONCAT(CONCAT('<TeacherLocationViewModel>', FN_LearnXmlElement('LocationId', loc.LocationId),
-        FN_LearnXmlElement('City', ci.CityName), FN_LearnXmlElement('Latitude', COALESCE(loc.Latitude, 0)),
-        FN_LearnXmlElement('Longitude', COALESCE(loc.Longitude, 0)), '</TeacherLocationViewModel>') ORDER BY loc.LocationId SEPARATOR ''),
+    RETURN (SELECT CONCAT('<ArrayOfTeacherLocationViewModel>', GROUP_CONCAT(CONCAT('<TeacherLocationViewModel>', FN_XmlElement('LocationId', loc.LocationId),
+        FN_XmlElement('City', ci.CityName), FN_XmlElement('Latitude', COALESCE(loc.Latitude, 0)),
+        FN_XmlElement('Longitude', COALESCE(loc.Longitude, 0)), '</TeacherLocationViewModel>') ORDER BY loc.LocationId SEPARATOR ''),
         '</ArrayOfTeacherLocationViewModel>')
         FROM UserLocations loc LEFT JOIN Cities ci ON ci.CityId = loc.CityId WHERE loc.UserId = TeacherUserId AND loc.IsDeleted = 0);
 END //
@@ -239,8 +220,8 @@ BEGIN
         RETURN 'The contact phone is not one of yours.';
     END IF;
     WHILE I <= N DO
-        SET Cat = COALESCE(FN_LearnXmlValue(SkillsXML, CONCAT('/ArrayOfTeacherSkillViewModel/TeacherSkillViewModel[', I, ']/CategoryId')), 0);
-        SET Sub = COALESCE(FN_LearnXmlValue(SkillsXML, CONCAT('/ArrayOfTeacherSkillViewModel/TeacherSkillViewModel[', I, ']/SubCategoryId')), 0);
+        SET Cat = COALESCE(FN_XmlValue(SkillsXML, CONCAT('/ArrayOfTeacherSkillViewModel/TeacherSkillViewModel[', I, ']/CategoryId')), 0);
+        SET Sub = COALESCE(FN_XmlValue(SkillsXML, CONCAT('/ArrayOfTeacherSkillViewModel/TeacherSkillViewModel[', I, ']/SubCategoryId')), 0);
         IF NOT EXISTS (SELECT 1 FROM LearnCategories c WHERE c.Id = Cat)
             OR (Sub > 0 AND NOT EXISTS (SELECT 1 FROM LearnSubCategories sc WHERE sc.SubCategoryId = Sub AND sc.CategoryId = Cat)) THEN
             RETURN 'Unknown skill category.';
@@ -268,8 +249,8 @@ BEGIN
     CLOSE Cur;
     WHILE I <= N DO
         INSERT IGNORE INTO TeacherSkills (TeacherProfileId, CategoryId, SubCategoryId)
-        VALUES (TeacherProfileId, FN_LearnXmlValue(SkillsXML, CONCAT('/ArrayOfTeacherSkillViewModel/TeacherSkillViewModel[', I, ']/CategoryId')),
-            COALESCE(FN_LearnXmlValue(SkillsXML, CONCAT('/ArrayOfTeacherSkillViewModel/TeacherSkillViewModel[', I, ']/SubCategoryId')), 0));
+        VALUES (TeacherProfileId, FN_XmlValue(SkillsXML, CONCAT('/ArrayOfTeacherSkillViewModel/TeacherSkillViewModel[', I, ']/CategoryId')),
+            COALESCE(FN_XmlValue(SkillsXML, CONCAT('/ArrayOfTeacherSkillViewModel/TeacherSkillViewModel[', I, ']/SubCategoryId')), 0));
         SET I = I + 1;
     END WHILE;
 END //
@@ -280,8 +261,8 @@ END //
 CREATE PROCEDURE USP_GetLearnCategorySubCategory()
 BEGIN
     SELECT c.Id, c.CategoryName, c.IconURL,
-        (SELECT CONCAT('<ArrayOfLearnSubCategoryViewModel>', GROUP_CONCAT(CONCAT('<LearnSubCategoryViewModel>', FN_LearnXmlElement('CategoryId', sc.CategoryId),
-            FN_LearnXmlElement('SubCategoryId', sc.SubCategoryId), FN_LearnXmlElement('SubCategoryName', sc.SubCategoryName), '</LearnSubCategoryViewModel>')
+        (SELECT CONCAT('<ArrayOfLearnSubCategoryViewModel>', GROUP_CONCAT(CONCAT('<LearnSubCategoryViewModel>', FN_XmlElement('CategoryId', sc.CategoryId),
+            FN_XmlElement('SubCategoryId', sc.SubCategoryId), FN_XmlElement('SubCategoryName', sc.SubCategoryName), '</LearnSubCategoryViewModel>')
             ORDER BY sc.DisplaySequence, sc.SubCategoryId SEPARATOR ''), '</ArrayOfLearnSubCategoryViewModel>')
          FROM LearnSubCategories sc WHERE sc.CategoryId = c.Id) AS SubCategories
     FROM LearnCategories c ORDER BY c.DisplaySequence, c.Id;
@@ -534,9 +515,9 @@ BEGIN
     END IF;
     WHILE Problem IS NULL AND I <= N DO
         SET P = CONCAT(Root, '[', I, ']/');
-        SET Problem = COALESCE(FN_LearnSeriesError(FN_LearnXmlValue(SeriesDetailXML, CONCAT(P, 'StartDate')), FN_LearnXmlValue(SeriesDetailXML, CONCAT(P, 'EndDate')),
-            FN_LearnXmlValue(SeriesDetailXML, CONCAT(P, 'TimingFrom')), FN_LearnXmlValue(SeriesDetailXML, CONCAT(P, 'TimingEnd'))),
-            FN_LearnLocationError(UserId, FN_LearnXmlValue(SeriesDetailXML, CONCAT(P, 'LocationId'))));
+        SET Problem = COALESCE(FN_LearnSeriesError(FN_XmlValue(SeriesDetailXML, CONCAT(P, 'StartDate')), FN_XmlValue(SeriesDetailXML, CONCAT(P, 'EndDate')),
+            FN_XmlValue(SeriesDetailXML, CONCAT(P, 'TimingFrom')), FN_XmlValue(SeriesDetailXML, CONCAT(P, 'TimingEnd'))),
+            FN_LearnLocationError(UserId, FN_XmlValue(SeriesDetailXML, CONCAT(P, 'LocationId'))));
         SET I = I + 1;
     END WHILE;
     IF ProfileId IS NULL THEN
@@ -551,18 +532,18 @@ BEGIN
         SET LessonId = LAST_INSERT_ID(), I = 1;
         WHILE I <= N DO
             SET P = CONCAT(Root, '[', I, ']/');
-            CALL Learn_InsertSeries(UserId, LessonId, FN_LearnXmlValue(SeriesDetailXML, CONCAT(P, 'SeriesName')),
-                FN_LearnXmlValue(SeriesDetailXML, CONCAT(P, 'LocationId')), FN_LearnXmlValue(SeriesDetailXML, CONCAT(P, 'StartDate')),
-                FN_LearnXmlValue(SeriesDetailXML, CONCAT(P, 'EndDate')), FN_LearnXmlValue(SeriesDetailXML, CONCAT(P, 'TimingFrom')),
-                FN_LearnXmlValue(SeriesDetailXML, CONCAT(P, 'TimingEnd')), FN_LearnXmlValue(SeriesDetailXML, CONCAT(P, 'RepeatTypeId')),
-                FN_LearnIsTrue(FN_LearnXmlValue(SeriesDetailXML, CONCAT(P, 'SunClass'))), FN_LearnIsTrue(FN_LearnXmlValue(SeriesDetailXML, CONCAT(P, 'MonClass'))),
-                FN_LearnIsTrue(FN_LearnXmlValue(SeriesDetailXML, CONCAT(P, 'TueClass'))), FN_LearnIsTrue(FN_LearnXmlValue(SeriesDetailXML, CONCAT(P, 'WedClass'))),
-                FN_LearnIsTrue(FN_LearnXmlValue(SeriesDetailXML, CONCAT(P, 'ThuClass'))), FN_LearnIsTrue(FN_LearnXmlValue(SeriesDetailXML, CONCAT(P, 'FriClass'))),
-                FN_LearnIsTrue(FN_LearnXmlValue(SeriesDetailXML, CONCAT(P, 'SatClass'))), FN_LearnXmlValue(SeriesDetailXML, CONCAT(P, 'DaysPreference')),
-                FN_LearnXmlValue(SeriesDetailXML, CONCAT(P, 'CostPerClass')), FN_LearnXmlValue(SeriesDetailXML, CONCAT(P, 'SeriesCost')),
-                FN_LearnXmlValue(SeriesDetailXML, CONCAT(P, 'CurrencyId')), FN_LearnXmlValue(SeriesDetailXML, CONCAT(P, 'Discount')),
-                FN_LearnXmlValue(SeriesDetailXML, CONCAT(P, 'TotalClass')), FN_LearnIsTrue(FN_LearnXmlValue(SeriesDetailXML, CONCAT(P, 'BeatsAccepted'))),
-                FN_LearnXmlValue(SeriesDetailXML, CONCAT(P, 'BeatsForClasses')), FN_LearnXmlValue(SeriesDetailXML, CONCAT(P, 'BeatsPerClass')),
+            CALL Learn_InsertSeries(UserId, LessonId, FN_XmlValue(SeriesDetailXML, CONCAT(P, 'SeriesName')),
+                FN_XmlValue(SeriesDetailXML, CONCAT(P, 'LocationId')), FN_XmlValue(SeriesDetailXML, CONCAT(P, 'StartDate')),
+                FN_XmlValue(SeriesDetailXML, CONCAT(P, 'EndDate')), FN_XmlValue(SeriesDetailXML, CONCAT(P, 'TimingFrom')),
+                FN_XmlValue(SeriesDetailXML, CONCAT(P, 'TimingEnd')), FN_XmlValue(SeriesDetailXML, CONCAT(P, 'RepeatTypeId')),
+                FN_LearnIsTrue(FN_XmlValue(SeriesDetailXML, CONCAT(P, 'SunClass'))), FN_LearnIsTrue(FN_XmlValue(SeriesDetailXML, CONCAT(P, 'MonClass'))),
+                FN_LearnIsTrue(FN_XmlValue(SeriesDetailXML, CONCAT(P, 'TueClass'))), FN_LearnIsTrue(FN_XmlValue(SeriesDetailXML, CONCAT(P, 'WedClass'))),
+                FN_LearnIsTrue(FN_XmlValue(SeriesDetailXML, CONCAT(P, 'ThuClass'))), FN_LearnIsTrue(FN_XmlValue(SeriesDetailXML, CONCAT(P, 'FriClass'))),
+                FN_LearnIsTrue(FN_XmlValue(SeriesDetailXML, CONCAT(P, 'SatClass'))), FN_XmlValue(SeriesDetailXML, CONCAT(P, 'DaysPreference')),
+                FN_XmlValue(SeriesDetailXML, CONCAT(P, 'CostPerClass')), FN_XmlValue(SeriesDetailXML, CONCAT(P, 'SeriesCost')),
+                FN_XmlValue(SeriesDetailXML, CONCAT(P, 'CurrencyId')), FN_XmlValue(SeriesDetailXML, CONCAT(P, 'Discount')),
+                FN_XmlValue(SeriesDetailXML, CONCAT(P, 'TotalClass')), FN_LearnIsTrue(FN_XmlValue(SeriesDetailXML, CONCAT(P, 'BeatsAccepted'))),
+                FN_XmlValue(SeriesDetailXML, CONCAT(P, 'BeatsForClasses')), FN_XmlValue(SeriesDetailXML, CONCAT(P, 'BeatsPerClass')),
                 IPAddress, SeriesId);
             SET I = I + 1;
         END WHILE;
@@ -961,7 +942,7 @@ BEGIN
     DECLARE I INT DEFAULT 1;
     DECLARE Link LONGTEXT;
     WHILE I <= N DO
-        SET Link = TRIM(FN_LearnXmlValue(LinksXML, CONCAT('/ArrayOfString/string[', I, ']')));
+        SET Link = TRIM(FN_XmlValue(LinksXML, CONCAT('/ArrayOfString/string[', I, ']')));
         IF COALESCE(Link, '') <> '' THEN
             INSERT INTO LessonTaskLinks (TaskId, ReplyId, Link) VALUES (TaskId, ReplyId, LEFT(Link, 2000));
         END IF;
@@ -988,14 +969,14 @@ END //
 -- The links of a task (ReplyId NULL) or of a reply, as the inner elements of a List<string>.
 CREATE FUNCTION FN_LearnTaskLinksXml(TaskId BIGINT, ReplyId BIGINT) RETURNS LONGTEXT READS SQL DATA
 BEGIN
-    RETURN (SELECT GROUP_CONCAT(FN_LearnXmlElement('string', k.Link) ORDER BY k.LinkId SEPARATOR '') FROM LessonTaskLinks k
+    RETURN (SELECT GROUP_CONCAT(FN_XmlElement('string', k.Link) ORDER BY k.LinkId SEPARATOR '') FROM LessonTaskLinks k
         WHERE k.TaskId = TaskId AND k.ReplyId <=> ReplyId);
 END //
 
 CREATE FUNCTION FN_LearnTaskRepliesXml(TaskId BIGINT) RETURNS LONGTEXT READS SQL DATA
 BEGIN
-    RETURN (SELECT CONCAT('<ArrayOfTaskReplyViewModel>', GROUP_CONCAT(CONCAT('<TaskReplyViewModel>', FN_LearnXmlElement('TaskId', r.TaskId),
-        FN_LearnXmlElement('Comment', r.Comment), '<SampleLinks>', COALESCE(FN_LearnTaskLinksXml(r.TaskId, r.ReplyId), ''), '</SampleLinks>',
+    RETURN (SELECT CONCAT('<ArrayOfTaskReplyViewModel>', GROUP_CONCAT(CONCAT('<TaskReplyViewModel>', FN_XmlElement('TaskId', r.TaskId),
+        FN_XmlElement('Comment', r.Comment), '<SampleLinks>', COALESCE(FN_LearnTaskLinksXml(r.TaskId, r.ReplyId), ''), '</SampleLinks>',
         '</TaskReplyViewModel>') ORDER BY r.ReplyId SEPARATOR ''), '</ArrayOfTaskReplyViewModel>')
         FROM LessonTaskReplies r WHERE r.TaskId = TaskId);
 END //
@@ -1005,8 +986,8 @@ END //
 CREATE PROCEDURE USP_GetDetailsToCreateTask(IN UserId BIGINT)
 BEGIN
     SELECT l.LessonId, l.LessonName,
-        CONCAT('<ArrayOfTaskLessonSeriesViewModel>', GROUP_CONCAT(CONCAT('<TaskLessonSeriesViewModel>', FN_LearnXmlElement('SeriesId', s.SeriesId),
-            FN_LearnXmlElement('SeriesName', s.SeriesName), FN_LearnXmlElement('StudentList',
+        CONCAT('<ArrayOfTaskLessonSeriesViewModel>', GROUP_CONCAT(CONCAT('<TaskLessonSeriesViewModel>', FN_XmlElement('SeriesId', s.SeriesId),
+            FN_XmlElement('SeriesName', s.SeriesName), FN_XmlElement('StudentList',
                 (SELECT GROUP_CONCAT(CONCAT(j.UserId, '_', REPLACE(REPLACE(COALESCE(FN_LearnUserName(j.UserId), ''), '_', ' '), ',', ' '))
                     ORDER BY j.UserJoinedSeriesId SEPARATOR ',') FROM UserJoinedSeries j WHERE j.SeriesId = s.SeriesId AND j.Status = 2)),
             '</TaskLessonSeriesViewModel>') ORDER BY s.SeriesId SEPARATOR ''), '</ArrayOfTaskLessonSeriesViewModel>') AS SeriesList

@@ -12,16 +12,6 @@
 -- succeed.
 DELIMITER //
 
--- <Name>Value</Name> for the XML lists that GenericSerializer reads; '' for NULL, so the property
--- keeps its default.
-CREATE FUNCTION FN_PatronageXml(Name VARCHAR(64), Value LONGTEXT) RETURNS LONGTEXT DETERMINISTIC
-BEGIN
-    IF Value IS NULL THEN
-        RETURN '';
-    END IF;
-    RETURN CONCAT('<', Name, '>', REPLACE(REPLACE(REPLACE(Value, '&', '&amp;'), '<', '&lt;'), '>', '&gt;'), '</', Name, '>');
-END //
-
 -- A media path the business layer stored, as the whole URL Media.sql keeps; NULL for none.
 CREATE FUNCTION FN_PatronageUrl(Path LONGTEXT) RETURNS LONGTEXT DETERMINISTIC
 RETURN CASE WHEN COALESCE(TRIM(Path), '') = '' THEN NULL
@@ -70,17 +60,17 @@ RETURN (SELECT MIN(t.TopicId) FROM Topics t WHERE t.Type = 7 AND t.ModuleId = Fo
 -- The live donation plans of a profile as a List<DonationPlanViewModel>; NULL when it has none.
 CREATE FUNCTION FN_PatronagePlansXml(ForArtistId BIGINT) RETURNS LONGTEXT READS SQL DATA
 RETURN (SELECT CONCAT('<ArrayOfDonationPlanViewModel>', GROUP_CONCAT(CONCAT('<DonationPlanViewModel>',
-        FN_PatronageXml('DonationPlanId', p.DonationPlanId), FN_PatronageXml('ArtistProfileId', p.ArtistId),
-        FN_PatronageXml('Title', p.Title), FN_PatronageXml('Description', p.Description),
-        FN_PatronageXml('LutePerMonth', p.LutePerMonth), FN_PatronageXml('MinMonthSupport', p.MinMonthSupport),
-        FN_PatronageXml('AmountPerMonth', p.AmountPerMonth), '</DonationPlanViewModel>') ORDER BY p.DonationPlanId SEPARATOR ''),
+        FN_XmlElement('DonationPlanId', p.DonationPlanId), FN_XmlElement('ArtistProfileId', p.ArtistId),
+        FN_XmlElement('Title', p.Title), FN_XmlElement('Description', p.Description),
+        FN_XmlElement('LutePerMonth', p.LutePerMonth), FN_XmlElement('MinMonthSupport', p.MinMonthSupport),
+        FN_XmlElement('AmountPerMonth', p.AmountPerMonth), '</DonationPlanViewModel>') ORDER BY p.DonationPlanId SEPARATOR ''),
         '</ArrayOfDonationPlanViewModel>')
     FROM DonationPlans p WHERE p.ArtistId = ForArtistId AND p.IsDeleted = 0) //
 
 -- The skills an artist picks from, as a List<ArtistSkillViewModel>.
 CREATE FUNCTION FN_PatronageSkillsXml() RETURNS LONGTEXT READS SQL DATA
 RETURN (SELECT CONCAT('<ArrayOfArtistSkillViewModel>', GROUP_CONCAT(CONCAT('<ArtistSkillViewModel>',
-        FN_PatronageXml('SkillId', s.SkillId), FN_PatronageXml('SkillName', s.SkillName), '</ArtistSkillViewModel>')
+        FN_XmlElement('SkillId', s.SkillId), FN_XmlElement('SkillName', s.SkillName), '</ArtistSkillViewModel>')
         ORDER BY s.SkillId SEPARATOR ''), '</ArrayOfArtistSkillViewModel>')
     FROM ArtistSkills s) //
 
@@ -88,10 +78,10 @@ RETURN (SELECT CONCAT('<ArrayOfArtistSkillViewModel>', GROUP_CONCAT(CONCAT('<Art
 -- its owner ForUserId the pending requests too; NULL when there is none.
 CREATE FUNCTION FN_PatronageMembersXml(ForArtistId BIGINT, ForUserId BIGINT) RETURNS LONGTEXT READS SQL DATA
 RETURN (SELECT CONCAT('<ArrayOfArtistBandMemberViewModel>', GROUP_CONCAT(CONCAT('<ArtistBandMemberViewModel>',
-        FN_PatronageXml('Id', m.Id), FN_PatronageXml('ArtistId', m.ArtistId), FN_PatronageXml('UserId', m.UserId),
-        FN_PatronageXml('UserName', TRIM(CONCAT_WS(' ', u.FirstName, u.LastName))), FN_PatronageXml('ProfilePicURL', u.ProfilePicURL),
-        FN_PatronageXml('Skills', m.Skills), FN_PatronageXml('Description', m.Description),
-        FN_PatronageXml('BandMemberSince', m.BandMemberSince), FN_PatronageXml('Status', m.Status), '</ArtistBandMemberViewModel>')
+        FN_XmlElement('Id', m.Id), FN_XmlElement('ArtistId', m.ArtistId), FN_XmlElement('UserId', m.UserId),
+        FN_XmlElement('UserName', TRIM(CONCAT_WS(' ', u.FirstName, u.LastName))), FN_XmlElement('ProfilePicURL', u.ProfilePicURL),
+        FN_XmlElement('Skills', m.Skills), FN_XmlElement('Description', m.Description),
+        FN_XmlElement('BandMemberSince', m.BandMemberSince), FN_XmlElement('Status', m.Status), '</ArtistBandMemberViewModel>')
         ORDER BY m.Id SEPARATOR ''), '</ArrayOfArtistBandMemberViewModel>')
     FROM ArtistBandMembers m JOIN Users u ON u.UserId = m.UserId JOIN ArtistProfiles a ON a.ArtistId = m.ArtistId
     WHERE m.ArtistId = ForArtistId AND (m.Status = 2 OR (m.Status = 1 AND a.UserId = ForUserId))) //
@@ -100,9 +90,9 @@ RETURN (SELECT CONCAT('<ArrayOfArtistBandMemberViewModel>', GROUP_CONCAT(CONCAT(
 -- (EndDate left out when no end was entered); NULL when there is none.
 CREATE FUNCTION FN_PatronageDonationsXml(ForArtistId BIGINT, PatronId BIGINT) RETURNS LONGTEXT READS SQL DATA
 RETURN (SELECT CONCAT('<ArrayOfPatronDonationViewModel>', GROUP_CONCAT(CONCAT('<PatronDonationViewModel>',
-        FN_PatronageXml('DonationId', d.DonationId), FN_PatronageXml('DonationPlanId', d.DonationPlanId),
-        FN_PatronageXml('Title', p.Title), FN_PatronageXml('LutePerMonth', d.LutePerMonth),
-        FN_PatronageXml('StartDate', FN_UnixTime(d.StartDate)), FN_PatronageXml('EndDate', FN_UnixTime(d.EndDate)),
+        FN_XmlElement('DonationId', d.DonationId), FN_XmlElement('DonationPlanId', d.DonationPlanId),
+        FN_XmlElement('Title', p.Title), FN_XmlElement('LutePerMonth', d.LutePerMonth),
+        FN_XmlElement('StartDate', FN_UnixTime(d.StartDate)), FN_XmlElement('EndDate', FN_UnixTime(d.EndDate)),
         '</PatronDonationViewModel>') ORDER BY d.DonationId DESC SEPARATOR ''), '</ArrayOfPatronDonationViewModel>')
     FROM PatronDonations d JOIN DonationPlans p ON p.DonationPlanId = d.DonationPlanId
     WHERE d.ArtistId = ForArtistId AND d.UserId = PatronId) //

@@ -7,14 +7,6 @@
 -- 106 already listed.
 DELIMITER //
 
--- The text of the element at Path of an XML document that XmlSerializer wrote, entities decoded;
--- NULL when the element is missing or empty.
-CREATE FUNCTION FN_SocialMediaXmlValue(Xml LONGTEXT, Path VARCHAR(500)) RETURNS LONGTEXT DETERMINISTIC
-BEGIN
-    RETURN NULLIF(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(ExtractValue(Xml, Path),
-        '&lt;', '<'), '&gt;', '>'), '&quot;', '"'), '&apos;', ''''), '&#xD;', '\r'), '&#xA;', '\n'), '&amp;', '&'), '');
-END //
-
 -- NULL when the member may list media on the item, else why not (102, 103 or 105 before a colon).
 CREATE FUNCTION FN_SocialMediaListError(UserId BIGINT, ModuleType INT, ModuleId BIGINT, Items INT, Invalid INT) RETURNS LONGTEXT READS SQL DATA
 BEGIN
@@ -45,10 +37,10 @@ BEGIN
         WHILE I <= N DO
             SET P = CONCAT(Root, '[', I, ']/');
             INSERT INTO ModuleSoundCloudTracks (UserId, ModuleType, ModuleId, SoundCloudTrackId, Title, Artist, URL)
-            SELECT UserId, ModuleType, ModuleId, x.TrackKey, FN_SocialMediaXmlValue(InputXML, CONCAT(P, 'Title')),
-                FN_SocialMediaXmlValue(InputXML, CONCAT(P, 'Artist')), x.Link
-            FROM (SELECT FN_SocialMediaXmlValue(InputXML, CONCAT(P, 'SoundCloudTrackId')) AS TrackKey,
-                         FN_SocialMediaXmlValue(InputXML, CONCAT(P, 'URL')) AS Link) x
+            SELECT UserId, ModuleType, ModuleId, x.TrackKey, FN_XmlValue(InputXML, CONCAT(P, 'Title')),
+                FN_XmlValue(InputXML, CONCAT(P, 'Artist')), x.Link
+            FROM (SELECT FN_XmlValue(InputXML, CONCAT(P, 'SoundCloudTrackId')) AS TrackKey,
+                         FN_XmlValue(InputXML, CONCAT(P, 'URL')) AS Link) x
             WHERE NOT EXISTS (SELECT 1 FROM ModuleSoundCloudTracks t WHERE t.ModuleType = ModuleType AND t.ModuleId = ModuleId
                 AND (t.SoundCloudTrackId <=> x.TrackKey) AND (x.TrackKey IS NOT NULL OR t.URL <=> x.Link));
             IF ROW_COUNT() > 0 THEN
@@ -78,10 +70,10 @@ BEGIN
         WHILE I <= N DO
             SET P = CONCAT(Root, '[', I, ']/');
             INSERT INTO ModuleYouTubeVideos (UserId, ModuleType, ModuleId, YouTubeVideoId, Title, Artist, URL)
-            SELECT UserId, ModuleType, ModuleId, x.VideoKey, FN_SocialMediaXmlValue(InputXML, CONCAT(P, 'Title')),
-                FN_SocialMediaXmlValue(InputXML, CONCAT(P, 'Artist')), x.Link
-            FROM (SELECT FN_SocialMediaXmlValue(InputXML, CONCAT(P, 'YouTubeVideoId')) AS VideoKey,
-                         FN_SocialMediaXmlValue(InputXML, CONCAT(P, 'URL')) AS Link) x
+            SELECT UserId, ModuleType, ModuleId, x.VideoKey, FN_XmlValue(InputXML, CONCAT(P, 'Title')),
+                FN_XmlValue(InputXML, CONCAT(P, 'Artist')), x.Link
+            FROM (SELECT FN_XmlValue(InputXML, CONCAT(P, 'YouTubeVideoId')) AS VideoKey,
+                         FN_XmlValue(InputXML, CONCAT(P, 'URL')) AS Link) x
             WHERE NOT EXISTS (SELECT 1 FROM ModuleYouTubeVideos v WHERE v.ModuleType = ModuleType AND v.ModuleId = ModuleId
                 AND (v.YouTubeVideoId <=> x.VideoKey) AND (x.VideoKey IS NOT NULL OR v.URL <=> x.Link));
             IF ROW_COUNT() > 0 THEN
@@ -134,15 +126,15 @@ BEGIN
             SET P = CONCAT(Root, '[', I, ']/');
             SET Id = COALESCE(NULLIF(ExtractValue(InputXML, CONCAT(P, 'TrackId')), ''), 0);
             IF Id > 0 THEN
-                UPDATE ModuleSoundCloudTracks t SET t.SoundCloudTrackId = FN_SocialMediaXmlValue(InputXML, CONCAT(P, 'SoundCloudTrackId')),
-                    t.Title = FN_SocialMediaXmlValue(InputXML, CONCAT(P, 'Title')), t.Artist = FN_SocialMediaXmlValue(InputXML, CONCAT(P, 'Artist')),
-                    t.URL = FN_SocialMediaXmlValue(InputXML, CONCAT(P, 'URL')), t.IPAddress = IPAddress, t.ModifiedDate = NOW()
+                UPDATE ModuleSoundCloudTracks t SET t.SoundCloudTrackId = FN_XmlValue(InputXML, CONCAT(P, 'SoundCloudTrackId')),
+                    t.Title = FN_XmlValue(InputXML, CONCAT(P, 'Title')), t.Artist = FN_XmlValue(InputXML, CONCAT(P, 'Artist')),
+                    t.URL = FN_XmlValue(InputXML, CONCAT(P, 'URL')), t.IPAddress = IPAddress, t.ModifiedDate = NOW()
                 WHERE t.ModuleSoundCloudTrackId = Id;
             ELSE
                 INSERT INTO ModuleSoundCloudTracks (UserId, ModuleType, ModuleId, SoundCloudTrackId, Title, Artist, URL, IPAddress)
-                VALUES (UserId, ModuleType, ModuleId, FN_SocialMediaXmlValue(InputXML, CONCAT(P, 'SoundCloudTrackId')),
-                    FN_SocialMediaXmlValue(InputXML, CONCAT(P, 'Title')), FN_SocialMediaXmlValue(InputXML, CONCAT(P, 'Artist')),
-                    FN_SocialMediaXmlValue(InputXML, CONCAT(P, 'URL')), IPAddress);
+                VALUES (UserId, ModuleType, ModuleId, FN_XmlValue(InputXML, CONCAT(P, 'SoundCloudTrackId')),
+                    FN_XmlValue(InputXML, CONCAT(P, 'Title')), FN_XmlValue(InputXML, CONCAT(P, 'Artist')),
+                    FN_XmlValue(InputXML, CONCAT(P, 'URL')), IPAddress);
             END IF;
             SET I = I + 1;
         END WHILE;
@@ -189,15 +181,15 @@ BEGIN
             SET P = CONCAT(Root, '[', I, ']/');
             SET Id = COALESCE(NULLIF(ExtractValue(InputXML, CONCAT(P, 'VideoId')), ''), 0);
             IF Id > 0 THEN
-                UPDATE ModuleYouTubeVideos v SET v.YouTubeVideoId = FN_SocialMediaXmlValue(InputXML, CONCAT(P, 'YouTubeVideoId')),
-                    v.Title = FN_SocialMediaXmlValue(InputXML, CONCAT(P, 'Title')), v.Artist = FN_SocialMediaXmlValue(InputXML, CONCAT(P, 'Artist')),
-                    v.URL = FN_SocialMediaXmlValue(InputXML, CONCAT(P, 'URL')), v.IPAddress = IPAddress, v.ModifiedDate = NOW()
+                UPDATE ModuleYouTubeVideos v SET v.YouTubeVideoId = FN_XmlValue(InputXML, CONCAT(P, 'YouTubeVideoId')),
+                    v.Title = FN_XmlValue(InputXML, CONCAT(P, 'Title')), v.Artist = FN_XmlValue(InputXML, CONCAT(P, 'Artist')),
+                    v.URL = FN_XmlValue(InputXML, CONCAT(P, 'URL')), v.IPAddress = IPAddress, v.ModifiedDate = NOW()
                 WHERE v.ModuleYouTubeVideoId = Id;
             ELSE
                 INSERT INTO ModuleYouTubeVideos (UserId, ModuleType, ModuleId, YouTubeVideoId, Title, Artist, URL, IPAddress)
-                VALUES (UserId, ModuleType, ModuleId, FN_SocialMediaXmlValue(InputXML, CONCAT(P, 'YouTubeVideoId')),
-                    FN_SocialMediaXmlValue(InputXML, CONCAT(P, 'Title')), FN_SocialMediaXmlValue(InputXML, CONCAT(P, 'Artist')),
-                    FN_SocialMediaXmlValue(InputXML, CONCAT(P, 'URL')), IPAddress);
+                VALUES (UserId, ModuleType, ModuleId, FN_XmlValue(InputXML, CONCAT(P, 'YouTubeVideoId')),
+                    FN_XmlValue(InputXML, CONCAT(P, 'Title')), FN_XmlValue(InputXML, CONCAT(P, 'Artist')),
+                    FN_XmlValue(InputXML, CONCAT(P, 'URL')), IPAddress);
             END IF;
             SET I = I + 1;
         END WHILE;

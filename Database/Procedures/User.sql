@@ -5,33 +5,28 @@
 -- Lists of contacts and locations go out as XML that XmlSerializer reads.
 DELIMITER //
 
--- One XML element with its text escaped, or nothing for NULL.
-CREATE FUNCTION FN_UserXml(Name VARCHAR(64), Value LONGTEXT) RETURNS LONGTEXT DETERMINISTIC
-RETURN IF(Value IS NULL, '',
-    CONCAT('<', Name, '>', REPLACE(REPLACE(REPLACE(Value, '&', '&amp;'), '<', '&lt;'), '>', '&gt;'), '</', Name, '>')) //
-
 CREATE FUNCTION FN_UserBoolXml(Name VARCHAR(64), Value BOOLEAN) RETURNS LONGTEXT DETERMINISTIC
-RETURN FN_UserXml(Name, IF(Value, 'true', 'false')) //
+RETURN FN_XmlElement(Name, IF(Value, 'true', 'false')) //
 
 -- A user's live e-mail addresses (ContactType 1) or phone numbers (2); VerifiedOnly for other users' eyes.
 CREATE FUNCTION FN_UserEmailXml(ForUserId BIGINT, VerifiedOnly BOOLEAN) RETURNS LONGTEXT READS SQL DATA
 RETURN (SELECT CONCAT('<ArrayOfUserEmailIdViewModel>', COALESCE(GROUP_CONCAT(CONCAT('<UserEmailIdViewModel>',
-        FN_UserXml('EmailAddressID', c.ContactId), FN_UserXml('EmailAddress', c.ContactDetail), FN_UserBoolXml('IsPrimary', c.IsPrimary),
+        FN_XmlElement('EmailAddressID', c.ContactId), FN_XmlElement('EmailAddress', c.ContactDetail), FN_UserBoolXml('IsPrimary', c.IsPrimary),
         '</UserEmailIdViewModel>') ORDER BY c.IsPrimary DESC, c.ContactId SEPARATOR ''), ''), '</ArrayOfUserEmailIdViewModel>')
     FROM UserContacts c WHERE c.UserId = ForUserId AND c.ContactType = 1 AND c.IsDeleted = 0 AND (c.IsVerified = 1 OR NOT VerifiedOnly)) //
 
 CREATE FUNCTION FN_UserPhoneXml(ForUserId BIGINT, VerifiedOnly BOOLEAN) RETURNS LONGTEXT READS SQL DATA
 RETURN (SELECT CONCAT('<ArrayOfUserPhoneViewModel>', COALESCE(GROUP_CONCAT(CONCAT('<UserPhoneViewModel>',
-        FN_UserXml('PhoneID', c.ContactId), FN_UserXml('PhoneNumber', c.ContactDetail), FN_UserXml('CountryCode', c.CountryCode),
+        FN_XmlElement('PhoneID', c.ContactId), FN_XmlElement('PhoneNumber', c.ContactDetail), FN_XmlElement('CountryCode', c.CountryCode),
         FN_UserBoolXml('IsPrimary', c.IsPrimary), '</UserPhoneViewModel>') ORDER BY c.IsPrimary DESC, c.ContactId SEPARATOR ''), ''), '</ArrayOfUserPhoneViewModel>')
     FROM UserContacts c WHERE c.UserId = ForUserId AND c.ContactType = 2 AND c.IsDeleted = 0 AND (c.IsVerified = 1 OR NOT VerifiedOnly)) //
 
 CREATE FUNCTION FN_UserAddressXml(ForUserId BIGINT) RETURNS LONGTEXT READS SQL DATA
 RETURN (SELECT CONCAT('<ArrayOfUserLocationViewModel>', COALESCE(GROUP_CONCAT(CONCAT('<UserLocationViewModel>',
-        FN_UserXml('AddressID', l.LocationId), FN_UserXml('CountryID', l.CountryId), FN_UserXml('CountryName', co.CountryName),
-        FN_UserXml('StateID', l.StateId), FN_UserXml('StateName', st.StateName), FN_UserXml('CityID', l.CityId), FN_UserXml('City', ci.CityName),
-        FN_UserXml('Street', l.Street), FN_UserXml('Zip', l.Zip), FN_UserBoolXml('PrimaryAddress', l.IsPrimary),
-        FN_UserXml('Latitude', l.Latitude), FN_UserXml('Logitude', l.Longitude), '</UserLocationViewModel>')
+        FN_XmlElement('AddressID', l.LocationId), FN_XmlElement('CountryID', l.CountryId), FN_XmlElement('CountryName', co.CountryName),
+        FN_XmlElement('StateID', l.StateId), FN_XmlElement('StateName', st.StateName), FN_XmlElement('CityID', l.CityId), FN_XmlElement('City', ci.CityName),
+        FN_XmlElement('Street', l.Street), FN_XmlElement('Zip', l.Zip), FN_UserBoolXml('PrimaryAddress', l.IsPrimary),
+        FN_XmlElement('Latitude', l.Latitude), FN_XmlElement('Logitude', l.Longitude), '</UserLocationViewModel>')
         ORDER BY l.IsPrimary DESC, l.LocationId SEPARATOR ''), ''), '</ArrayOfUserLocationViewModel>')
     FROM UserLocations l LEFT JOIN Countries co ON co.CountryId = l.CountryId LEFT JOIN States st ON st.StateId = l.StateId
     LEFT JOIN Cities ci ON ci.CityId = l.CityId
