@@ -7,6 +7,12 @@ DELIMITER //
 CREATE FUNCTION MediaBaseUrl() RETURNS VARCHAR(255) DETERMINISTIC
 RETURN 'http://127.0.0.1:8085/media/' //
 
+-- A media path the business layer stored, as the whole URL Media keeps (MediaBaseUrl() followed
+-- by it); a URL handed in whole (http...) as given; NULL for none.
+CREATE FUNCTION FN_MediaUrl(Path LONGTEXT) RETURNS LONGTEXT DETERMINISTIC
+RETURN CASE WHEN COALESCE(TRIM(Path), '') = '' THEN NULL
+    WHEN Path LIKE 'http://%' OR Path LIKE 'https://%' THEN Path ELSE CONCAT(MediaBaseUrl(), Path) END //
+
 -- The member who owns item ModuleId of module ModuleType (CMModules); NULL when there is no such
 -- item, 0 when the module keeps no table that tells (then nobody's item is refused).
 CREATE FUNCTION FN_ItemOwner(ModuleType INT, ModuleId BIGINT) RETURNS BIGINT READS SQL DATA

@@ -12,11 +12,6 @@
 -- succeed.
 DELIMITER //
 
--- A media path the business layer stored, as the whole URL Media.sql keeps; NULL for none.
-CREATE FUNCTION FN_PatronageUrl(Path LONGTEXT) RETURNS LONGTEXT DETERMINISTIC
-RETURN CASE WHEN COALESCE(TRIM(Path), '') = '' THEN NULL
-    WHEN Path LIKE 'http://%' OR Path LIKE 'https://%' THEN Path ELSE CONCAT(MediaBaseUrl(), Path) END //
-
 -- A comma separated list with its items trimmed and empty ones dropped; NULL when none is left.
 CREATE FUNCTION FN_PatronageSkillList(Value LONGTEXT) RETURNS LONGTEXT DETERMINISTIC
 BEGIN
@@ -132,8 +127,8 @@ CREATE PROCEDURE USP_CreateEditUserArtistProfile(IN UserId BIGINT, IN ArstistPro
     INOUT Result BIGINT, INOUT ErrorCode INT, INOUT ErrorText LONGTEXT)
 BEGIN
     DECLARE OwnerId BIGINT;
-    DECLARE PicURL LONGTEXT DEFAULT FN_PatronageUrl(ProfileMediaUrl);
-    DECLARE PicType INT DEFAULT IF(FN_PatronageUrl(ProfileMediaUrl) IS NULL, NULL, COALESCE(NULLIF(ProfileMediaType, 0), 1));
+    DECLARE PicURL LONGTEXT DEFAULT FN_MediaUrl(ProfileMediaUrl);
+    DECLARE PicType INT DEFAULT IF(FN_MediaUrl(ProfileMediaUrl) IS NULL, NULL, COALESCE(NULLIF(ProfileMediaType, 0), 1));
     SET Result = 0, ErrorCode = 0, ErrorText = NULL;
     SET OwnerId = (SELECT a.UserId FROM ArtistProfiles a WHERE a.ArtistId = ArstistProfileId AND a.IsDeleted = 0);
     IF COALESCE(TRIM(Title), '') = '' THEN
@@ -166,7 +161,7 @@ CREATE PROCEDURE USP_UpdateBanner(IN UserId BIGINT, IN ArtistProfileId BIGINT, I
     IN MediaThumb_URL LONGTEXT, INOUT Result BIGINT, INOUT ErrorCode INT, INOUT ErrorText LONGTEXT)
 BEGIN
     DECLARE OwnerId BIGINT;
-    DECLARE Url LONGTEXT DEFAULT FN_PatronageUrl(MediaURL);
+    DECLARE Url LONGTEXT DEFAULT FN_MediaUrl(MediaURL);
     DECLARE Kind INT DEFAULT NULLIF(MediaType, 0);
     SET Result = 0, ErrorCode = 0, ErrorText = NULL;
     SET OwnerId = (SELECT a.UserId FROM ArtistProfiles a WHERE a.ArtistId = ArtistProfileId AND a.IsDeleted = 0);
@@ -181,7 +176,7 @@ BEGIN
         UPDATE ArtistProfiles a SET
             a.BannerMediaType = IF(Type = 1, Kind, a.BannerMediaType), a.BannerURL = IF(Type = 1, Url, a.BannerURL),
             a.IntroductionMediaType = IF(Type = 2, Kind, a.IntroductionMediaType), a.IntroductionURL = IF(Type = 2, Url, a.IntroductionURL),
-            a.IntroductionThumbURL = IF(Type = 2, COALESCE(FN_PatronageUrl(MediaThumb_URL), Url), a.IntroductionThumbURL),
+            a.IntroductionThumbURL = IF(Type = 2, COALESCE(FN_MediaUrl(MediaThumb_URL), Url), a.IntroductionThumbURL),
             a.ProfileMediaType = IF(Type = 3, COALESCE(Kind, 1), a.ProfileMediaType), a.ProfilePicURL = IF(Type = 3, Url, a.ProfilePicURL),
             a.ModifiedDate = NOW()
         WHERE a.ArtistId = ArtistProfileId;
