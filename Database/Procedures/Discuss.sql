@@ -79,7 +79,7 @@ BEGIN
     ELSE
         INSERT INTO Topics (UserId, Title, Detail, Type, ModuleId, ToUserId, MediaType, ImageURL, ImageURL_T, ImageURL_S, IPAddress)
         VALUES (UserId, Title, Detail, Type, NULLIF(ModuleId, 0), NULLIF(ToUserId, 0), IF(ImageURL IS NULL, 0, COALESCE(MediaType, 0)),
-            ImageURL, ImageURL_T, ImageURL_S, IPAddress);
+            FN_MediaUrl(ImageURL), FN_MediaUrl(ImageURL_T), FN_MediaUrl(ImageURL_S), IPAddress);
         SET TopicId = LAST_INSERT_ID();
     END IF;
 END //
@@ -98,9 +98,9 @@ BEGIN
     ELSE
         UPDATE Topics t SET t.Title = Title, t.Detail = Detail,
             t.MediaType = IF(IsPicChanged > 0, IF(ImageURL IS NULL, 0, COALESCE(MediaType, 0)), t.MediaType),
-            t.ImageURL = IF(IsPicChanged > 0, ImageURL, t.ImageURL),
-            t.ImageURL_T = IF(IsPicChanged > 0, ImageURL_T, t.ImageURL_T),
-            t.ImageURL_S = IF(IsPicChanged > 0, ImageURL_S, t.ImageURL_S), t.ModifiedDate = NOW()
+            t.ImageURL = IF(IsPicChanged > 0, FN_MediaUrl(ImageURL), t.ImageURL),
+            t.ImageURL_T = IF(IsPicChanged > 0, FN_MediaUrl(ImageURL_T), t.ImageURL_T),
+            t.ImageURL_S = IF(IsPicChanged > 0, FN_MediaUrl(ImageURL_S), t.ImageURL_S), t.ModifiedDate = NOW()
         WHERE t.TopicId = TopicId;
         SET Result = 1, ErrorCode = 0, ErrorText = NULL;
     END IF;
@@ -307,7 +307,7 @@ BEGIN
         SET ErrorCode = 102, ErrorText = 'A comment needs a text or a file.';
     ELSE
         INSERT INTO TopicComments (TopicId, UserId, CommentText, CommentType, MediaURL, MediaURL_T, MediaURL_S, UserTimeStamp, IPAddress)
-        VALUES (TopicId, UserId, CommentText, CommentType, MediaURL, MediaURL_T, MediaURL_S, UserTimeStamp, IPAddress);
+        VALUES (TopicId, UserId, CommentText, CommentType, FN_MediaUrl(MediaURL), FN_MediaUrl(MediaURL_T), FN_MediaUrl(MediaURL_S), UserTimeStamp, IPAddress);
         SET CommentId = LAST_INSERT_ID();
         IF OwnerId <> UserId THEN
             INSERT INTO Notifications (UserId, FromUserId, ModuleType, ModuleId, NotificationType, Message)

@@ -37,6 +37,11 @@ namespace PrivoRo.Tests
             }
         }
 
+        /// <summary>
+        /// The prefix of the media URLs the service answers (MediaBaseUrl() in Database/Procedures/Media.sql).
+        /// </summary>
+        public const string MediaBaseUrl = "http://127.0.0.1:8085/media/";
+
         public static string NewUserName()
         {
             return "u" + Guid.NewGuid().ToString("N").Substring(0, 12) + "@example.com";

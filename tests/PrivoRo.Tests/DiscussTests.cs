@@ -21,9 +21,9 @@ namespace PrivoRo.Tests
             return _Created.Result_value;
         }
 
-        private CommonServiceResponse<TopicCommentViewModel> Comment(string Token, long TopicId, string Text)
+        private CommonServiceResponse<TopicCommentViewModel> Comment(string Token, long TopicId, string Text, byte[] File = null)
         {
-            return _Service.CreateComment(Form(null, null, "AuthenticationToken", Token, "CommentText", Text, "CommentType", "1", "TopicId", TopicId.ToString(), "UserTimeStamp", "0"));
+            return _Service.CreateComment(Form(File, "c.png", "AuthenticationToken", Token, "CommentText", Text, "CommentType", "1", "TopicId", TopicId.ToString(), "UserTimeStamp", "0"));
         }
 
         private List<AdvancedTopicViewModel> UserTopics(string Token, int PageIndex = 1)
@@ -54,6 +54,7 @@ namespace PrivoRo.Tests
             Assert.Equal("About Tuning", _Topic.Detail);
             Assert.Equal(MediaType.IMAGE, _Topic.TopicMediaType);
             Assert.False(string.IsNullOrEmpty(_Topic.ImageURL));
+            Assert.StartsWith(MediaBaseUrl, _Topic.ImageURL);
             Assert.Equal(0, _Empty.Result);
             Assert.Equal(102, _Empty.Error_value.ErrorCode);
         }
@@ -182,7 +183,7 @@ namespace PrivoRo.Tests
             long _TopicId = NewTopic(_Owner.Token, "Open mic");
 
             CommonServiceResponse<TopicCommentViewModel> _Comment = Comment(_Fan.Token, _TopicId, " a<b & 'c' ");
-            Comment(_Owner.Token, _TopicId, "Thanks");
+            Comment(_Owner.Token, _TopicId, "Thanks", new byte[] { 1 });
 
             var _Notices = _Service.GetNotificationList(With(_Owner.Token, new CommonPagingFilterRequest<NotificationRequestViewModel> { PageIndex = 1, Filter = new NotificationRequestViewModel { NotificationTypeId = 80 } })).Result_value.SearchResult;
             var _Comments = _Service.GetTopicCommentList(With(_Owner.Token, new CommonPagingFilterRequest<TopicCommentsRequestViewModel> { Filter = new TopicCommentsRequestViewModel { TopicId = _TopicId } })).Result_value;
@@ -193,6 +194,7 @@ namespace PrivoRo.Tests
             Assert.Equal(_TopicId, _Notices.Single().ModuleId);
             Assert.Equal(_Fan.UserId, _Notices.Single().FromUserId);
             Assert.Equal(new[] { "Thanks", "a<b & 'c'" }, _Comments.SearchResult.Select(c => c.CommentText));
+            Assert.StartsWith(MediaBaseUrl, _Comments.SearchResult[0].MediaURL);
             Assert.Equal(2, _Topic.CommentCount);
             Assert.Equal(new[] { "Thanks", "a<b & 'c'" }, _Topic.LatestComment.Select(c => c.CommentText));
         }
@@ -285,8 +287,8 @@ namespace PrivoRo.Tests
             CommonServiceResponse<LastVisitViewModel> _Created = _Service.CreateEditFeed(Form(new byte[] { 5, 6, 7 }, "pic.png", "AuthenticationToken", _Artist.Token, "TopicId", "0", "Title", "New song",
                 "Detail", "Out now " + _Word, "TopicType", "4", "TopicMediaType", "1", "IsPicChanged", "0"));
             long _FeedId = _Created.Result_value.TopicDetail.TopicId;
-            CommonServiceResponse<LastVisitViewModel> _Edited = _Service.CreateEditFeed(Form(null, null, "AuthenticationToken", _Artist.Token, "TopicId", _FeedId.ToString(), "Title", "New single",
-                "Detail", "Out today " + _Word, "TopicType", "4", "TopicMediaType", "1", "IsPicChanged", "0"));
+            CommonServiceResponse<LastVisitViewModel> _Edited = _Service.CreateEditFeed(Form(new byte[] { 8 }, "pic.png", "AuthenticationToken", _Artist.Token, "TopicId", _FeedId.ToString(), "Title", "New single",
+                "Detail", "Out today " + _Word, "TopicType", "4", "TopicMediaType", "1", "IsPicChanged", "1"));
             CommonServiceResponse<LastVisitViewModel> _Untyped = _Service.CreateEditFeed(Form(null, null, "AuthenticationToken", _Artist.Token, "TopicId", "0", "Title", "?", "Detail", "?", "TopicMediaType", "0", "IsPicChanged", "0"));
             Func<long, ModuleIdRequestModel> _Feeds = s => new ModuleIdRequestModel { TopicType = TopicType.Feed, SubModuleId = s, SearchText = _Word };
 
@@ -297,6 +299,7 @@ namespace PrivoRo.Tests
 
             Assert.Equal(MediaType.IMAGE, _Created.Result_value.TopicDetail.TopicMediaType);
             Assert.Equal("New single", _Edited.Result_value.TopicDetail.Title);
+            Assert.StartsWith(MediaBaseUrl, _Edited.Result_value.TopicDetail.ImageURL);
             Assert.Equal(0, _Untyped.Result);
             Assert.Equal(_FeedId, _Mine.Single().TopicId);
             Assert.Equal("Out today " + _Word, _Found.Single().Detail);
