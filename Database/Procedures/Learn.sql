@@ -294,8 +294,8 @@ BEGIN
         INSERT INTO TeacherProfiles (UserId, TeacherName, Description, TeachingSince, ExpertiseTypeId, ContactEmailId, ContactPhoneId,
             OpenForPrivateLesson, UseProfilePic, ProfilePicURL, ProfilePicURL_T, IPAddress)
         SELECT UserId, TRIM(TeacherName), Description, TeachingSince, ExpertiseTypeId, NULLIF(EmailId, 0), NULLIF(PhoneNumberId, 0),
-            COALESCE(OpenForPrivateLesson, 0), COALESCE(UseProfilePic, 0), IF(UseProfilePic, u.ProfilePicURL, ProfilePicURL),
-            IF(UseProfilePic, u.ProfilePicURL_T, ProfileImageURL_T), IPAddress
+            COALESCE(OpenForPrivateLesson, 0), COALESCE(UseProfilePic, 0), IF(UseProfilePic, u.ProfilePicURL, FN_MediaUrl(ProfilePicURL)),
+            IF(UseProfilePic, u.ProfilePicURL_T, FN_MediaUrl(ProfileImageURL_T)), IPAddress
         FROM Users u WHERE u.UserId = UserId;
         SET TeacherProfileId = LAST_INSERT_ID();
         CALL Learn_StoreSkills(TeacherProfileId, SkillsXML);
@@ -322,7 +322,7 @@ BEGIN
         UPDATE TeacherProfiles t SET t.TeacherName = TRIM(TeacherName), t.Description = Description, t.TeachingSince = TeachingSince,
             t.ExpertiseTypeId = ExpertiseTypeId, t.ContactEmailId = NULLIF(EmailId, 0), t.ContactPhoneId = NULLIF(PhoneNumberId, 0),
             t.OpenForPrivateLesson = COALESCE(OpenForPrivateLesson, 0), t.IPAddress = IPAddress, t.ModifiedDate = NOW(),
-            t.ProfilePicURL = IF(IsPicChanged, ProfilePicURL, t.ProfilePicURL), t.ProfilePicURL_T = IF(IsPicChanged, ProfileImageURL_T, t.ProfilePicURL_T),
+            t.ProfilePicURL = IF(IsPicChanged, FN_MediaUrl(ProfilePicURL), t.ProfilePicURL), t.ProfilePicURL_T = IF(IsPicChanged, FN_MediaUrl(ProfileImageURL_T), t.ProfilePicURL_T),
             t.UseProfilePic = IF(IsPicChanged, 0, t.UseProfilePic)
         WHERE t.TeacherProfileId = TeacherProfileId;
         CALL Learn_StoreSkills(TeacherProfileId, SkillsXML);
@@ -528,7 +528,7 @@ BEGIN
         INSERT INTO Lessons (UserId, LessonName, Description, CategoryId, SubCategoryId, LessonLevelId, AgeGroupId, IsPrivateLesson,
             LessonPicUrl, LessonPicUrl_T, IPAddress, ModifiedBy)
         VALUES (UserId, TRIM(LessonName), Description, CategoryId, NULLIF(SubCategoryId, 0), LevelId, AgeGroupId, COALESCE(IsLessonPrivate, 0),
-            LessonPicURL, LessonPicURL_T, IPAddress, UserId);
+            FN_MediaUrl(LessonPicURL), FN_MediaUrl(LessonPicURL_T), IPAddress, UserId);
         SET LessonId = LAST_INSERT_ID(), I = 1;
         WHILE I <= N DO
             SET P = CONCAT(Root, '[', I, ']/');
@@ -568,7 +568,7 @@ BEGIN
     ELSE
         UPDATE Lessons l SET l.LessonName = TRIM(LessonName), l.CategoryId = CategoryId, l.SubCategoryId = NULLIF(SubCategoryId, 0),
             l.LessonLevelId = LevelId, l.AgeGroupId = AgeGroupId, l.Description = Description,
-            l.LessonPicUrl = IF(IsPicChanged, LessonPicURL, l.LessonPicUrl), l.LessonPicUrl_T = IF(IsPicChanged, LessonPicURL_T, l.LessonPicUrl_T),
+            l.LessonPicUrl = IF(IsPicChanged, FN_MediaUrl(LessonPicURL), l.LessonPicUrl), l.LessonPicUrl_T = IF(IsPicChanged, FN_MediaUrl(LessonPicURL_T), l.LessonPicUrl_T),
             l.IPAddress = IPAddress, l.ModifiedDate = NOW(), l.ModifiedBy = UserId
         WHERE l.LessonId = LessonId;
         SET Result = 1;

@@ -185,6 +185,7 @@ namespace PrivoRo.Tests
             Assert.Equal(IsYesNo.No, _Profile.IsOpenForPrivateLesson);
             Assert.Equal(6, Assert.Single(_Profile.Skills).SubCategoryId);
             Assert.EndsWith(".png", _Profile.ProfilePicURL);
+            Assert.StartsWith(MediaBaseUrl, _Profile.ProfilePicURL);
         }
 
         [Fact]
@@ -202,6 +203,7 @@ namespace PrivoRo.Tests
             Assert.Equal(2, _Lesson.SubCategoryId);
             Assert.False(_Lesson.Published);
             Assert.EndsWith(".png", _Lesson.LessonPicURL);
+            Assert.StartsWith(MediaBaseUrl, _Lesson.LessonPicURL);
             Assert.Equal("Spring", _Series.SeriesName);
             Assert.Equal(Today - 86400, _Series.StartDate);
             Assert.Equal(IsYesNo.Yes, _Series.SatClass);
@@ -247,7 +249,7 @@ namespace PrivoRo.Tests
             long _Id = AddLesson(_Service, _User.Token, "Old name");
 
             CommonServiceResponse<bool> _Updated = _Service.UpdateLesson(Form(_Picture, "pic.png", "AuthenticationToken", _User.Token, "LessonId", _Id.ToString(),
-                "LessonName", "New name", "Description", "New text", "CategoryId", "2", "SubCategoryId", "5", "LevelId", "3", "GroupId", "1", "IsLessonPicChanged", "0"));
+                "LessonName", "New name", "Description", "New text", "CategoryId", "2", "SubCategoryId", "5", "LevelId", "3", "GroupId", "1", "IsLessonPicChanged", "1"));
             AdvancedLessonViewModel _Lesson = Manage(_Service, _User.Token, _Id);
 
             Assert.True(_Updated.Result_value);
@@ -255,6 +257,7 @@ namespace PrivoRo.Tests
             Assert.Equal("New text", _Lesson.Description);
             Assert.Equal(new[] { 2, 5, 3, 1 }, new[] { _Lesson.CategoryId, _Lesson.SubCategoryId, _Lesson.LevelId, _Lesson.GroupId });
             Assert.NotNull(_Lesson.LessonPicURL);
+            Assert.StartsWith(MediaBaseUrl, _Lesson.LessonPicURL);
         }
 
         [Fact]
