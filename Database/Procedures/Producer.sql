@@ -97,7 +97,7 @@ BEGIN
     ELSE
         INSERT INTO Producers (UserId, CompanyName, CompanyDetail, UseProfilePic, ProfileImageURL, ProfileImageURL_T, ProfileImageUpdatedDate,
             ContactEmailId, ContactPhoneId, LocationId, LinkedInProfileId, FacebookProfileId, WebsiteLink, OtherLink, IPAddress)
-        VALUES (UserId, TRIM(CompanyName), CompanyDetail, COALESCE(UseProfilePic, 0), ProfilePicURL, ProfileImageURL_T,
+        VALUES (UserId, TRIM(CompanyName), CompanyDetail, COALESCE(UseProfilePic, 0), FN_MediaUrl(ProfilePicURL), FN_MediaUrl(ProfileImageURL_T),
             CASE WHEN ProfilePicURL IS NULL THEN NULL ELSE NOW() END, NULLIF(EmailId, 0), NULLIF(PhoneNumberId, 0), NULLIF(LocationId, 0),
             LinkedInProfileId, FacebookProfileId, WebsiteLink, OtherLink, IPAddress);
         SET ProducerProfileId = LAST_INSERT_ID(), ErrorCode = 0, ErrorText = NULL;
@@ -131,7 +131,7 @@ BEGIN
             p.ModifiedDate = NOW()
         WHERE p.ProducerId = ProducerProfileId;
         IF IsProfilePicChanged THEN
-            UPDATE Producers p SET p.UseProfilePic = 0, p.ProfileImageURL = ProfilePicURL, p.ProfileImageURL_T = ProfileImageURL_T,
+            UPDATE Producers p SET p.UseProfilePic = 0, p.ProfileImageURL = FN_MediaUrl(ProfilePicURL), p.ProfileImageURL_T = FN_MediaUrl(ProfileImageURL_T),
                 p.ProfileImageUpdatedDate = NOW()
             WHERE p.ProducerId = ProducerProfileId;
         END IF;

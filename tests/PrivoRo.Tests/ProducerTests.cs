@@ -109,6 +109,7 @@ namespace PrivoRo.Tests
             Assert.Equal("We record & mix <live> bands", _Detail.ListServiceProducer.CompanyDetail);
             Assert.Equal("Test", _Detail.ListServiceProducer.ProducerName);
             Assert.NotNull(_Detail.ListServiceProducer.ProfilePicURL);
+            Assert.StartsWith(MediaBaseUrl, _Detail.ListServiceProducer.ProfilePicURL);
             Assert.Contains(_Detail.ServiceMaster, m => m.Id == 2 && m.ServiceTitle == "Mixing");
         }
 
@@ -148,6 +149,7 @@ namespace PrivoRo.Tests
             Assert.Equal("New Name", _Profile.CompanyName);
             Assert.Equal("Now mastering too", _Profile.CompanyDetail);
             Assert.NotNull(_Profile.ProfilePicURL);
+            Assert.StartsWith(MediaBaseUrl, _Profile.ProfilePicURL);
             Assert.Equal(105, _Foreign.Error_value.ErrorCode);
         }
 
