@@ -334,6 +334,7 @@ namespace PrivoRo.Tests
             var _Buyer = Accounts.SignedIn(_Service);
             var _Module = new ModuleIdRequestModel { ModuleId = NewEquipment(_Owner.Token, "Monitor").EquipmentId };
 
+            _Service.AddModuleRating(With(_Buyer.Token, new RatingViewModel { Module = CMModules.EQUIPMENT, ModuleId = _Module.ModuleId, Rating = 4, RatingTitle = "Fair" }));
             CommonServiceResponse<string> _Description = _Service.GetEquipmentDescription(With(_Buyer.Token, _Module));
             CommonServiceResponse<EquipmentOtherDetialViewModel> _Other = _Service.GetEquipmentOtherDetail(With(_Buyer.Token, _Module));
             CommonServiceResponse<string> _MissingDescription = _Service.GetEquipmentDescription(With(_Buyer.Token, new ModuleIdRequestModel()));
@@ -341,6 +342,7 @@ namespace PrivoRo.Tests
             Assert.Equal("Good condition", _Description.Result_value);
             Assert.Equal("Good condition", _Other.Result_value.EquipmentDescription);
             Assert.Equal(CMModules.EQUIPMENT, _Other.Result_value.UserRating.Module);
+            Assert.Equal(new object[] { 4, "Fair", _Module.ModuleId }, new object[] { _Other.Result_value.UserRating.Rating, _Other.Result_value.UserRating.RatingTitle, _Other.Result_value.UserRating.ModuleId });
             Assert.Equal(1, _MissingDescription.Result);
             Assert.Equal("", _MissingDescription.Result_value);
         }

@@ -752,20 +752,18 @@ namespace PrivoRo.DataAccessLayer.ForSale
                 EquipmentOtherDetialViewModel obj = new EquipmentOtherDetialViewModel();
 
                 obj.EquipmentDescription = ResultTable.Description;
-                // Both branches build the same empty rating with zero ids, so RatingId does not
-                // change the output.
                 if (ResultTable.RatingId > 0)
                 {
                     obj.UserRating = new RatingViewModel
                     {
-                        RatingId = 0,
-                        Rating = 0,
-                        RatingTitle = string.Empty,
+                        RatingId = ResultTable.RatingId,
+                        Rating = Convert.ToInt32(ResultTable.Rating),
+                        RatingTitle = Convert.ToString(ResultTable.RatingTitle),
                         Module = CMModules.ForSale_Item,
-                        RatingDescription = string.Empty,
-                        ModuleId = 0,
-                        CreatedDate = 0,
-                        ModifiedDate = 0
+                        RatingDescription = Convert.ToString(ResultTable.RatingDescription),
+                        ModuleId = _Request.ModuleId,
+                        CreatedDate = Convert.ToInt32(ResultTable.CreatedDate),
+                        ModifiedDate = Convert.ToInt32(ResultTable.ModifiedDate)
                     };
                 }
                 else
