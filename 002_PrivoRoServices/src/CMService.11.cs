@@ -402,6 +402,7 @@ namespace PrivoRo.Services
                     RequestModel.ProfileDetail = Convert.ToString(Details);
                     RequestModel.EnableMessage = Convert.ToInt32(EnableMessage);
                     RequestModel.EnableDonation = Convert.ToInt32(EnableDonation);
+                    RequestModel.IsPicChanged = (Convert.ToInt32(IsProfilePicChanged) == 1 ? IsYesNo.Yes : IsYesNo.No);
                     RequestModel.Skills = Skills;
                     RequestModel.IPAddress = GetClientAddress();
 

@@ -69,6 +69,7 @@ namespace PrivoRo.Tests
             CommonServiceResponse<ArtistProfileViewModel> _Created = Save(_User.Token, 0, "The Foxes", true);
             long _Id = _Created.Result_value.ArtistProfileId;
             CommonServiceResponse<ArtistProfileViewModel> _Edited = Save(_User.Token, _Id, "The Red Foxes", false, "Drums,,Bass ");
+            ArtistProfileViewModel _OwnPic = _Service.CreateArtistProfile(Form(null, null, "AuthenticationToken", _User.Token, "ArtistProfileId", _Id.ToString(), "Title", "Foxes", "UseProfilePic", "1", "IsProfilePicChanged", "1")).Result_value;
             ArtistProfileViewModel _Mine = Assert.Single(_Service.PatronageMyBandList(With(_User.Token, new ModuleIdRequestModel())).Result_value);
 
             Assert.Equal("The Foxes", _Created.Result_value.Title);
@@ -81,6 +82,7 @@ namespace PrivoRo.Tests
             Assert.Equal("The Red Foxes", _Edited.Result_value.Title);
             Assert.Equal("Drums,Bass", _Edited.Result_value.Skills);
             Assert.Equal(_Created.Result_value.ProfilePicURL, _Edited.Result_value.ProfilePicURL);
+            Assert.Null(_OwnPic.ProfilePicURL);
             Assert.Equal(_Id, _Mine.ArtistProfileId);
             Assert.Equal(0, _Mine.Published);
             Assert.Equal(102, Save(_User.Token, 0, " ").Error_value.ErrorCode);
@@ -155,6 +157,7 @@ namespace PrivoRo.Tests
             Assert.Empty(_Find("Drums"));
             Assert.Empty(_Service.GetFindArtistList(Page(_Owner.Token, 1, new ModuleIdRequestModel { SearchText = _Word })).Result_value.SearchResult);
             Assert.Equal(1, _Service.PatronageMyBandList(With(_Owner.Token, new ModuleIdRequestModel())).Result_value.Single().Published);
+            Assert.Equal(1, Detail(_Owner.Token, _Id).Published);
 
             Assert.True(Publish(_Owner.Token, _Id, 0));
             Assert.Empty(_Find(null));

@@ -405,6 +405,7 @@ namespace PrivoRo.DataAccessLayer.Patronage
                     _resModel.ProfilePicURL = result.ProfilePicURL;
                     _resModel.IntroductionMediaURL = result.IntroductionUrl;
                     _resModel.FeedCount = result.FeedCount;
+                    _resModel.Published = Convert.ToInt32(result.Publish);
                     _resModel.MessageWindowId = Convert.ToInt64(result.MessageWindowId);
                     _resModel.FollowedId = Convert.ToInt64(result.FollowedId);
 
