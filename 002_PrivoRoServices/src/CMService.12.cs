@@ -490,11 +490,12 @@ namespace PrivoRo.Services
                     if (serviceResponse3.Result > (long)0)
                     {
                         serviceResponse1.Result_value.TopicCommentsDetail = new CommonPagingResultContainer<List<TopicCommentViewModel>>();
-                        // PageIndex is forced to 1 to match the request filter. RecordsPerPage and
-                        // TotalRecords are copied from the business-layer result.
+                        // PageIndex is forced to 1 to match the request filter. RecordsPerPage,
+                        // TotalRecords and LatestCount are copied from the business-layer result.
                         serviceResponse1.Result_value.TopicCommentsDetail.PageIndex = 1;
                         serviceResponse1.Result_value.TopicCommentsDetail.RecordsPerPage = serviceResponse3.Result_value.RecordsPerPage;
                         serviceResponse1.Result_value.TopicCommentsDetail.TotalRecords = serviceResponse3.Result_value.TotalRecords;
+                        serviceResponse1.Result_value.TopicCommentsDetail.LatestCount = serviceResponse3.Result_value.LatestCount;
                         serviceResponse1.Result_value.TopicCommentsDetail.SearchResult = new List<TopicCommentViewModel>();
                         serviceResponse1.Result_value.TopicCommentsDetail.SearchResult = serviceResponse3.Result_value.SearchResult;
                     }

@@ -128,11 +128,11 @@ namespace PrivoRo.Services
                                         CommonPagingFilterRequest<TopicCommentsRequestViewModel> _CommonPagingFilterRequest = new CommonPagingFilterRequest<TopicCommentsRequestViewModel>();
                                         _CommonPagingFilterRequest.PageIndex = 1;//first page
                                         _CommonPagingFilterRequest.Filter = new TopicCommentsRequestViewModel();
-                                        _CommonPagingFilterRequest.Filter.TopicId = _Request.RequestParam.ModuleId;
+                                        _CommonPagingFilterRequest.Filter.TopicId = _TopicDetailResponse.Result_value.TopicId;
                                         // A CommentId of 0 means the comment list starts at the
                                         // first page of the topic, not at a particular comment.
                                         _CommonPagingFilterRequest.Filter.CommentId = 0;
-                                        // The topic id is the ModuleId given by the caller. The
+                                        // The topic id is that of the topic found. The
                                         // comment lookup runs only after the topic detail
                                         // succeeds.
                                         CommonServiceResponse<CommonPagingResultContainer<List<TopicCommentViewModel>>> _TopicCommentListResponse = _DiscussBL.GetTopicCommentList(_CommonPagingFilterRequest, _AuthenticationTokenValidationResponse.Result_value);

@@ -153,6 +153,7 @@ namespace PrivoRo.Tests
             Assert.Equal("Second", _Seen.TopicDetail.Title);
             Assert.Equal("Hello", _Seen.TopicCommentsDetail.SearchResult.Single().CommentText);
             Assert.Equal(_Second, _Last.TopicDetail.TopicId);
+            Assert.Equal("Hello", _Last.TopicCommentsDetail.SearchResult.Single().CommentText);
             Assert.Equal(2, _Last.TopicDetail.ViewCount);
             Assert.Equal(2, Detail(_Owner.Token, _Second).Result_value.TopicDetail.ViewCount);
         }
@@ -221,6 +222,7 @@ namespace PrivoRo.Tests
         public void CommentListsPageFromAndAfterAComment()
         {
             var _Owner = Accounts.SignedIn(_Service);
+            _Service.UpdateUserProfilePic(Form(new byte[] { 1, 2 }, "me.png", "authenticationtoken", _Owner.Token));
             long _TopicId = NewTopic(_Owner.Token, "Busy");
             List<long> _Ids = Enumerable.Range(1, 12).Select(i => Comment(_Owner.Token, _TopicId, "c" + i).Result_value.CommentId).ToList();
             Func<long, CommonServiceRequestWithToken<CommonPagingFilterRequest<TopicCommentsRequestViewModel>>> _From = c =>
@@ -238,6 +240,8 @@ namespace PrivoRo.Tests
             Assert.Equal(2, _Latest.LatestCount);
             Assert.Equal(new[] { "c5", "c4", "c3", "c2", "c1" }, _Notified.SearchResult.Select(c => c.CommentText));
             Assert.Equal(7, _Notified.LatestCount);
+            Assert.EndsWith(".png", _Page.SearchResult[0].ProfilePicURL);
+            Assert.EndsWith(".png", _Notified.SearchResult[0].ProfilePicURL);
             Assert.Equal("Busy", _Detail.TopicDetail.Title);
             Assert.Equal(7, _Detail.TopicCommentsDetail.LatestCount);
             Assert.Equal(5, _Detail.TopicCommentsDetail.TotalRecords);
@@ -288,6 +292,7 @@ namespace PrivoRo.Tests
             CommonServiceResponse<LastVisitViewModel> _Edited = _Service.CreateEditFeed(Form(null, null, "AuthenticationToken", _Artist.Token, "TopicId", _FeedId.ToString(), "Title", "New single",
                 "Detail", "Out today " + _Word, "TopicType", "4", "TopicMediaType", "1", "IsPicChanged", "0"));
             CommonServiceResponse<LastVisitViewModel> _Untyped = _Service.CreateEditFeed(Form(null, null, "AuthenticationToken", _Artist.Token, "TopicId", "0", "Title", "?", "Detail", "?", "TopicMediaType", "0", "IsPicChanged", "0"));
+            Comment(_Artist.Token, _FeedId, "Nice");
             Func<long, ModuleIdRequestModel> _Feeds = s => new ModuleIdRequestModel { TopicType = TopicType.Feed, SubModuleId = s, SearchText = _Word };
 
             var _Mine = _Service.GetArtistFeedList(With(_Artist.Token, new CommonPagingFilterRequest<ModuleIdRequestModel> { PageIndex = 1, Filter = _Feeds(0) })).Result_value.SearchResult;
@@ -301,6 +306,7 @@ namespace PrivoRo.Tests
             Assert.Equal(_FeedId, _Mine.Single().TopicId);
             Assert.Equal("Out today " + _Word, _Found.Single().Detail);
             Assert.Equal(_FeedId, _Detail.TopicDetail.TopicId);
+            Assert.Equal(1, _Detail.TopicCommentsDetail.LatestCount);
             Assert.True(_Deleted.Result_value);
             Assert.Equal(103, _Service.GetFeedDetail(With(_Artist.Token, new ModuleIdRequestModel { ModuleId = _FeedId })).Error_value.ErrorCode);
         }

@@ -68,6 +68,7 @@ namespace PrivoRo.DataAccessLayer.DataModel
         public int CreatedDate { get; set; }
         public long UserId { get; set; }
         public string UserName { get; set; }
+        public string ProfilePicURL { get; set; }
     }
 
    public class USP_GetTopicCommentList_Result
@@ -81,10 +82,11 @@ namespace PrivoRo.DataAccessLayer.DataModel
         public int CreatedDate { get; set; }
         public long UserId { get; set; }
         public string UserName { get; set; }
+        public string ProfilePicURL { get; set; }
     }
 
    /// <summary>
-   /// Adds ProfilePicURL to the comment row shape; code that treats these rows as
+   /// The comment row shape; code that treats these rows as
    /// USP_GetTopicCommentList_Result rows has to copy field by field, since the types are
    /// unrelated.
    /// </summary>

@@ -369,6 +369,7 @@ namespace PrivoRo.DataAccessLayer.Discuss
                         obj.CreatedDate = comment.CreatedDate;
                         obj.UserId = comment.UserId;
                         obj.UserName = comment.UserName;
+                        obj.ProfilePicURL = comment.ProfilePicURL;
                         commentList.Add(obj);
                     }
                 }
@@ -434,6 +435,7 @@ namespace PrivoRo.DataAccessLayer.Discuss
                         obj.CreatedDate = comment.CreatedDate;
                         obj.UserId = comment.UserId;
                         obj.UserName = comment.UserName;                        
+                        obj.ProfilePicURL = comment.ProfilePicURL;
                         commentList.Add(obj);
                     }
                 }
@@ -496,7 +498,6 @@ namespace PrivoRo.DataAccessLayer.Discuss
                         obj.CreatedDate = comment.CreatedDate;
                         obj.UserId = comment.UserId;
                         obj.UserName = comment.UserName;
-                        // Only this comment path copies ProfilePicURL into the comment model.
                         obj.ProfilePicURL = comment.ProfilePicURL;
                         commentList.Add(obj);
                     }
