@@ -312,23 +312,26 @@ namespace PrivoRo.Services
 
                         // The business layer returns three groups: joined, pending and rejected
                         // students. Each is rebuilt with PageIndex 1 and keeps its own
-                        // RecordsPerPage and TotalRecords.
+                        // RecordsPerPage, TotalRecords and LatestCount.
                         _Response.Result_value.SeriestStudents = new CommonPagingResultContainer<List<SeriesStudentViewModel>>();
                         _Response.Result_value.SeriestStudents.PageIndex = 1;
                         _Response.Result_value.SeriestStudents.RecordsPerPage = _SeriesStudentResponse.Result_value.SeriestStudents.RecordsPerPage;
                         _Response.Result_value.SeriestStudents.TotalRecords = _SeriesStudentResponse.Result_value.SeriestStudents.TotalRecords;
+                        _Response.Result_value.SeriestStudents.LatestCount = _SeriesStudentResponse.Result_value.SeriestStudents.LatestCount;
                         _Response.Result_value.SeriestStudents.SearchResult = _SeriesStudentResponse.Result_value.SeriestStudents.SearchResult; 
 
                         _Response.Result_value.SeriestPendingStudents = new CommonPagingResultContainer<List<SeriesStudentViewModel>>();
                         _Response.Result_value.SeriestPendingStudents.PageIndex = 1;
                         _Response.Result_value.SeriestPendingStudents.RecordsPerPage = _SeriesStudentResponse.Result_value.SeriestPendingStudents.RecordsPerPage;
                         _Response.Result_value.SeriestPendingStudents.TotalRecords = _SeriesStudentResponse.Result_value.SeriestPendingStudents.TotalRecords;
+                        _Response.Result_value.SeriestPendingStudents.LatestCount = _SeriesStudentResponse.Result_value.SeriestPendingStudents.LatestCount;
                         _Response.Result_value.SeriestPendingStudents.SearchResult = _SeriesStudentResponse.Result_value.SeriestPendingStudents.SearchResult;
 
                         _Response.Result_value.SeriestRejectedStudents = new CommonPagingResultContainer<List<SeriesStudentViewModel>>();
                         _Response.Result_value.SeriestRejectedStudents.PageIndex = 1;
                         _Response.Result_value.SeriestRejectedStudents.RecordsPerPage = _SeriesStudentResponse.Result_value.SeriestRejectedStudents.RecordsPerPage;
                         _Response.Result_value.SeriestRejectedStudents.TotalRecords = _SeriesStudentResponse.Result_value.SeriestRejectedStudents.TotalRecords;
+                        _Response.Result_value.SeriestRejectedStudents.LatestCount = _SeriesStudentResponse.Result_value.SeriestRejectedStudents.LatestCount;
                         _Response.Result_value.SeriestRejectedStudents.SearchResult = _SeriesStudentResponse.Result_value.SeriestRejectedStudents.SearchResult;
                     }
 

@@ -628,6 +628,7 @@ namespace PrivoRo.Tests
             Assert.Equal(_JoinId, _Seen.SeriesRequestStatus.JoinedRequestId);
             Assert.Equal(1, _Seen.SeriesRequestStatus.RequestStatus);
             Assert.Equal(_Classmate.UserId, Assert.Single(_Seen.SeriestStudents.SearchResult).UserId);
+            Assert.Equal(1, _Seen.SeriestStudents.LatestCount);
             Assert.Empty(_Seen.SeriestPendingStudents.SearchResult);
             Assert.Equal(0, _Service.GetSeriesStudentsWithRequestStatus(With(Accounts.SignedIn(_Service).Token,
                 new SeriesStudentsRequestViewModel { SeriesId = _Teacher.SeriesId, UserJoinedSeriesId = _JoinId })).Result_value.SeriesRequestStatus.JoinedRequestId);
@@ -674,6 +675,7 @@ namespace PrivoRo.Tests
             Assert.Equal("Pending lesson", Assert.Single(_Detail.AllOtherLessons.SearchResult).LessonName);
             Assert.Equal("Pending lesson", Assert.Single(_Others.SearchResult).LessonName);
             Assert.Equal(2, _All.TotalRecords);
+            Assert.Equal(new[] { 1, 2 }, _All.SearchResult.Select(l => l.SeriesList[0].SeriesRequestStatus.RequestStatus).OrderBy(s => s));
             Assert.Equal("Approved lesson", Assert.Single(_Learning.SearchResult).LessonName);
             Assert.Empty(_Detail.MyTasks.SearchResult);
         }

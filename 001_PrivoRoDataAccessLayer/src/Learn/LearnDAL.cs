@@ -2276,6 +2276,17 @@ namespace PrivoRo.DataAccessLayer.Learn
                         }
 
                         _AdvancedSeriesViewModel.IsDeleted = Convert.ToBoolean(item.SDIsDeleted);
+                        _AdvancedSeriesViewModel.SeriesRequestStatus = new SeriesRequestStatusViewModel
+                        {
+                            JoinedRequestId = Convert.ToInt64(item.UserJoinedSeriesId),
+                            RequestStatus = Convert.ToInt32(item.Status),
+                            RequestDate = Convert.ToInt32(item.RequestDate),
+                            RejectedDate = Convert.ToInt32(item.RejectedDate),
+                            ApprovedDate = Convert.ToInt32(item.ApprovedDate),
+                            DroppedDate = Convert.ToInt32(item.DroppedDate),
+                            DroppedBy = Convert.ToInt64(item.DroppedBy),
+                            DroppedReason = item.DroppedReason
+                        };
                         _AdvancedSeriesViewModel.TopicId = Convert.ToInt64(item.TopicId);
 
                         _MyLessonViewModel.SeriesList = new List<AdvancedSeriesViewModel>();
