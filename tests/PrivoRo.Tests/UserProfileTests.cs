@@ -240,6 +240,7 @@ namespace PrivoRo.Tests
             Assert.Equal(new[] { _Second, _First }, _Locations.Select(l => l.AddressID));
             Assert.Equal(new object[] { "Toronto", "Ontario", "Canada", true }, new object[] { _Locations[0].City, _Locations[0].StateName, _Locations[0].CountryName, _Locations[0].PrimaryAddress });
             Assert.False(_Locations[1].PrimaryAddress);
+            Assert.Equal(new[] { 40.7m, -74m }, new[] { _Locations[1].Latitude, _Locations[1].Logitude });
             UserLocationViewModel _InProfile = Profile(_User.Token).AddressList.Single(l => l.AddressID == _First);
             Assert.Equal(new object[] { "San Francisco", "1 Main & 2nd <Ave>", 40.7m, -74m }, new object[] { _InProfile.City, _InProfile.Street, _InProfile.Latitude, _InProfile.Logitude });
 

@@ -1790,6 +1790,8 @@ namespace PrivoRo.DataAccessLayer.User
                         UserLocation.Street = item.Street;
                         UserLocation.PrimaryAddress = Convert.ToBoolean(item.IsPrimary);
                         UserLocation.Zip = item.Zip;
+                        UserLocation.Latitude = Convert.ToDecimal(item.Latitude);
+                        UserLocation.Logitude = Convert.ToDecimal(item.Logitude);
 
                         LocationList.Add(UserLocation);
                     }
