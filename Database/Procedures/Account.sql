@@ -67,7 +67,8 @@ CREATE PROCEDURE USP_VerifyUserExistence(IN UserName LONGTEXT, IN AccountType IN
     INOUT UserId BIGINT, INOUT UserAccountId BIGINT, INOUT AccessToken LONGTEXT, INOUT IsAccessTokenExpire BOOLEAN)
 BEGIN
     SET UserId = 0, UserAccountId = 0, AccessToken = NULL, IsAccessTokenExpire = 0;
-    SELECT u.UserId INTO UserId FROM Users u WHERE u.UserName = UserName ORDER BY u.UserId DESC LIMIT 1;
+    SELECT u.UserId INTO UserId FROM Users u WHERE u.UserName = UserName AND (AccountType <> 2 OR u.FacebookId = FacebookId)
+    ORDER BY u.UserId DESC LIMIT 1;
     SELECT a.UserAccountId, a.AccessToken, COALESCE(a.AccessTokenExpiry < NOW(), 1) INTO UserAccountId, AccessToken, IsAccessTokenExpire
     FROM UserAccounts a WHERE a.UserId = UserId AND a.ServiceTypeId = AccountType LIMIT 1;
 END //

@@ -110,5 +110,17 @@ namespace PrivoRo.Tests
             Assert.Equal(0, new UserBL().IsAuthenticationTokenValid(_User.Token).Result);
             Assert.Equal(111, Accounts.SignIn(_Service, _User.UserName, "secret1").Error_value.ErrorCode);
         }
+
+        [Fact]
+        public void FacebookSignInNeedsTheAccountsFacebookId()
+        {
+            string _UserName = Accounts.NewUserName();
+            _Service.UserSignUp(new UserBasicInfoViewModel { UserName = _UserName, FirstName = "Test", AccountType = UserAccountType.Facebook, FacebookId = "fb" + _UserName });
+            System.Func<string, CommonServiceResponse<SignUpSignInResult>> _SignIn = f => _Service.UserSignIn(new UserBasicInfoViewModel { UserName = _UserName, AccountType = UserAccountType.Facebook, FacebookId = f });
+
+            Assert.Equal(104, _SignIn("fb-someone-else").Error_value.ErrorCode);
+            Assert.Equal(104, _SignIn(null).Error_value.ErrorCode);
+            Assert.Equal(1, _SignIn("fb" + _UserName).Result);
+        }
     }
 }

@@ -145,8 +145,8 @@ namespace PrivoRo.DataAccessLayer.User
                     Result = 1;
                     _UserId = Convert.ToInt64(UserId.Value);
 
-                    // A user can exist without a matching account for this account type or
-                    // Facebook id. In that case only _UserId is set.
+                    // A user can exist without a matching account for this account type. In
+                    // that case only _UserId is set.
                     if (Convert.ToInt64(UserAccountId.Value) > 0)
                     {
                         _UserAccountId = Convert.ToInt64(UserAccountId.Value);
