@@ -19,9 +19,11 @@ BEGIN
         WHEN 4 THEN SELECT a.UserId INTO Owner FROM Articles a WHERE a.ArticleId = ModuleId;
         WHEN 5 THEN SELECT s.UserId INTO Owner FROM Spaces s WHERE s.SpaceId = ModuleId AND s.IsDeleted = 0;
         WHEN 6 THEN SELECT p.UserId INTO Owner FROM Plays p WHERE p.PlayId = ModuleId;
+        WHEN 7 THEN SELECT l.UserId INTO Owner FROM Lessons l WHERE l.LessonId = ModuleId AND l.IsDeleted = 0;
         WHEN 8 THEN SELECT t.UserId INTO Owner FROM Topics t WHERE t.TopicId = ModuleId AND t.IsDeleted = 0;
         WHEN 9 THEN SELECT p.UserId INTO Owner FROM Producers p WHERE p.ProducerId = ModuleId;
         WHEN 11 THEN SELECT e.UserId INTO Owner FROM Equipments e WHERE e.EquipmentId = ModuleId AND e.IsDeleted = 0;
+        WHEN 12 THEN SELECT a.UserId INTO Owner FROM ArtistProfiles a WHERE a.ArtistId = ModuleId AND a.IsDeleted = 0;
         ELSE SET Owner = 0;
     END CASE;
     RETURN Owner;

@@ -29,7 +29,7 @@ namespace PrivoRo.Tests
                 "UseProfilePic", WithFile ? "0" : "1", "IsProfilePicChanged", WithFile ? "1" : "0", "Skills", Skills));
         }
 
-        private long NewArtist(string Token, string Title, bool Publish = true, string Skills = "Guitar, Vocals")
+        internal long NewArtist(string Token, string Title, bool Publish = true, string Skills = "Guitar, Vocals")
         {
             CommonServiceResponse<ArtistProfileViewModel> _Saved = Save(Token, 0, Title, false, Skills);
             Assert.Equal(1, _Saved.Result);

@@ -93,5 +93,21 @@ namespace PrivoRo.Tests
             Assert.Equal(105, _Service.ReportData(With(_Ann.Token, _AnnsProfile)).Error_value.ErrorCode);
             Assert.Equal(103, _Service.ReportData(With(_Ann.Token, new BlockDataViewModel { ModuleType = CMModules.User, ModuleId = long.MaxValue })).Error_value.ErrorCode);
         }
+
+        [Fact]
+        public void LessonsAndArtistProfilesAreRatedOnlyByOtherMembers()
+        {
+            var _Teacher = LearnTests.TeacherWithLesson(_Service);
+            var _Bob = Accounts.SignedIn(_Service);
+            RatingViewModel _Lesson = new RatingViewModel { Rating = 4, Module = CMModules.LearnLesson, ModuleId = _Teacher.LessonId };
+            RatingViewModel _Artist = new RatingViewModel { Rating = 4, Module = CMModules.PATRONAGE, ModuleId = new PatronageTests().NewArtist(_Bob.Token, "Solo") };
+
+            Assert.Equal(105, _Service.AddModuleRating(With(_Teacher.Token, _Lesson)).Error_value.ErrorCode);
+            Assert.Equal(105, _Service.AddModuleRating(With(_Bob.Token, _Artist)).Error_value.ErrorCode);
+            Assert.Equal(1, _Service.AddModuleRating(With(_Bob.Token, _Lesson)).Result);
+            Assert.Equal(1, _Service.AddModuleRating(With(_Teacher.Token, _Artist)).Result);
+            _Lesson.ModuleId = long.MaxValue;
+            Assert.Equal(103, _Service.AddModuleRating(With(_Bob.Token, _Lesson)).Error_value.ErrorCode);
+        }
     }
 }
