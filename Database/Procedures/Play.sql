@@ -5,7 +5,7 @@
 -- the number of all matching ones. Only published performances show to others; the owner sees his
 -- own always. A performance has ended once its last day is before today.
 -- Notification type made here: 66 a member answered your performance.
--- Errors: 112 performance not found, 140 title missing, 141 not your performance, 142 no such
+-- Errors: 112 performance not found, 140 title missing, 141 not your performance, band or artist profile, 142 no such
 -- location of yours, 143 no such contact of yours, 144 ends before it starts, 145 lowest rate above
 -- highest, 147 unknown interest type, 148 no interest to remove.
 DELIMITER //
@@ -17,12 +17,15 @@ BEGIN
                    WHERE p.PlayId = PlayId AND u.IsDeleted = 0 AND (p.Publish = 1 OR p.UserId = Viewer));
 END //
 
--- The error of a performance's fields, or 0: title, own location and contacts, dates, rates.
-CREATE FUNCTION FN_PlayCheck(UserId BIGINT, Title LONGTEXT, StartDay INT, EndDay INT, AdultLow DOUBLE, AdultHigh DOUBLE,
-    ChildLow DOUBLE, ChildHigh DOUBLE, EmailId BIGINT, PhoneId BIGINT, LocationId BIGINT) RETURNS INT READS SQL DATA
+-- The error of a performance's fields, or 0: title, own band (ModuleType 3) or artist profile (2),
+-- own location and contacts, dates, rates.
+CREATE FUNCTION FN_PlayCheck(UserId BIGINT, ModuleType INT, ModuleId BIGINT, Title LONGTEXT, StartDay INT, EndDay INT,
+    AdultLow DOUBLE, AdultHigh DOUBLE, ChildLow DOUBLE, ChildHigh DOUBLE, EmailId BIGINT, PhoneId BIGINT, LocationId BIGINT) RETURNS INT READS SQL DATA
 BEGIN
     IF COALESCE(TRIM(Title), '') = '' THEN
         RETURN 140;
+    ELSEIF ModuleType IN (2, 3) AND COALESCE(FN_ItemOwner(IF(ModuleType = 2, 12, ModuleType), ModuleId), 0) <> UserId THEN
+        RETURN 141;
     ELSEIF COALESCE(LocationId, 0) > 0
        AND NOT EXISTS (SELECT 1 FROM UserLocations l WHERE l.LocationId = LocationId AND l.UserId = UserId AND l.IsDeleted = 0) THEN
         RETURN 142;
@@ -44,7 +47,7 @@ BEGIN
     RETURN CASE Code
         WHEN 112 THEN 'Performance not found.'
         WHEN 140 THEN 'The performance needs a title.'
-        WHEN 141 THEN 'This is not your performance.'
+        WHEN 141 THEN 'This is not your performance, band or artist profile.'
         WHEN 142 THEN 'No such location of yours.'
         WHEN 143 THEN 'No such contact of yours.'
         WHEN 144 THEN 'The performance ends before it starts.'
@@ -116,7 +119,7 @@ CREATE PROCEDURE USP_CreatePlay(IN UserId BIGINT, IN ModuleType INT, IN ModuleId
     IN ChildRateLowrest DOUBLE, IN ChildRateHighest DOUBLE, IN EmailContactDetailId BIGINT, IN PhoneContactDetailId BIGINT, IN LocationId BIGINT,
     IN BookingLink LONGTEXT, IN AdditionalInfo LONGTEXT, IN IPAddress LONGTEXT, INOUT PlayId BIGINT, INOUT ErrorCode INT, INOUT ErrorText LONGTEXT)
 BEGIN
-    DECLARE Code INT DEFAULT FN_PlayCheck(UserId, Title, StartDateRange, EndDateRange, AdultRateLowest, AdultRateHighest,
+    DECLARE Code INT DEFAULT FN_PlayCheck(UserId, ModuleType, ModuleId, Title, StartDateRange, EndDateRange, AdultRateLowest, AdultRateHighest,
         ChildRateLowrest, ChildRateHighest, EmailContactDetailId, PhoneContactDetailId, LocationId);
     IF Code > 0 THEN
         SET PlayId = 0, ErrorCode = Code, ErrorText = FN_PlayError(Code);
@@ -143,7 +146,7 @@ BEGIN
     DECLARE Code INT;
     SELECT p.UserId INTO Owner FROM Plays p WHERE p.PlayId = PlayId;
     SET Code = CASE WHEN Owner IS NULL THEN 112 WHEN Owner <> UserId THEN 141
-        ELSE FN_PlayCheck(UserId, Title, StartDateRange, EndDateRange, AdultRateLowest, AdultRateHighest, ChildRateLowrest,
+        ELSE FN_PlayCheck(UserId, ModuleType, ModuleId, Title, StartDateRange, EndDateRange, AdultRateLowest, AdultRateHighest, ChildRateLowrest,
             ChildRateHighest, EmailContactDetailId, PhoneContactDetailId, LocationId) END;
     IF Code > 0 THEN
         SET Result = 0, ErrorCode = Code, ErrorText = FN_PlayError(Code);

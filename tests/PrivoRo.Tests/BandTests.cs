@@ -33,13 +33,13 @@ namespace PrivoRo.Tests
         }
 
         // Seeded: category 1 Rock (sub categories 1 Classic Rock, 2 Punk, 3 Metal), 2 Jazz (4, 5), 3 Pop (6, 7).
-        private static BandDetailViewModel Band(string Title, int SubCategoryId = 2, params long[] MemberIds)
+        internal static BandDetailViewModel Band(string Title, int SubCategoryId = 2, params long[] MemberIds)
         {
             return new BandDetailViewModel { BandTitle = Title, BandDescription = "Loud & <proud>", CategoryId = 1, SubCategoryId = SubCategoryId,
                 BandMemberList = MemberIds.Select(m => new BandMemberViewModel { UserId = m, UserName = "Member " + m }).ToList() };
         }
 
-        private long Add(string Token, BandDetailViewModel Detail)
+        internal long Add(string Token, BandDetailViewModel Detail)
         {
             CommonServiceResponse<long> _Added = _Service.AddBandDetail(With(Token, Detail));
             Assert.Equal(1, _Added.Result);

@@ -201,7 +201,7 @@ namespace PrivoRo.Tests
         {
             var _Owner = Accounts.SignedIn(_Service);
             var _Fan = Accounts.SignedIn(_Service);
-            long _ArtistId = new Random(Guid.NewGuid().GetHashCode()).Next(1000000, int.MaxValue);
+            long _ArtistId = new PatronageTests().NewArtist(_Owner.Token, "Solo");
             PerformanceViewModel _Later = Play("Second show", Now + 9 * Day);
             PerformanceViewModel _Sooner = Play("First show", Now + 2 * Day);
             PerformanceViewModel _Past = Play("Old show", Now - 9 * Day);
@@ -320,6 +320,26 @@ namespace PrivoRo.Tests
             Assert.Equal(112, _Service.GetLastVisitPerformance(Id(_Fan.Token, _Draft)).Error_value.ErrorCode);
             Assert.Null(Detail(_Fan.Token, _Draft));
             Assert.Equal(0, _Service.GetPerformanceDetailForNotification(Id(_Owner.Token, _PlayId)).Result_value.GoingCount);
+        }
+
+        [Fact]
+        public void PerformancesGoOnlyUnderTheMembersOwnBandOrArtistProfile()
+        {
+            var _Owner = Accounts.SignedIn(_Service);
+            var _Other = Accounts.SignedIn(_Service);
+            PerformanceViewModel _Gig = Play("Band gig", Now + 5 * Day);
+            _Gig.ModuleType = (int)CMModules.BAND;
+            _Gig.ModuleId = new BandTests().Add(_Owner.Token, BandTests.Band("Ours"));
+            PerformanceViewModel _Solo = Play("Solo", Now + 5 * Day);
+            _Solo.PlayId = Add(_Other.Token, _Solo, false);
+            _Solo.ModuleType = (int)CMModules.ARTIST;
+            _Solo.ModuleId = new PatronageTests().NewArtist(_Owner.Token, "Solo");
+
+            Assert.Equal(141, _Service.AddPerformance(With(_Other.Token, _Gig)).Error_value.ErrorCode);
+            Assert.Equal(141, _Service.UpdatePerformance(With(_Other.Token, _Solo)).Error_value.ErrorCode);
+            Assert.Equal(1, _Service.AddPerformance(With(_Owner.Token, _Gig)).Result);
+            _Solo.PlayId = Add(_Owner.Token, Play("Solo", Now + 5 * Day), false);
+            Assert.Equal(1, _Service.UpdatePerformance(With(_Owner.Token, _Solo)).Result);
         }
     }
 }
