@@ -3,7 +3,8 @@
 -- A topic is seen by everyone while published and always by its owner and the member it is addressed
 -- to (ToUserId: the artist of a patronage message window); a deleted one by no one.
 -- Lists give pages of 10, PageIndex from 1, newest first. Dates go out as seconds since 1970.
--- Errors: 102 invalid input, 103 no such topic or comment, 105 someone else's topic or comment.
+-- Errors: 102 invalid input, 103 no such topic or comment, 105 someone else's topic, comment, band or
+-- artist profile.
 -- Notification type made here: 80 a comment on the member's topic (ModuleType 8, ModuleId the topic).
 DELIMITER //
 
@@ -66,7 +67,8 @@ FROM TopicComments c JOIN Users u ON u.UserId = c.UserId;
 
 DELIMITER //
 
--- Type: 1-4 discussion topics, 5 artist feed, 6 band feed (ModuleId the band).
+-- Type: 1-4 discussion topics, 5 artist feed (ModuleId 0 or the member's artist profile), 6 band feed
+-- (ModuleId the member's band).
 CREATE PROCEDURE USP_CreateModuleTopic(IN Title LONGTEXT, IN Detail LONGTEXT, IN MediaType INT, IN ImageURL LONGTEXT,
     IN ImageURL_T LONGTEXT, IN ImageURL_S LONGTEXT, IN Type INT, IN ModuleId BIGINT, IN UserId BIGINT, IN ToUserId BIGINT,
     IN IPAddress LONGTEXT, INOUT TopicId BIGINT, INOUT ErrorCode INT, INOUT ErrorText LONGTEXT)
@@ -76,6 +78,9 @@ BEGIN
         SET ErrorCode = 102, ErrorText = 'Invalid topic type.';
     ELSEIF COALESCE(TRIM(Title), '') = '' AND COALESCE(TRIM(Detail), '') = '' AND ImageURL IS NULL THEN
         SET ErrorCode = 102, ErrorText = 'A topic needs a title, a text or a picture.';
+    ELSEIF (Type = 6 OR (Type = 5 AND COALESCE(ModuleId, 0) > 0))
+       AND COALESCE(FN_ItemOwner(IF(Type = 6, 3, 12), ModuleId), 0) <> UserId THEN
+        SET ErrorCode = 105, ErrorText = 'The band or artist profile is not yours.';
     ELSE
         INSERT INTO Topics (UserId, Title, Detail, Type, ModuleId, ToUserId, MediaType, ImageURL, ImageURL_T, ImageURL_S, IPAddress)
         VALUES (UserId, Title, Detail, Type, NULLIF(ModuleId, 0), NULLIF(ToUserId, 0), IF(ImageURL IS NULL, 0, COALESCE(MediaType, 0)),

@@ -304,5 +304,18 @@ namespace PrivoRo.Tests
             Assert.True(_Deleted.Result_value);
             Assert.Equal(103, _Service.GetFeedDetail(With(_Artist.Token, new ModuleIdRequestModel { ModuleId = _FeedId })).Error_value.ErrorCode);
         }
+
+        [Fact]
+        public void FeedsGoOnlyUnderTheMembersOwnBandOrArtistProfile()
+        {
+            var _Owner = Accounts.SignedIn(_Service);
+            var _Other = Accounts.SignedIn(_Service);
+            string _Band = new BandTests().Add(_Owner.Token, BandTests.Band("Ours")).ToString();
+            string _Artist = new PatronageTests().NewArtist(_Owner.Token, "Solo").ToString();
+            Func<string, string, string, long> _Feed = (Token, Type, ModuleId) => _Service.CreateEditFeed(Form(null, null, "AuthenticationToken", Token, "TopicId", "0",
+                "Title", "News", "Detail", "Text", "TopicType", Type, "ModuleId", ModuleId, "TopicMediaType", "0", "IsPicChanged", "0")).Result;
+
+            Assert.Equal(new long[] { 0, 0, 1, 1 }, new[] { _Feed(_Other.Token, "5", _Band), _Feed(_Other.Token, "4", _Artist), _Feed(_Owner.Token, "5", _Band), _Feed(_Owner.Token, "4", _Artist) });
+        }
     }
 }
