@@ -123,8 +123,8 @@ BEGIN
     SET BeatsBalance = Balance;
 END //
 
--- The owner of item ItemId of the kind a redeem offer promotes, NULL when there is none (or when
--- that kind's module has no table yet).
+-- The owner of item ItemId of the kind a redeem offer promotes, NULL when there is none (an
+-- unpublished band, space or equipment counts as none) or when that kind's module has no table yet.
 CREATE PROCEDURE USP_GetBeatsItemOwner(IN ItemKind VARCHAR(100), IN ItemId BIGINT, OUT OwnerId BIGINT)
 BEGIN
     DECLARE CONTINUE HANDLER FOR SQLSTATE '42S02' SET OwnerId = NULL;
@@ -132,12 +132,12 @@ BEGIN
     CASE ItemKind
         WHEN 'Article' THEN SELECT a.UserId INTO OwnerId FROM Articles a WHERE a.ArticleId = ItemId;
         WHEN 'Band' THEN SELECT b.UserId INTO OwnerId FROM Bands b WHERE b.BandId = ItemId AND b.IsPublished = 1;
-        WHEN 'Space' THEN SELECT s.UserId INTO OwnerId FROM Spaces s WHERE s.SpaceId = ItemId AND s.IsDeleted = 0;
+        WHEN 'Space' THEN SELECT s.UserId INTO OwnerId FROM Spaces s WHERE s.SpaceId = ItemId AND s.IsDeleted = 0 AND s.Publish = 1;
         WHEN 'Topic' THEN SELECT t.UserId INTO OwnerId FROM Topics t WHERE t.TopicId = ItemId AND t.IsDeleted = 0;
         WHEN 'Lesson' THEN SELECT l.UserId INTO OwnerId FROM Lessons l WHERE l.LessonId = ItemId AND l.IsDeleted = 0;
         WHEN 'Song' THEN SELECT m.UserId INTO OwnerId FROM ModuleSoundCloudTracks m WHERE m.ModuleSoundCloudTrackId = ItemId;
         WHEN 'Video' THEN SELECT m.UserId INTO OwnerId FROM ModuleYouTubeVideos m WHERE m.ModuleYouTubeVideoId = ItemId;
-        WHEN 'Equipment' THEN SELECT e.UserId INTO OwnerId FROM Equipments e WHERE e.EquipmentId = ItemId AND e.IsDeleted = 0;
+        WHEN 'Equipment' THEN SELECT e.UserId INTO OwnerId FROM Equipments e WHERE e.EquipmentId = ItemId AND e.IsDeleted = 0 AND e.Publish = 1;
         ELSE SET OwnerId = NULL;
     END CASE;
 END //

@@ -151,5 +151,21 @@ namespace PrivoRo.Tests
             Assert.Equal(new[] { true, false }, _All.SearchResult.Select(n => n.IsSeen));
             Assert.Equal(1, _Service.UpdateNotificationMessageSeen(With(_Payee.Token, new NotificationSeenRequestViewModel { NotificationToId = _Latest.NotificationToId })).Result);
         }
+
+        [Fact]
+        public void RedeemBeatsPromotesOnlyPublishedSpacesAndEquipment()
+        {
+            var _Owner = Accounts.SignedIn(_Service);
+            long _SpaceId = new SpaceTests().NewSpace(_Owner.Token, "Room", 1m, 1m).SpaceId;
+            long _EquipmentId = new ForSaleTests().NewEquipment(_Owner.Token, "Amp").EquipmentId;
+            System.Func<int, long, CommonServiceResponse<float>> _Redeem = (Offer, Id) => _Service.RedeemBeats(With(_Owner.Token, new RedeemBeatRequestModel { RedeemBeatMasterId = Offer, ItemToPromote = Id.ToString() }));
+
+            Assert.Equal(50f, _Redeem(3, _SpaceId).Result_value);
+            Assert.Equal(20f, _Redeem(6, _EquipmentId).Result_value);
+            _Service.MakeSpacePublishUnPublish(With(_Owner.Token, new MakePublishUnPublishRequest { ModuleId = _SpaceId, Publish = 0 }));
+            _Service.UpdateEquipmentPublishDetail(With(_Owner.Token, new MakePublishUnPublishRequest { ModuleId = _EquipmentId, Publish = 0 }));
+            Assert.Equal(103, _Redeem(3, _SpaceId).Error_value.ErrorCode);
+            Assert.Equal(103, _Redeem(6, _EquipmentId).Error_value.ErrorCode);
+        }
     }
 }

@@ -33,7 +33,7 @@ namespace PrivoRo.Tests
             return _Service.AddUserLocation(With(Token, new UserLocationViewModel { CountryName = "Germany", StateName = "Bavaria", City = "Munich", Street = "2 Side St", Zip = Zip, Latitude = Latitude, Logitude = Longitude })).Result_value;
         }
 
-        private AddUpdateEquipmentViewModel NewEquipment(string Token, string Title, decimal Price = 100m, decimal Latitude = 1m, decimal Longitude = 1m, string Zip = "80331", int SubCategoryId = 2)
+        internal AddUpdateEquipmentViewModel NewEquipment(string Token, string Title, decimal Price = 100m, decimal Latitude = 1m, decimal Longitude = 1m, string Zip = "80331", int SubCategoryId = 2)
         {
             var _Item = new AddUpdateEquipmentViewModel
             {

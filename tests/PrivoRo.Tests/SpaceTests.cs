@@ -22,7 +22,7 @@ namespace PrivoRo.Tests
     {
         private readonly CMService _Service = new CMService();
 
-        private SpaceViewModel NewSpace(string Token, string Title, decimal Latitude, decimal Longitude, string Zip = "10115")
+        internal SpaceViewModel NewSpace(string Token, string Title, decimal Latitude, decimal Longitude, string Zip = "10115")
         {
             long _Location = _Service.AddUserLocation(With(Token, new UserLocationViewModel { CountryName = "Germany", StateName = "Bavaria", City = "Munich", Street = "1 Main St", Zip = Zip, Latitude = Latitude, Logitude = Longitude })).Result_value;
             SpaceViewModel _Space = new SpaceViewModel
