@@ -112,8 +112,9 @@ BEGIN
 END //
 
 -- Shares one of the member's tracks (MediaType 1) or videos (2) with the members whose ids
--- ShareWithIdXML lists (a List<long> as XmlSerializer writes it); each member newly shared with is
--- told, NotificationId is the last notice made (0 when all had it already).
+-- ShareWithIdXML lists (a List<long> as XmlSerializer writes it), all in band BandId when one is
+-- given; each member newly shared with is told, NotificationId is the last notice made (0 when all
+-- had it already).
 CREATE PROCEDURE USP_MMShareMediaWithMember(IN UserId BIGINT, IN BandId BIGINT, IN MediaId BIGINT, IN MediaType INT,
     IN ShareWithIdXML LONGTEXT, IN IPAddress LONGTEXT, INOUT Result BIGINT, INOUT NotificationId BIGINT,
     INOUT ErrorCode INT, INOUT ErrorText LONGTEXT)
@@ -146,6 +147,8 @@ BEGIN
             SET Problem = '102:You cannot share with yourself.';
         ELSEIF NOT EXISTS (SELECT 1 FROM Users u WHERE u.UserId = MemberId AND u.IsDeleted = 0) THEN
             SET Problem = '103:The member does not exist.';
+        ELSEIF COALESCE(BandId, 0) > 0 AND NOT FN_MyMusicInBand(MemberId, BandId) THEN
+            SET Problem = '103:The member is not in that band.';
         END IF;
         SET I = I + 1;
     END WHILE;

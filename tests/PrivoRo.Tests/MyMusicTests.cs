@@ -113,6 +113,7 @@ namespace PrivoRo.Tests
         {
             var _Ann = Accounts.SignedIn(_Service);
             var _Bob = Accounts.SignedIn(_Service);
+            var _Cid = Accounts.SignedIn(_Service);
             long _Track = AddTrack(_Ann.UserId, _Ann.Token, "s1");
             long _Band = _Service.AddBandDetail(With(_Ann.Token, new BandDetailViewModel { BandTitle = "Ann & co", CategoryId = 1, SubCategoryId = 2,
                 BandMemberList = new List<BandMemberViewModel> { new BandMemberViewModel { UserId = _Bob.UserId, UserName = "Bobby" } } })).Result_value;
@@ -123,6 +124,7 @@ namespace PrivoRo.Tests
             Assert.Equal(_Ann.UserId, Assert.Single(Assert.Single(_Service.GetShareMasterDetail(With(_Bob.Token, "")).Result_value).BandMemberList).UserId);
 
             Assert.False(_Service.ShareMediaWithMember(With(_Ann.Token, new MultipleSharedMediaRequestViewModel { BandId = _Band + 1000, MediaId = _Track, MediaType = 1, ShareWithId = new List<long> { _Bob.UserId } })).Result_value);
+            Assert.False(_Service.ShareMediaWithMember(With(_Ann.Token, new MultipleSharedMediaRequestViewModel { BandId = _Band, MediaId = _Track, MediaType = 1, ShareWithId = new List<long> { _Bob.UserId, _Cid.UserId } })).Result_value);
             Assert.True(_Service.ShareMediaWithMember(With(_Ann.Token, new MultipleSharedMediaRequestViewModel { BandId = _Band, MediaId = _Track, MediaType = 1, ShareWithId = new List<long> { _Bob.UserId } })).Result_value);
             SharedMediaMemberViewModel _Member = Assert.Single(_Service.GetMemberListMediaSharedWith(With(_Ann.Token, new ShareMediaRequestViewModel { MediaId = _Track, MediaType = 1 })).Result_value.SearchResult);
             Assert.Equal("Ann & co", _Member.BandTitle);
