@@ -51,13 +51,7 @@ END //
 -- The user's own rating of a lesson as ArrayOfRatingViewModel, NULL when he has none.
 CREATE FUNCTION FN_LearnRatingXml(UserId BIGINT, LessonId BIGINT) RETURNS LONGTEXT READS SQL DATA
 BEGIN
-    RETURN (SELECT CONCAT('<ArrayOfRatingViewModel><RatingViewModel>', FN_XmlElement('RatingId', r.RatingId),
-        FN_XmlElement('Rating', r.Rating), FN_XmlElement('RatingTitle', r.RatingTitle),
-        FN_XmlElement('RatingDescription', r.RatingDescription), '<Module>LearnLesson</Module>',
-        FN_XmlElement('ModuleId', r.ModuleId), FN_XmlElement('OwnerId', r.OwnerId),
-        FN_XmlElement('CreatedDate', FN_UnixTime(r.CreatedDate)), FN_XmlElement('ModifiedDate', FN_UnixTime(r.ModifiedDate)),
-        '</RatingViewModel></ArrayOfRatingViewModel>')
-        FROM Ratings r WHERE r.ModuleType = 7 AND r.ModuleId = LessonId AND r.UserId = UserId LIMIT 1);
+    RETURN FN_RatingXml(7, 'LearnLesson', LessonId, UserId);
 END //
 
 -- One AdvancedSeriesViewModel element: the series with its place, its student counts and the
@@ -981,6 +975,14 @@ BEGIN
         FROM LessonTaskReplies r WHERE r.TaskId = TaskId);
 END //
 
+-- The rating the teacher gave the student when he closed the task (CloseTask rates the task's
+-- lesson, owned by the student), as ArrayOfRatingViewModel; NULL when there is none.
+CREATE FUNCTION FN_LearnTaskRatingXml(TaskId BIGINT) RETURNS LONGTEXT READS SQL DATA
+BEGIN
+    RETURN (SELECT FN_LearnRatingXml(t.UserId, t.LessonId) FROM LessonTasks t JOIN Ratings r ON r.ModuleType = 7
+        AND r.ModuleId = t.LessonId AND r.UserId = t.UserId AND r.OwnerId = t.AssignedToId WHERE t.TaskId = TaskId);
+END //
+
 -- The teacher's lessons that have series with approved students, each series with its students
 -- as 'id_name' pairs.
 CREATE PROCEDURE USP_GetDetailsToCreateTask(IN UserId BIGINT)
@@ -1190,7 +1192,7 @@ BEGIN
     SELECT t.TaskId AS Id, t.LessonId, t.SeriesId, t.AssignedToId, FN_LearnUserName(t.AssignedToId) AS AssignedToName, u.ProfilePicURL,
         u.ProfilePicURL_T AS ProfileImageURL_T, t.Title, t.StartDate, t.DueDate,
         CONCAT('<ArrayOfString>', COALESCE(FN_LearnTaskLinksXml(t.TaskId, NULL), ''), '</ArrayOfString>') AS SampleLinks, t.Status,
-        FN_LearnTaskRepliesXml(t.TaskId) AS TaskReplyList, NULL AS UserRating
+        FN_LearnTaskRepliesXml(t.TaskId) AS TaskReplyList, FN_LearnTaskRatingXml(t.TaskId) AS UserRating
     FROM LessonTasks t JOIN Users u ON u.UserId = t.AssignedToId
     WHERE IF(IsTeacher, t.UserId, t.AssignedToId) = UserId AND (COALESCE(Status, 0) = 0 OR t.Status = Status)
     ORDER BY t.TaskId DESC LIMIT 10 OFFSET Skip;
@@ -1209,7 +1211,7 @@ BEGIN
         u.ProfilePicURL_T AS ProfileImageURL_T, t.Title, t.StartDate, t.DueDate,
         CONCAT('<ArrayOfString>', COALESCE(FN_LearnTaskLinksXml(t.TaskId, NULL), ''), '</ArrayOfString>') AS SampleLinks, t.Status,
         FN_UnixTime(t.CreatedDate) AS CreatedDate, t.UserId AS CreatedBy, FN_UnixTime(t.ModifiedDate) AS ModifiedDate,
-        COALESCE(t.ModifiedBy, t.UserId) AS ModifiedBy, FN_LearnTaskRepliesXml(t.TaskId) AS TaskReplyList, NULL AS UserRating
+        COALESCE(t.ModifiedBy, t.UserId) AS ModifiedBy, FN_LearnTaskRepliesXml(t.TaskId) AS TaskReplyList, FN_LearnTaskRatingXml(t.TaskId) AS UserRating
     FROM LessonTasks t JOIN Users u ON u.UserId = t.AssignedToId
     WHERE t.TaskId = TaskId AND UserId IN (t.UserId, t.AssignedToId);
 END //

@@ -6,6 +6,21 @@
 -- 106 rated already.
 DELIMITER //
 
+-- The average rating of the member's items of a module (of every module for NULL), 0 when none is rated.
+CREATE FUNCTION FN_RatingAverage(ModuleType INT, OwnerId BIGINT) RETURNS FLOAT READS SQL DATA
+RETURN (SELECT COALESCE(AVG(r.Rating), 0) FROM Ratings r WHERE r.ModuleType = COALESCE(ModuleType, r.ModuleType) AND r.OwnerId = OwnerId) //
+
+-- The member's own rating of an item as a one-item List<RatingViewModel> (Module: the CMModules
+-- name); NULL when he has none.
+CREATE FUNCTION FN_RatingXml(ModuleType INT, Module VARCHAR(32), ModuleId BIGINT, UserId BIGINT) RETURNS LONGTEXT READS SQL DATA
+RETURN (SELECT CONCAT('<ArrayOfRatingViewModel><RatingViewModel>', FN_XmlElement('RatingId', r.RatingId),
+        FN_XmlElement('Rating', r.Rating), FN_XmlElement('RatingTitle', r.RatingTitle),
+        FN_XmlElement('RatingDescription', r.RatingDescription), FN_XmlElement('Module', Module),
+        FN_XmlElement('ModuleId', r.ModuleId), FN_XmlElement('OwnerId', r.OwnerId),
+        FN_XmlElement('CreatedDate', FN_UnixTime(r.CreatedDate)), FN_XmlElement('ModifiedDate', FN_UnixTime(r.ModifiedDate)),
+        '</RatingViewModel></ArrayOfRatingViewModel>')
+    FROM Ratings r WHERE r.ModuleType = ModuleType AND r.ModuleId = ModuleId AND r.UserId = UserId) //
+
 CREATE PROCEDURE USP_AddRating(IN ModuleType INT, IN ModuleId BIGINT, IN OwnerId BIGINT, IN UserId BIGINT, IN Rating INT,
     IN RatingTitle LONGTEXT, IN RatingDescription LONGTEXT, IN IPAddress LONGTEXT,
     INOUT RatingId BIGINT, INOUT AvgRating FLOAT, INOUT ErrorCode INT, INOUT ErrorText LONGTEXT)

@@ -706,6 +706,8 @@ namespace PrivoRo.Tests
             TaskViewModel _ClosedTask = Assert.Single(_Closed.SearchResult);
             Assert.Equal(3, _ClosedTask.Status);
             Assert.Equal("Well done", _ClosedTask.Replies[1].Comment);
+            Assert.Equal(5, _ClosedTask.UserRating.Rating);
+            Assert.Equal("Well done", _Service.GetTaskDetail(With(_Student.Token, new TaskFilterViewModel { TaskId = _TaskId })).Result_value.UserRating.RatingDescription);
             Assert.True(_Service.DeleteTask(With(_Teacher.Token, new ModuleIdRequestModel { ModuleId = _TaskId })).Result_value);
             Assert.Equal(0, _Service.GetMyTaskList(Page(_Student.Token, 1, new TaskFilterViewModel())).Result_value.TotalRecords);
         }
