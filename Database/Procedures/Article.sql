@@ -4,10 +4,11 @@
 -- Errors: 102 invalid input, 103 no such article or favourite, 105 another member's article.
 
 -- One row an article with what every list shows: its picture (its latest image in Media), the
--- author's name as PostedBy and the creation time in Unix seconds.
+-- author's name as PostedBy, the creation time in Unix seconds and its average rating.
 CREATE VIEW ArticleCards AS
 SELECT a.ArticleId, a.UserId, a.ArticleTitle, a.Description AS ArticleDescription, a.RelatedLink,
     a.IsPublished AS Publish, a.TotalViewed, UNIX_TIMESTAMP(a.CreatedDate) AS CreatedDate, a.CreatedDate AS CreatedAt,
+    (SELECT CAST(AVG(r.Rating) AS FLOAT) FROM Ratings r WHERE r.ModuleType = 4 AND r.ModuleId = a.ArticleId) AS AvgRating,
     COALESCE(a.ModifiedBy, a.UserId) AS ModifiedBy, TRIM(CONCAT_WS(' ', u.FirstName, u.LastName)) AS PostedBy,
     (SELECT m.MediaURL FROM Media m WHERE m.ModuleType = 4 AND m.ModuleId = a.ArticleId AND m.MediaType = 1 AND m.IsDeleted = 0 ORDER BY m.MediaId DESC LIMIT 1) AS ProfilePicURL,
     (SELECT m.MediaURL_T FROM Media m WHERE m.ModuleType = 4 AND m.ModuleId = a.ArticleId AND m.MediaType = 1 AND m.IsDeleted = 0 ORDER BY m.MediaId DESC LIMIT 1) AS ThumbnailProfilePicURL,
@@ -105,7 +106,7 @@ BEGIN
         SELECT c.ArticleId, c.ArticleTitle, c.ArticleDescription, c.RelatedLink, c.ProfilePicURL, c.ThumbnailProfilePicURL, c.SmallPicURL,
             c.CreatedDate, c.ModifiedBy, c.UserId, c.PostedBy AS UserName,
             COALESCE((SELECT f.FavoriteId FROM UserFavorites f WHERE f.UserId = UserId AND f.ModuleType = 4 AND f.ModuleId = c.ArticleId), 0) AS FavoriteArticleId,
-            c.TotalViewed, c.Publish, NULL AS AvgRating, NULL AS UserRating
+            c.TotalViewed, c.Publish, c.AvgRating, FN_RatingXml(4, 'Article', c.ArticleId, UserId) AS UserRating
         FROM ArticleCards c WHERE c.ArticleId = FoundId;
     END IF;
 END //
@@ -117,7 +118,7 @@ BEGIN
     SET PageSize = 10, Skip = (GREATEST(COALESCE(PageIndex, 1), 1) - 1) * 10;
     SELECT COUNT(*) INTO TotalRecords FROM Articles a WHERE a.IsPublished = 1;
     SELECT c.ArticleId, c.ArticleTitle, c.ArticleDescription, c.TotalViewed AS TotalViewCount, c.CreatedDate, c.ProfilePicURL,
-        c.ThumbnailProfilePicURL, c.SmallPicURL, COALESCE(f.FavoriteId, 0) AS FavoriteArticleId, c.PostedBy, NULL AS AvgRating, NULL AS UserRating
+        c.ThumbnailProfilePicURL, c.SmallPicURL, COALESCE(f.FavoriteId, 0) AS FavoriteArticleId, c.PostedBy, c.AvgRating, FN_RatingXml(4, 'Article', c.ArticleId, UserId) AS UserRating
     FROM ArticleCards c LEFT JOIN UserFavorites f ON f.UserId = UserId AND f.ModuleType = 4 AND f.ModuleId = c.ArticleId
     WHERE c.Publish = 1
     ORDER BY c.CreatedAt DESC, c.ArticleId DESC LIMIT 10 OFFSET Skip;
@@ -133,7 +134,7 @@ BEGIN
     SELECT COUNT(*) INTO TotalRecords FROM Articles a
     WHERE a.IsPublished = 1 AND (a.ArticleTitle LIKE Pattern OR a.Description LIKE Pattern);
     SELECT c.ArticleId, c.ArticleTitle, c.ArticleDescription, c.TotalViewed AS TotalViewCount, c.CreatedDate, c.ProfilePicURL,
-        c.ThumbnailProfilePicURL, c.SmallPicURL, f.FavoriteId AS FavoriteArticleId, c.PostedBy, NULL AS AvgRating, NULL AS UserRating
+        c.ThumbnailProfilePicURL, c.SmallPicURL, f.FavoriteId AS FavoriteArticleId, c.PostedBy, c.AvgRating, FN_RatingXml(4, 'Article', c.ArticleId, UserId) AS UserRating
     FROM ArticleCards c LEFT JOIN UserFavorites f ON f.UserId = UserId AND f.ModuleType = 4 AND f.ModuleId = c.ArticleId
     WHERE c.Publish = 1 AND (c.ArticleTitle LIKE Pattern OR c.ArticleDescription LIKE Pattern)
     ORDER BY c.CreatedAt DESC, c.ArticleId DESC LIMIT 10 OFFSET Skip;
@@ -146,7 +147,7 @@ BEGIN
     SET PageSize = 10, Skip = (GREATEST(COALESCE(PageIndex, 1), 1) - 1) * 10;
     SELECT COUNT(*) INTO TotalRecords FROM Articles a WHERE a.UserId = UserId;
     SELECT c.ArticleId, c.ArticleTitle, c.ArticleDescription, c.TotalViewed AS TotalViewCount, c.CreatedDate, c.ProfilePicURL,
-        c.ThumbnailProfilePicURL, c.SmallPicURL, c.PostedBy, c.Publish, NULL AS AvgRating, NULL AS UserRating
+        c.ThumbnailProfilePicURL, c.SmallPicURL, c.PostedBy, c.Publish, c.AvgRating, FN_RatingXml(4, 'Article', c.ArticleId, UserId) AS UserRating
     FROM ArticleCards c WHERE c.UserId = UserId
     ORDER BY c.CreatedAt DESC, c.ArticleId DESC LIMIT 10 OFFSET Skip;
 END //
@@ -158,7 +159,7 @@ BEGIN
     SET PageSize = 10, Skip = (GREATEST(COALESCE(PageIndex, 1), 1) - 1) * 10;
     SELECT COUNT(*) INTO TotalRecords FROM Articles a WHERE a.UserId = UserId AND a.IsPublished = 1;
     SELECT c.ArticleId, c.ArticleTitle, c.ArticleDescription, c.TotalViewed AS TotalViewCount, c.CreatedDate, c.ProfilePicURL,
-        c.ThumbnailProfilePicURL, c.SmallPicURL, c.PostedBy, c.Publish, NULL AS AvgRating, NULL AS UserRating
+        c.ThumbnailProfilePicURL, c.SmallPicURL, c.PostedBy, c.Publish, c.AvgRating, FN_RatingXml(4, 'Article', c.ArticleId, UserId) AS UserRating
     FROM ArticleCards c WHERE c.UserId = UserId AND c.Publish = 1
     ORDER BY c.CreatedAt DESC, c.ArticleId DESC LIMIT 10 OFFSET Skip;
 END //
@@ -195,7 +196,7 @@ BEGIN
     SELECT COUNT(*) INTO TotalRecords FROM UserFavorites f JOIN Articles a ON a.ArticleId = f.ModuleId
     WHERE f.UserId = UserId AND f.ModuleType = 4 AND (a.IsPublished = 1 OR a.UserId = UserId);
     SELECT c.ArticleId, c.ArticleTitle, c.ArticleDescription, c.TotalViewed AS TotalViewCount, c.CreatedDate, c.ProfilePicURL,
-        c.ThumbnailProfilePicURL, c.SmallPicURL, f.FavoriteId AS FavoriteArticleId, c.PostedBy, NULL AS AvgRating, NULL AS UserRating
+        c.ThumbnailProfilePicURL, c.SmallPicURL, f.FavoriteId AS FavoriteArticleId, c.PostedBy, c.AvgRating, FN_RatingXml(4, 'Article', c.ArticleId, UserId) AS UserRating
     FROM UserFavorites f JOIN ArticleCards c ON c.ArticleId = f.ModuleId
     WHERE f.UserId = UserId AND f.ModuleType = 4 AND (c.Publish = 1 OR c.UserId = UserId)
     ORDER BY f.FavoriteId DESC LIMIT 10 OFFSET Skip;
@@ -212,7 +213,7 @@ BEGIN
     WHERE f.UserId = UserId AND f.ModuleType = 4 AND (a.IsPublished = 1 OR a.UserId = UserId)
       AND (a.ArticleTitle LIKE Pattern OR a.Description LIKE Pattern);
     SELECT c.ArticleId, c.ArticleTitle, c.ArticleDescription, c.TotalViewed AS TotalViewCount, c.CreatedDate, c.ProfilePicURL,
-        c.ThumbnailProfilePicURL, c.SmallPicURL, f.FavoriteId AS FavoriteArticleId, c.PostedBy, NULL AS AvgRating, NULL AS UserRating
+        c.ThumbnailProfilePicURL, c.SmallPicURL, f.FavoriteId AS FavoriteArticleId, c.PostedBy, c.AvgRating, FN_RatingXml(4, 'Article', c.ArticleId, UserId) AS UserRating
     FROM UserFavorites f JOIN ArticleCards c ON c.ArticleId = f.ModuleId
     WHERE f.UserId = UserId AND f.ModuleType = 4 AND (c.Publish = 1 OR c.UserId = UserId)
       AND (c.ArticleTitle LIKE Pattern OR c.ArticleDescription LIKE Pattern)

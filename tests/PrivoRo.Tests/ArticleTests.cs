@@ -5,6 +5,7 @@ using System.Linq;
 using System.Text;
 using PrivoRo.Models.Common;
 using PrivoRo.Models.Media;
+using PrivoRo.Models.Rating;
 using PrivoRo.Models.Read;
 using PrivoRo.Services;
 using Xunit;
@@ -115,6 +116,26 @@ namespace PrivoRo.Tests
             Assert.Equal(_Id, _Last.ArticleId);
             Assert.Equal(2, _Last.TotalViewCount);
             Assert.Equal(103, _Service.GetLastVisitArticleDetail(Id(_Author.Token, 0)).Error_value.ErrorCode);
+        }
+
+        [Fact]
+        public void AnArticlesRatingShowsInItsDetailAndLists()
+        {
+            var _Author = Accounts.SignedIn(_Service);
+            var _Reader = Accounts.SignedIn(_Service);
+            string _Word = Word();
+            long _Id = Add(_Author.Token, "Rated " + _Word);
+            Publish(_Author.Token, _Id, PublishUnpublishFlag.Publish);
+            _Service.AddModuleRating(With(_Reader.Token, new RatingViewModel { Rating = 4, RatingTitle = "Fine", Module = CMModules.Article, ModuleId = _Id }));
+
+            ReadDetailViewModel _Read = _Service.GetArticleDetail(Id(_Reader.Token, _Id)).Result_value;
+            ReadDetailViewModel _Found = Assert.Single(_Service.GetArticleListBySearch(Page(_Reader.Token, 1, _Word)).Result_value.SearchResult);
+
+            Assert.Equal(4f, _Read.AvgRating);
+            Assert.Equal("Fine", _Read.UserRating.RatingTitle);
+            Assert.Equal(4f, _Found.AvgRating);
+            Assert.Equal(4, _Found.UserRating.Rating);
+            Assert.Null(_Service.GetArticleDetail(Id(_Author.Token, _Id)).Result_value.UserRating);
         }
 
         [Fact]
