@@ -35,23 +35,11 @@ RETURN (SELECT CONCAT('<ArrayOfBandMemberViewModel>', GROUP_CONCAT(CONCAT('<Band
 
 -- The band's SoundCloud tracks as a List<SoundCloudTrackViewModel>; NULL when it has none.
 CREATE FUNCTION FN_BandTracksXml(BandId BIGINT) RETURNS LONGTEXT READS SQL DATA
-RETURN (SELECT CONCAT('<ArrayOfSoundCloudTrackViewModel>', GROUP_CONCAT(CONCAT('<SoundCloudTrackViewModel><TrackId>', t.ModuleSoundCloudTrackId, '</TrackId>',
-        COALESCE(CONCAT('<SoundCloudTrackId>', FN_XmlText(t.SoundCloudTrackId), '</SoundCloudTrackId>'), ''),
-        COALESCE(CONCAT('<Title>', FN_XmlText(t.Title), '</Title>'), ''), COALESCE(CONCAT('<Artist>', FN_XmlText(t.Artist), '</Artist>'), ''),
-        COALESCE(CONCAT('<URL>', FN_XmlText(t.URL), '</URL>'), ''), '<ModuleId>', t.ModuleId, '</ModuleId><Module>BAND</Module><AddedDate>',
-        UNIX_TIMESTAMP(t.CreatedDate), '</AddedDate></SoundCloudTrackViewModel>') ORDER BY t.ModuleSoundCloudTrackId SEPARATOR ''),
-        '</ArrayOfSoundCloudTrackViewModel>')
-    FROM ModuleSoundCloudTracks t WHERE t.ModuleType = 3 AND t.ModuleId = BandId) //
+RETURN FN_SocialMediaTracksXml(3, 'BAND', BandId) //
 
 -- The band's YouTube videos as a List<YouTubeVideoViewModel>; NULL when it has none.
 CREATE FUNCTION FN_BandVideosXml(BandId BIGINT) RETURNS LONGTEXT READS SQL DATA
-RETURN (SELECT CONCAT('<ArrayOfYouTubeVideoViewModel>', GROUP_CONCAT(CONCAT('<YouTubeVideoViewModel><VideoId>', v.ModuleYouTubeVideoId, '</VideoId>',
-        COALESCE(CONCAT('<YouTubeVideoId>', FN_XmlText(v.YouTubeVideoId), '</YouTubeVideoId>'), ''),
-        COALESCE(CONCAT('<Title>', FN_XmlText(v.Title), '</Title>'), ''), COALESCE(CONCAT('<Artist>', FN_XmlText(v.Artist), '</Artist>'), ''),
-        COALESCE(CONCAT('<URL>', FN_XmlText(v.URL), '</URL>'), ''), '<ModuleId>', v.ModuleId, '</ModuleId><Module>BAND</Module><AddedDate>',
-        UNIX_TIMESTAMP(v.CreatedDate), '</AddedDate></YouTubeVideoViewModel>') ORDER BY v.ModuleYouTubeVideoId SEPARATOR ''),
-        '</ArrayOfYouTubeVideoViewModel>')
-    FROM ModuleYouTubeVideos v WHERE v.ModuleType = 3 AND v.ModuleId = BandId) //
+RETURN FN_SocialMediaVideosXml(3, 'BAND', BandId) //
 
 -- The member's own rating of the band as a one-item List<RatingViewModel>; NULL when he has none.
 CREATE FUNCTION FN_BandUserRatingXml(BandId BIGINT, UserId BIGINT) RETURNS LONGTEXT READS SQL DATA

@@ -17,7 +17,7 @@ SELECT p.ProducerId, p.UserId, p.CompanyName, p.CompanyDetail, TRIM(CONCAT_WS(' 
     e.ContactId AS ContactEmailId, e.ContactDetail AS EmailAddress, ph.ContactId AS ContactPhoneId, ph.ContactDetail AS PhoneNo,
     p.LinkedInProfileId, p.FacebookProfileId, p.WebsiteLink, p.OtherLink, p.IPAddress, p.Active,
     UNIX_TIMESTAMP(p.CreatedDate) AS CreatedDate, UNIX_TIMESTAMP(COALESCE(p.ModifiedDate, p.CreatedDate)) AS ModifiedDate,
-    NULL AS AvgRating, NULL AS UserRating,
+    (SELECT CAST(AVG(r.Rating) AS FLOAT) FROM Ratings r WHERE r.ModuleType = 9 AND r.ModuleId = p.ProducerId) AS AvgRating,
     COALESCE(l.LocationId, 0) AS LocationId, l.CountryId, co.CountryName, l.StateId, st.StateName, l.CityId, ci.CityName AS City,
     l.Street, l.Zip, l.IsPrimary,
     CASE WHEN l.LocationId IS NULL THEN NULL ELSE COALESCE(l.Latitude, 0) END AS Latitude,
@@ -76,7 +76,8 @@ END //
 -- The member's own producer profile with all its services; no row when he has none.
 CREATE PROCEDURE USP_GetListServiceDetail(IN UserId BIGINT)
 BEGIN
-    SELECT c.*, NULL AS SoundCloudTrackList, NULL AS YouTubeVideoList, FN_ProducerServiceXml(c.ProducerId, FALSE) AS ServiceList
+    SELECT c.*, FN_SocialMediaTracksXml(9, 'Producers', c.ProducerId) AS SoundCloudTrackList,
+        FN_SocialMediaVideosXml(9, 'Producers', c.ProducerId) AS YouTubeVideoList, FN_ProducerServiceXml(c.ProducerId, FALSE) AS ServiceList
     FROM ProducerCards c WHERE c.UserId = UserId;
 END //
 
@@ -162,7 +163,8 @@ BEGIN
       AND EXISTS (SELECT 1 FROM ProducerServices s WHERE s.ProducerId = c.ProducerId AND s.IsPublished = 1);
     SET AfterRow = COALESCE((SELECT pf.RowNo FROM ProducerFound pf WHERE pf.ProducerId = ProducerId), 0);
     SET TotalRecords = (SELECT COUNT(*) FROM ProducerFound);
-    SELECT c.*, COALESCE(f.FavoriteId, 0) AS FavouriteProducerId, FN_ProducerServiceXml(c.ProducerId, TRUE) AS ServiceList
+    SELECT c.*, COALESCE(f.FavoriteId, 0) AS FavouriteProducerId, FN_ProducerServiceXml(c.ProducerId, TRUE) AS ServiceList,
+        FN_RatingXml(9, 'Producers', c.ProducerId, UserId) AS UserRating
     FROM ProducerFound pf JOIN ProducerCards c ON c.ProducerId = pf.ProducerId
     LEFT JOIN UserFavorites f ON f.UserId = UserId AND f.ModuleType = 9 AND f.ModuleId = c.ProducerId
     WHERE pf.RowNo > AfterRow
@@ -184,7 +186,8 @@ BEGIN
         INSERT INTO UserLastVisits (UserId, ModuleType, ModuleId, VisitedDate) VALUES (UserId, 9, FoundId, NOW())
         ON DUPLICATE KEY UPDATE ModuleId = FoundId, VisitedDate = NOW();
     END IF;
-    SELECT c.*, COALESCE(f.FavoriteId, 0) AS FavouriteProducerId, FN_ProducerServiceXml(c.ProducerId, c.UserId <> UserId) AS ServiceList
+    SELECT c.*, COALESCE(f.FavoriteId, 0) AS FavouriteProducerId, FN_ProducerServiceXml(c.ProducerId, c.UserId <> UserId) AS ServiceList,
+        FN_RatingXml(9, 'Producers', c.ProducerId, UserId) AS UserRating
     FROM ProducerCards c LEFT JOIN UserFavorites f ON f.UserId = UserId AND f.ModuleType = 9 AND f.ModuleId = c.ProducerId
     WHERE c.ProducerId = FoundId;
 END //
@@ -218,7 +221,8 @@ CREATE PROCEDURE USP_GetFavoriteProducerList(IN UserId BIGINT, IN FavoriteId BIG
 BEGIN
     SET TotalRecords = (SELECT COUNT(*) FROM UserFavorites f JOIN ProducerCards c ON c.ProducerId = f.ModuleId
         WHERE f.UserId = UserId AND f.ModuleType = 9);
-    SELECT c.*, f.FavoriteId AS FavouriteProducerId, FN_ProducerServiceXml(c.ProducerId, c.UserId <> UserId) AS ServiceList
+    SELECT c.*, f.FavoriteId AS FavouriteProducerId, FN_ProducerServiceXml(c.ProducerId, c.UserId <> UserId) AS ServiceList,
+        FN_RatingXml(9, 'Producers', c.ProducerId, UserId) AS UserRating
     FROM UserFavorites f JOIN ProducerCards c ON c.ProducerId = f.ModuleId
     WHERE f.UserId = UserId AND f.ModuleType = 9 AND (COALESCE(FavoriteId, 0) = 0 OR f.FavoriteId < FavoriteId)
     ORDER BY f.FavoriteId DESC LIMIT 10;

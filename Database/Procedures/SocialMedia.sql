@@ -21,6 +21,27 @@ BEGIN
     RETURN NULL;
 END //
 
+-- The SoundCloud tracks listed on item ModuleId of module ModuleType as a List<SoundCloudTrackViewModel>
+-- (Module: the CMModules name); NULL when it has none.
+CREATE FUNCTION FN_SocialMediaTracksXml(ModuleType INT, Module VARCHAR(32), ModuleId BIGINT) RETURNS LONGTEXT READS SQL DATA
+RETURN (SELECT CONCAT('<ArrayOfSoundCloudTrackViewModel>', GROUP_CONCAT(CONCAT('<SoundCloudTrackViewModel><TrackId>', t.ModuleSoundCloudTrackId, '</TrackId>',
+        COALESCE(CONCAT('<SoundCloudTrackId>', FN_XmlText(t.SoundCloudTrackId), '</SoundCloudTrackId>'), ''),
+        COALESCE(CONCAT('<Title>', FN_XmlText(t.Title), '</Title>'), ''), COALESCE(CONCAT('<Artist>', FN_XmlText(t.Artist), '</Artist>'), ''),
+        COALESCE(CONCAT('<URL>', FN_XmlText(t.URL), '</URL>'), ''), '<ModuleId>', t.ModuleId, '</ModuleId><Module>', Module, '</Module><AddedDate>',
+        UNIX_TIMESTAMP(t.CreatedDate), '</AddedDate></SoundCloudTrackViewModel>') ORDER BY t.ModuleSoundCloudTrackId SEPARATOR ''),
+        '</ArrayOfSoundCloudTrackViewModel>')
+    FROM ModuleSoundCloudTracks t WHERE t.ModuleType = ModuleType AND t.ModuleId = ModuleId) //
+
+-- The YouTube videos listed on the item as a List<YouTubeVideoViewModel>; NULL when it has none.
+CREATE FUNCTION FN_SocialMediaVideosXml(ModuleType INT, Module VARCHAR(32), ModuleId BIGINT) RETURNS LONGTEXT READS SQL DATA
+RETURN (SELECT CONCAT('<ArrayOfYouTubeVideoViewModel>', GROUP_CONCAT(CONCAT('<YouTubeVideoViewModel><VideoId>', v.ModuleYouTubeVideoId, '</VideoId>',
+        COALESCE(CONCAT('<YouTubeVideoId>', FN_XmlText(v.YouTubeVideoId), '</YouTubeVideoId>'), ''),
+        COALESCE(CONCAT('<Title>', FN_XmlText(v.Title), '</Title>'), ''), COALESCE(CONCAT('<Artist>', FN_XmlText(v.Artist), '</Artist>'), ''),
+        COALESCE(CONCAT('<URL>', FN_XmlText(v.URL), '</URL>'), ''), '<ModuleId>', v.ModuleId, '</ModuleId><Module>', Module, '</Module><AddedDate>',
+        UNIX_TIMESTAMP(v.CreatedDate), '</AddedDate></YouTubeVideoViewModel>') ORDER BY v.ModuleYouTubeVideoId SEPARATOR ''),
+        '</ArrayOfYouTubeVideoViewModel>')
+    FROM ModuleYouTubeVideos v WHERE v.ModuleType = ModuleType AND v.ModuleId = ModuleId) //
+
 CREATE PROCEDURE USP_InsertSoundCloudTrackDetails(IN UserId BIGINT, IN ModuleType INT, IN ModuleId BIGINT, IN InputXML LONGTEXT,
     INOUT Result BIGINT, INOUT ErrorCode INT, INOUT ErrorText LONGTEXT)
 BEGIN

@@ -4,7 +4,9 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using PrivoRo.Models.Common;
+using PrivoRo.Models.Media;
 using PrivoRo.Models.Notification;
+using PrivoRo.Models.Rating;
 using PrivoRo.Models.Record;
 using PrivoRo.Services;
 using Xunit;
@@ -251,6 +253,30 @@ namespace PrivoRo.Tests
             Assert.Empty(_Service.GetFavoriteProducerList(_Favourites).Result_value.SearchResult);
             Assert.Equal(103, _Service.RemoveProducerFromFavouriteList(Id(_Fan.Token, _ProducerId)).Error_value.ErrorCode);
             Assert.Equal(103, _Service.AddProducerToFavouriteList(Id(_Fan.Token, 999999999)).Error_value.ErrorCode);
+        }
+
+        [Fact]
+        public void AProducersRatingTracksAndVideosShow()
+        {
+            var _Owner = Accounts.SignedIn(_Service);
+            var _Fan = Accounts.SignedIn(_Service);
+            string _Name = Word();
+            long _ProducerId = CreateProfile(_Owner.Token, _Name);
+            AddService(_Owner.Token, _ProducerId, "Mixing", true);
+            _Service.AddSounCloudTrackList(With(_Owner.Token, new List<SoundCloudTrackViewModel> { new SoundCloudTrackViewModel { SoundCloudTrackId = "t1", Module = CMModules.Producers, ModuleId = _ProducerId } }));
+            _Service.AddYouTubeVideoList(With(_Owner.Token, new List<YouTubeVideoViewModel> { new YouTubeVideoViewModel { YouTubeVideoId = "v1", Module = CMModules.Producers, ModuleId = _ProducerId } }));
+            _Service.AddModuleRating(With(_Fan.Token, new RatingViewModel { Rating = 4, Module = CMModules.Producers, ModuleId = _ProducerId }));
+            _Service.AddProducerToFavouriteList(Id(_Fan.Token, _ProducerId));
+
+            ListServiceProducerViewModel _Own = Own(_Owner.Token);
+            AdvancedProducerViewModel _Favourite = Assert.Single(_Service.GetFavoriteProducerList(With(_Fan.Token, new CommonPagingFilterRequest<ProducerFilterViewModel> { Filter = new ProducerFilterViewModel() })).Result_value.SearchResult);
+
+            Assert.Equal("t1", Assert.Single(_Own.SoundCloudTrackIds).SoundCloudTrackId);
+            Assert.Equal("v1", Assert.Single(_Own.YouTubeVideoIds).YouTubeVideoId);
+            Assert.Equal(4f, Assert.Single(Find(_Fan.Token, _Name).SearchResult).AvgRating);
+            Assert.Equal(4f, _Service.GetLastVisitProducerDetail(Id(_Fan.Token, _ProducerId)).Result_value.AvgRating);
+            Assert.Equal(4f, _Favourite.AvgRating);
+            Assert.Equal(4, _Favourite.UserRatingDetail.Rating);
         }
 
         [Fact]
