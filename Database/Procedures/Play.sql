@@ -54,11 +54,11 @@ BEGIN
     END;
 END //
 
--- The columns every performance row carries; the procedures add the viewer's interest.
+-- The columns every performance row carries; the procedures add the viewer's interest and rating.
 -- FirstDay/LastDay are the days it runs, for filters and order.
 CREATE VIEW VW_PlayDetail AS
 SELECT p.PlayId, p.ModuleType, p.ModuleId,
-    CASE p.ModuleType WHEN 1 THEN TRIM(CONCAT_WS(' ', u.FirstName, u.LastName)) WHEN 3 THEN b.BandTitle END AS ModuleName,
+    CASE p.ModuleType WHEN 1 THEN TRIM(CONCAT_WS(' ', u.FirstName, u.LastName)) WHEN 2 THEN a.Title WHEN 3 THEN b.BandTitle END AS ModuleName,
     p.UserId, TRIM(CONCAT_WS(' ', u.FirstName, u.LastName)) AS OwnerName, p.Title, p.PlayDescription,
     p.DateRangeStart, p.DateRangeEnd, p.StartTime, p.IsFreeEvent, p.AdultRateLowest, p.AdultRateHighest,
     p.ChildRateLowest AS ChildRateLowrest, p.ChildRateHighest,
@@ -72,7 +72,7 @@ SELECT p.PlayId, p.ModuleType, p.ModuleId,
         COALESCE(CONCAT('<MediaURL_S>', FN_XmlText(m.MediaURL_S), '</MediaURL_S>'), ''), '<UploadedDate>', UNIX_TIMESTAMP(m.CreatedDate),
         '</UploadedDate><Status>true</Status></MediaViewModel>') ORDER BY m.MediaId SEPARATOR ''), '</ArrayOfMediaViewModel>')
      FROM Media m WHERE m.ModuleType = 6 AND m.ModuleId = p.PlayId AND m.IsDeleted = 0) AS Media,
-    CAST(NULL AS FLOAT) AS AvgRating, NULL AS UserRating, p.Publish,
+    (SELECT CAST(AVG(r.Rating) AS FLOAT) FROM Ratings r WHERE r.ModuleType = 6 AND r.ModuleId = p.PlayId) AS AvgRating, p.Publish,
     FN_Int(UNIX_TIMESTAMP(p.CreatedDate)) AS CreatedDate, FN_Int(UNIX_TIMESTAMP(COALESCE(p.ModifiedDate, p.CreatedDate))) AS ModifiedDate,
     p.ModifiedBy AS ModifiedByUser,
     FN_Int((SELECT COUNT(*) FROM PlayInterests i WHERE i.PlayId = p.PlayId AND i.InterestType = 1)) AS GoingCount,
@@ -82,6 +82,7 @@ SELECT p.PlayId, p.ModuleType, p.ModuleId,
     GREATEST(COALESCE(p.DateRangeStart, 0), COALESCE(p.DateRangeEnd, 0)) AS LastDay, p.StartTime AS SortTime
 FROM Plays p
 JOIN Users u ON u.UserId = p.UserId AND u.IsDeleted = 0
+LEFT JOIN ArtistProfiles a ON p.ModuleType = 2 AND a.ArtistId = p.ModuleId
 LEFT JOIN Bands b ON p.ModuleType = 3 AND b.BandId = p.ModuleId
 LEFT JOIN UserLocations l ON l.LocationId = p.LocationId
 LEFT JOIN Countries co ON co.CountryId = l.CountryId
@@ -91,12 +92,12 @@ LEFT JOIN UserContacts e ON e.ContactId = p.EmailContactDetailId
 LEFT JOIN UserContacts ph ON ph.ContactId = p.PhoneContactDetailId //
 
 -- The rows of the temporary list PlayList (PlayId, RowNo) that follow AfterId, Size at most, with
--- Viewer's interest; ends the list.
+-- Viewer's interest and rating; ends the list.
 CREATE PROCEDURE PlayRows(IN Viewer BIGINT, IN AfterId BIGINT, IN Size INT)
 BEGIN
     DECLARE SkipRows INT;
     SET SkipRows = COALESCE((SELECT t.RowNo FROM PlayList t WHERE t.PlayId = AfterId), 0);
-    SELECT d.*, COALESCE(i.InterestId, 0) AS InterestId, COALESCE(i.InterestType, 0) AS InterestType
+    SELECT d.*, FN_RatingXml(6, 'Performance', d.PlayId, Viewer) AS UserRating, COALESCE(i.InterestId, 0) AS InterestId, COALESCE(i.InterestType, 0) AS InterestType
     FROM PlayList t JOIN VW_PlayDetail d ON d.PlayId = t.PlayId
     LEFT JOIN PlayInterests i ON i.PlayId = d.PlayId AND i.UserId = Viewer
     WHERE t.RowNo > SkipRows ORDER BY t.RowNo LIMIT Size;

@@ -5,6 +5,7 @@ using PrivoRo.Models.Common;
 using PrivoRo.Models.Media;
 using PrivoRo.Models.Notification;
 using PrivoRo.Models.Play;
+using PrivoRo.Models.Rating;
 using PrivoRo.Services;
 using Xunit;
 using static PrivoRo.Tests.Accounts;
@@ -216,6 +217,25 @@ namespace PrivoRo.Tests
 
             Assert.Equal(new[] { "First show", "Second show" }, _LineUp.SearchResult.Select(p => p.Title));
             Assert.Equal(2, _LineUp.LatestCount);
+        }
+
+        [Fact]
+        public void APerformanceShowsItsArtistProfileAndRating()
+        {
+            var _Owner = Accounts.SignedIn(_Service);
+            var _Fan = Accounts.SignedIn(_Service);
+            long _ArtistId = _Service.CreateArtistProfile(Form(null, null, "AuthenticationToken", _Owner.Token, "ArtistProfileId", "0", "Title", "The Artist")).Result_value.ArtistProfileId;
+            PerformanceViewModel _Play = Play("Artist show", Now + 2 * Day);
+            _Play.ModuleType = (int)CMModules.ARTIST;
+            _Play.ModuleId = _ArtistId;
+            long _PlayId = Add(_Owner.Token, _Play);
+            _Service.AddModuleRating(With(_Fan.Token, new RatingViewModel { Rating = 4, Module = CMModules.Performance, ModuleId = _PlayId }));
+
+            AdvancedPerformanceViewModel _Shown = Assert.Single(_Service.GetLineUpList(With(_Fan.Token, new PlayRequestViewModel { ArtistId = _ArtistId })).Result_value.SearchResult);
+
+            Assert.Equal("The Artist", _Shown.ModuleName);
+            Assert.Equal(4f, _Shown.AverageRating);
+            Assert.Equal(4, _Shown.UserRating.Rating);
         }
 
         [Fact]
