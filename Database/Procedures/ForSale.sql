@@ -22,7 +22,7 @@ END //
 -- A seller's rating: the average rating of all his equipment, 0 when none is rated.
 CREATE FUNCTION FN_ForSaleSellerRating(SellerId BIGINT) RETURNS FLOAT READS SQL DATA
 BEGIN
-    RETURN (SELECT COALESCE(AVG(r.Rating), 0) FROM Ratings r WHERE r.ModuleType = 11 AND r.OwnerId = SellerId);
+    RETURN FN_RatingAverage(11, SellerId);
 END //
 
 -- Viewer's rating of an item as a List<RatingViewModel> XML; NULL if he has not rated it.

@@ -57,6 +57,28 @@ BEGIN
     END IF;
 END //
 
+-- What a profile counts and rates of the member's items: his live equipment, bands, spaces,
+-- articles, lessons he teaches, lessons he learns (approved in a series) and performances; the
+-- average rating of his items of each module (OwnerId; RecordRating his producer profile's,
+-- LearningLessonRating his teachers' ratings when they closed his tasks), of all of them, and his
+-- producer profile.
+CREATE VIEW UserProfileStats AS
+SELECT u.UserId,
+    FN_Int((SELECT COUNT(*) FROM Equipments e WHERE e.UserId = u.UserId AND e.IsDeleted = 0)) AS ForSaleCount,
+    FN_Int((SELECT COUNT(*) FROM Bands b WHERE b.UserId = u.UserId)) AS BandCount,
+    FN_Int((SELECT COUNT(*) FROM Spaces s WHERE s.UserId = u.UserId AND s.IsDeleted = 0)) AS SpaceCount,
+    FN_Int((SELECT COUNT(*) FROM Articles a WHERE a.UserId = u.UserId)) AS ReadCount,
+    FN_Int((SELECT COUNT(*) FROM Lessons l WHERE l.UserId = u.UserId AND l.IsDeleted = 0)) AS TeachingLessonCount,
+    FN_Int((SELECT COUNT(DISTINCT j.LessonId) FROM UserJoinedSeries j WHERE j.UserId = u.UserId AND j.Status = 2)) AS LearningLessonCount,
+    FN_Int((SELECT COUNT(*) FROM Plays p WHERE p.UserId = u.UserId)) AS PlayCount,
+    FN_ForSaleSellerRating(u.UserId) AS ForSaleRating, FN_RatingAverage(3, u.UserId) AS BandRating, FN_RatingAverage(5, u.UserId) AS SpaceRating,
+    FN_RatingAverage(4, u.UserId) AS ReadRating, FN_LearnTeacherRating(u.UserId) AS TeachingLessonRating,
+    (SELECT CAST(COALESCE(AVG(r.Rating), 0) AS FLOAT) FROM Ratings r JOIN Lessons l ON l.LessonId = r.ModuleId AND l.UserId = r.UserId
+     WHERE r.ModuleType = 7 AND r.OwnerId = u.UserId) AS LearningLessonRating,
+    FN_RatingAverage(NULL, u.UserId) AS UserOverAllRating, FN_RatingAverage(6, u.UserId) AS PlayRating, FN_RatingAverage(9, u.UserId) AS RecordRating,
+    (SELECT p.ProducerId FROM Producers p WHERE p.UserId = u.UserId) AS ProducerId
+FROM Users u //
+
 -- The user's own profile: all its live contacts and locations.
 CREATE PROCEDURE USP_GetUserProfileDetail(IN UserId BIGINT)
 BEGIN
@@ -65,11 +87,14 @@ BEGIN
         u.CreatedDate, COALESCE(u.ModifiedDate, u.CreatedDate) AS ModifiedDate,
         FN_UserAddressXml(u.UserId) AS UserAddress, FN_UserEmailXml(u.UserId, 0) AS EmailIds, FN_UserPhoneXml(u.UserId, 0) AS PhoneNumbers,
         u.UserCode, u.Description,
-        0 AS ForSaleCount, 0 AS BandCount, 0 AS SpaceCount, 0 AS ReadCount, 0 AS TeachingLessonCount, 0 AS LearningLessonCount, 0 AS PlayCount,
-        NULL AS ForSaleRating, NULL AS BandRating, NULL AS SpaceRating, CAST(0 AS FLOAT) AS ReadRating, NULL AS TeachingLessonRating,
-        NULL AS LearningLessonRating, NULL AS UserOverAllRating, CAST(0 AS FLOAT) AS PlayRating, CAST(0 AS FLOAT) AS RecordRating,
-        NULL AS ProducerId, NULL AS SkillMaster, NULL AS UserBandList
-    FROM Users u WHERE u.UserId = UserId AND u.IsDeleted = 0;
+        s.ForSaleCount, s.BandCount, s.SpaceCount, s.ReadCount, s.TeachingLessonCount, s.LearningLessonCount, s.PlayCount,
+        s.ForSaleRating, s.BandRating, s.SpaceRating, s.ReadRating, s.TeachingLessonRating,
+        s.LearningLessonRating, s.UserOverAllRating, s.PlayRating, s.RecordRating,
+        s.ProducerId, FN_PatronageSkillsXml() AS SkillMaster,
+        (SELECT CONCAT('<ArrayOfUserBandViewModel>', GROUP_CONCAT(CONCAT('<UserBandViewModel>', FN_XmlElement('BandId', c.BandId),
+            FN_XmlElement('BandTitle', c.BandTitle), FN_XmlElement('ProfilePicURL', c.ProfilePicURL), '</UserBandViewModel>')
+            ORDER BY c.BandId SEPARATOR ''), '</ArrayOfUserBandViewModel>') FROM BandCards c WHERE c.UserId = u.UserId) AS UserBandList
+    FROM Users u JOIN UserProfileStats s ON s.UserId = u.UserId WHERE u.UserId = UserId AND u.IsDeleted = 0;
 END //
 
 -- Another member's profile, with only the contacts he has verified; no row for a missing,
@@ -80,10 +105,10 @@ BEGIN
         u.ProfilePicURL, u.ProfilePicURL_T AS ThumbnailProfilePicURL, u.ProfilePicLastChanged,
         u.CreatedDate, COALESCE(u.ModifiedDate, u.CreatedDate) AS ModifiedDate, u.UserCode, u.Description,
         FN_UserAddressXml(u.UserId) AS UserAddress, FN_UserPhoneXml(u.UserId, 1) AS PhoneNumbers, FN_UserEmailXml(u.UserId, 1) AS EmailIds,
-        0 AS ForSaleCount, 0 AS BandCount, 0 AS SpaceCount, 0 AS TeachingLessonCount, 0 AS LearningLessonCount, 0 AS ReadCount, 0 AS PlayCount,
-        NULL AS ForSaleRating, NULL AS BandRating, NULL AS SpaceRating, NULL AS TeachingLessonRating, NULL AS LearningLessonRating,
-        NULL AS ReadRating, NULL AS UserOverAllRating, NULL AS PlayRating, NULL AS RecordRating, NULL AS ProducerId
-    FROM Users u WHERE u.UserId = OtherUserId AND u.IsDeleted = 0 AND u.IsAccountVerified = 1;
+        s.ForSaleCount, s.BandCount, s.SpaceCount, s.TeachingLessonCount, s.LearningLessonCount, s.ReadCount, s.PlayCount,
+        s.ForSaleRating, s.BandRating, s.SpaceRating, s.TeachingLessonRating, s.LearningLessonRating,
+        s.ReadRating, s.UserOverAllRating, s.PlayRating, s.RecordRating, s.ProducerId
+    FROM Users u JOIN UserProfileStats s ON s.UserId = u.UserId WHERE u.UserId = OtherUserId AND u.IsDeleted = 0 AND u.IsAccountVerified = 1;
 END //
 
 -- Replaces the profile fields with the ones given; a first name is required.

@@ -4,11 +4,13 @@ using System.IO;
 using System.Linq;
 using System.Runtime.Serialization.Json;
 using System.Text;
+using PrivoRo.Models.Band;
 using PrivoRo.Models.Beats;
 using PrivoRo.Models.Common;
 using PrivoRo.Models.DeviceInfo;
 using PrivoRo.Models.ManageLocation;
 using PrivoRo.Models.Media;
+using PrivoRo.Models.Rating;
 using PrivoRo.Models.User;
 using PrivoRo.Services;
 using Xunit;
@@ -301,6 +303,30 @@ namespace PrivoRo.Tests
             Assert.Equal(_Verified, Assert.Single(_Seen.Result_value.EmailList).EmailAddress);
             Assert.Equal(2, Profile(_User.Token).EmailList.Count);
             Assert.Equal(112, _Missing.Error_value.ErrorCode);
+        }
+
+        [Fact]
+        public void ProfilesCountAndRateTheMembersStoredItems()
+        {
+            var _User = Accounts.SignedIn(_Service);
+            var _Viewer = Accounts.SignedIn(_Service);
+            long _BandId = _Service.AddBandDetail(With(_User.Token, new BandDetailViewModel { BandTitle = "My band", CategoryId = 1, SubCategoryId = 2, BandMemberList = new List<BandMemberViewModel>() })).Result_value;
+            long _ProducerId = _Service.CreateProducerProfile(Form(null, null, "AuthenticationToken", _User.Token, "CompanyName", "My studio")).Result_value;
+            _Service.AddModuleRating(With(_Viewer.Token, new RatingViewModel { Rating = 4, Module = CMModules.User, ModuleId = _User.UserId }));
+            _Service.AddModuleRating(With(_Viewer.Token, new RatingViewModel { Rating = 2, Module = CMModules.BAND, ModuleId = _BandId }));
+
+            UserViewModel _Own = Profile(_User.Token);
+            UserViewModel _Other = _Service.GetOtherUserProfile(With(_Viewer.Token, new ModuleIdRequestModel { ModuleId = _User.UserId })).Result_value;
+
+            foreach (UserViewModel _Seen in new[] { _Own, _Other })
+            {
+                Assert.Equal(1, _Seen.BandCount);
+                Assert.Equal(2f, _Seen.BandRating);
+                Assert.Equal(3f, _Seen.UserOverallRating);
+                Assert.Equal(_ProducerId, _Seen.ProducerId);
+            }
+            Assert.Equal(_BandId, Assert.Single(_Own.UserBandList).BandId);
+            Assert.NotEmpty(_Own.SkillMaster);
         }
 
         [Fact]
