@@ -975,12 +975,11 @@ BEGIN
         FROM LessonTaskReplies r WHERE r.TaskId = TaskId);
 END //
 
--- The rating the teacher gave the student when he closed the task (CloseTask rates the task's
--- lesson, owned by the student), as ArrayOfRatingViewModel; NULL when there is none.
+-- The rating the teacher gave the student when he closed the task (CloseTask rates the student,
+-- module User), as ArrayOfRatingViewModel; NULL when there is none.
 CREATE FUNCTION FN_LearnTaskRatingXml(TaskId BIGINT) RETURNS LONGTEXT READS SQL DATA
 BEGIN
-    RETURN (SELECT FN_LearnRatingXml(t.UserId, t.LessonId) FROM LessonTasks t JOIN Ratings r ON r.ModuleType = 7
-        AND r.ModuleId = t.LessonId AND r.UserId = t.UserId AND r.OwnerId = t.AssignedToId WHERE t.TaskId = TaskId);
+    RETURN (SELECT FN_RatingXml(1, 'User', t.AssignedToId, t.UserId) FROM LessonTasks t WHERE t.TaskId = TaskId);
 END //
 
 -- The teacher's lessons that have series with approved students, each series with its students

@@ -73,8 +73,8 @@ SELECT u.UserId,
     FN_Int((SELECT COUNT(*) FROM Plays p WHERE p.UserId = u.UserId)) AS PlayCount,
     FN_ForSaleSellerRating(u.UserId) AS ForSaleRating, FN_RatingAverage(3, u.UserId) AS BandRating, FN_RatingAverage(5, u.UserId) AS SpaceRating,
     FN_RatingAverage(4, u.UserId) AS ReadRating, FN_LearnTeacherRating(u.UserId) AS TeachingLessonRating,
-    (SELECT CAST(COALESCE(AVG(r.Rating), 0) AS FLOAT) FROM Ratings r JOIN Lessons l ON l.LessonId = r.ModuleId AND l.UserId = r.UserId
-     WHERE r.ModuleType = 7 AND r.OwnerId = u.UserId) AS LearningLessonRating,
+    (SELECT CAST(COALESCE(AVG(r.Rating), 0) AS FLOAT) FROM Ratings r WHERE r.ModuleType = 1 AND r.ModuleId = u.UserId
+     AND r.UserId IN (SELECT t.UserId FROM LessonTasks t WHERE t.AssignedToId = u.UserId)) AS LearningLessonRating,
     FN_RatingAverage(NULL, u.UserId) AS UserOverAllRating, FN_RatingAverage(6, u.UserId) AS PlayRating, FN_RatingAverage(9, u.UserId) AS RecordRating,
     (SELECT p.ProducerId FROM Producers p WHERE p.UserId = u.UserId) AS ProducerId
 FROM Users u //

@@ -699,7 +699,7 @@ namespace PrivoRo.Tests
             Assert.True(_Service.SubmitTask(With(_Student.Token, new TaskReplyViewModel { TaskId = _TaskId, Comment = "Done", SampleLinks = new List<string> { "http://me/rec" } })).Result_value);
             TaskViewModel _Submitted = _Service.GetTaskDetail(With(_Teacher.Token, new TaskFilterViewModel { TaskId = _TaskId })).Result_value;
             Assert.True(_Service.CloseTask(With(_Teacher.Token, new CloseTaskViewModel { TaskId = _TaskId,
-                Rating = new RatingViewModel { Rating = 5, RatingDescription = "Well done", Module = CMModules.LearnLesson, ModuleId = _Teacher.LessonId, OwnerId = _Student.UserId } })).Result_value);
+                Rating = new RatingViewModel { Rating = 5, RatingDescription = "Well done", Module = CMModules.User, ModuleId = _Student.UserId } })).Result_value);
             CommonPagingResultContainer<List<TaskViewModel>> _Closed = _Service.GetListedTaskList(Page(_Teacher.Token, 1, new TaskFilterViewModel { Status = 3 })).Result_value;
 
             Assert.Equal("Scales & arpeggios", _Submitted.Title);
@@ -713,6 +713,7 @@ namespace PrivoRo.Tests
             Assert.Equal("Well done", _ClosedTask.Replies[1].Comment);
             Assert.Equal(5, _ClosedTask.UserRating.Rating);
             Assert.Equal("Well done", _Service.GetTaskDetail(With(_Student.Token, new TaskFilterViewModel { TaskId = _TaskId })).Result_value.UserRating.RatingDescription);
+            Assert.Equal(5f, _Service.GetUserProfileDetail(With(_Student.Token, "")).Result_value.LearnLearningRating);
             Assert.True(_Service.DeleteTask(With(_Teacher.Token, new ModuleIdRequestModel { ModuleId = _TaskId })).Result_value);
             Assert.Equal(0, _Service.GetMyTaskList(Page(_Student.Token, 1, new TaskFilterViewModel())).Result_value.TotalRecords);
         }

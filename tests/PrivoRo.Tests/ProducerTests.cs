@@ -275,10 +275,11 @@ namespace PrivoRo.Tests
 
             Assert.Equal("t1", Assert.Single(_Own.SoundCloudTrackIds).SoundCloudTrackId);
             Assert.Equal("v1", Assert.Single(_Own.YouTubeVideoIds).YouTubeVideoId);
-            Assert.Equal(4f, Assert.Single(Find(_Fan.Token, _Name).SearchResult).AvgRating);
-            Assert.Equal(4f, _Service.GetLastVisitProducerDetail(Id(_Fan.Token, _ProducerId)).Result_value.AvgRating);
-            Assert.Equal(4f, _Favourite.AvgRating);
-            Assert.Equal(4, _Favourite.UserRatingDetail.Rating);
+            foreach (AdvancedProducerViewModel _Seen in new[] { Assert.Single(Find(_Fan.Token, _Name).SearchResult), _Service.GetLastVisitProducerDetail(Id(_Fan.Token, _ProducerId)).Result_value, _Favourite })
+            {
+                Assert.Equal(4f, _Seen.AvgRating);
+                Assert.Equal(4, _Seen.UserRatingDetail.Rating);
+            }
         }
 
         [Fact]

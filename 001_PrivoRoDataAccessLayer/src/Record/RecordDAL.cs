@@ -98,6 +98,10 @@ namespace PrivoRo.DataAccessLayer.Record
                     {
                         _RegisterViewModel.AvgRating = Convert.ToSingle(_QueryResult.AvgRating);
                     }
+                    if (_QueryResult.UserRating != null)
+                    {
+                        _RegisterViewModel.UserRatingDetail = GenericSerializer.XMLDeserializer<List<RatingViewModel>>(Convert.ToString(_QueryResult.UserRating))[0];
+                    }
                     _RegisterViewModel.FavoriteId = _QueryResult.FavouriteProducerId;
                     #endregion
 
@@ -240,6 +244,10 @@ namespace PrivoRo.DataAccessLayer.Record
                         if (_Producer.AvgRating.HasValue)
                         {
                             _RegisterViewModel.AvgRating = Convert.ToSingle(_Producer.AvgRating);
+                        }
+                        if (_Producer.UserRating != null)
+                        {
+                            _RegisterViewModel.UserRatingDetail = GenericSerializer.XMLDeserializer<List<RatingViewModel>>(Convert.ToString(_Producer.UserRating))[0];
                         }
                         // FavoriteId comes from FavouriteProducerId, so it tells the caller
                         // whether this user has already marked the producer as a favourite.
