@@ -43,12 +43,7 @@ RETURN FN_SocialMediaVideosXml(3, 'BAND', BandId) //
 
 -- The member's own rating of the band as a one-item List<RatingViewModel>; NULL when he has none.
 CREATE FUNCTION FN_BandUserRatingXml(BandId BIGINT, UserId BIGINT) RETURNS LONGTEXT READS SQL DATA
-RETURN (SELECT CONCAT('<ArrayOfRatingViewModel><RatingViewModel><RatingId>', r.RatingId, '</RatingId><Rating>', r.Rating, '</Rating>',
-        COALESCE(CONCAT('<RatingTitle>', FN_XmlText(r.RatingTitle), '</RatingTitle>'), ''),
-        COALESCE(CONCAT('<RatingDescription>', FN_XmlText(r.RatingDescription), '</RatingDescription>'), ''),
-        '<Module>BAND</Module><ModuleId>', r.ModuleId, '</ModuleId><OwnerId>', r.OwnerId, '</OwnerId><CreatedDate>', UNIX_TIMESTAMP(r.CreatedDate),
-        '</CreatedDate><ModifiedDate>', COALESCE(UNIX_TIMESTAMP(r.ModifiedDate), 0), '</ModifiedDate></RatingViewModel></ArrayOfRatingViewModel>')
-    FROM Ratings r WHERE r.ModuleType = 3 AND r.ModuleId = BandId AND r.UserId = UserId LIMIT 1) //
+RETURN FN_RatingXml(3, 'BAND', BandId, UserId) //
 
 -- NULL when the band's category and sub category are known and match, else the reason.
 CREATE FUNCTION FN_BandCategoryError(CategoryId INT, SubCategoryId INT) RETURNS LONGTEXT READS SQL DATA

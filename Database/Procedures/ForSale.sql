@@ -28,12 +28,7 @@ END //
 -- Viewer's rating of an item as a List<RatingViewModel> XML; NULL if he has not rated it.
 CREATE FUNCTION FN_ForSaleUserRatingXml(EquipmentId BIGINT, Viewer BIGINT) RETURNS LONGTEXT READS SQL DATA
 BEGIN
-    RETURN (SELECT CONCAT('<ArrayOfRatingViewModel><RatingViewModel><RatingId>', r.RatingId, '</RatingId><Rating>', r.Rating, '</Rating>',
-            COALESCE(CONCAT('<RatingTitle>', FN_XmlText(r.RatingTitle), '</RatingTitle>'), ''),
-            COALESCE(CONCAT('<RatingDescription>', FN_XmlText(r.RatingDescription), '</RatingDescription>'), ''),
-            '<Module>EQUIPMENT</Module><ModuleId>', r.ModuleId, '</ModuleId><OwnerId>', r.OwnerId, '</OwnerId><CreatedDate>', FN_UnixTime(r.CreatedDate),
-            '</CreatedDate><ModifiedDate>', COALESCE(FN_UnixTime(r.ModifiedDate), 0), '</ModifiedDate></RatingViewModel></ArrayOfRatingViewModel>')
-        FROM Ratings r WHERE r.ModuleType = 11 AND r.ModuleId = EquipmentId AND r.UserId = Viewer LIMIT 1);
+    RETURN FN_RatingXml(11, 'EQUIPMENT', EquipmentId, Viewer);
 END //
 
 -- The checks new or changed equipment passes: a title, amounts not below 0, a category with one of

@@ -77,12 +77,7 @@ END //
 -- Viewer's rating of a space (the shared Ratings table) as a List<RatingViewModel> XML; NULL if none.
 CREATE FUNCTION FN_SpaceUserRatingXml(SpaceId BIGINT, Viewer BIGINT) RETURNS LONGTEXT READS SQL DATA
 BEGIN
-    RETURN (SELECT CONCAT('<ArrayOfRatingViewModel><RatingViewModel><RatingId>', r.RatingId, '</RatingId><Rating>', r.Rating, '</Rating>',
-            COALESCE(CONCAT('<RatingTitle>', FN_XmlText(r.RatingTitle), '</RatingTitle>'), ''),
-            COALESCE(CONCAT('<RatingDescription>', FN_XmlText(r.RatingDescription), '</RatingDescription>'), ''),
-            '<Module>SPACE</Module><ModuleId>', r.ModuleId, '</ModuleId><OwnerId>', r.OwnerId, '</OwnerId><CreatedDate>', UNIX_TIMESTAMP(r.CreatedDate),
-            '</CreatedDate><ModifiedDate>', COALESCE(UNIX_TIMESTAMP(r.ModifiedDate), 0), '</ModifiedDate></RatingViewModel></ArrayOfRatingViewModel>')
-        FROM Ratings r WHERE r.ModuleType = 5 AND r.ModuleId = SpaceId AND r.UserId = Viewer LIMIT 1);
+    RETURN FN_RatingXml(5, 'SPACE', SpaceId, Viewer);
 END //
 
 -- Reads the rent rows of a List<SpaceRentViewModel> XML into SpaceRents; NULL or '' leaves them as they are.
