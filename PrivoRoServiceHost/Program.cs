@@ -9,7 +9,8 @@ using PrivoRo.Services;
 namespace PrivoRo.ServiceHost
 {
     /// <summary>
-    /// The start: hosts CMService at the address of the ServiceUrl setting and waits.
+    /// The start: hosts CMService at the address of the ServiceUrl setting, the media stand-in
+    /// (stubs/MediaServer) at /media on its scheme, host and port, and waits.
     /// </summary>
     public class Program
     {
@@ -24,6 +25,9 @@ namespace PrivoRo.ServiceHost
             _Endpoint.Behaviors.Add(new WebHttpBehavior());
             _Host.Open();
             Console.WriteLine("CMService listening at " + _BaseUri);
+            Uri _MediaUri = new UriBuilder(_BaseUri.Scheme, _BaseUri.Host, _BaseUri.Port, "media").Uri;
+            new WebServiceHost(typeof(MediaServer.MediaServer), _MediaUri).Open();
+            Console.WriteLine("Media served at " + _MediaUri);
             Thread.Sleep(Timeout.Infinite);
         }
     }
