@@ -116,6 +116,7 @@ namespace PrivoRo.Tests
             Assert.Equal(_Owner.UserId, _Listed.OwnerId);
             Assert.Equal(1, _Listed.Publish);
             Assert.True(_Listed.CreatedDate > 0);
+            Assert.Equal(_Listed.CreatedDate, _Listed.ModifiedDate);
         }
 
         [Fact]

@@ -412,6 +412,7 @@ namespace PrivoRo.DataAccessLayer.DataModel
         public Nullable<int> CurrencyId { get; set; }
         public string Description { get; set; }
         public Nullable<int> CreatedDate { get; set; }
+        public int ModifiedDate { get; set; }
         public long UserId { get; set; }
         public Nullable<bool> Publish { get; set; }
         public Nullable<long> LocationId { get; set; }

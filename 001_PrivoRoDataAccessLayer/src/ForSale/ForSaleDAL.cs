@@ -154,6 +154,7 @@ namespace PrivoRo.DataAccessLayer.ForSale
                         // ModifiedDate as it is, unlike the browse lists, which do the reverse.
                         // The column types differ between procedures.
                         Equipment.CreatedDate = Convert.ToInt32(item.CreatedDate);
+                        Equipment.ModifiedDate = item.ModifiedDate;
                         // Latitude and Logitude are nullable columns, and .Value throws on null.
                         // One row without coordinates therefore fails the whole call through the
                         // catch, not just that item.
