@@ -803,7 +803,7 @@ namespace PrivoRo.DataAccessLayer.Play
                 //7. TeacherProfileId
                 ObjectParameter TeacherProfileId = new ObjectParameter("TeacherProfileId", typeof(long));
 
-                var lstPerformance = _dbContext.USP_GetUserPlayList(UserId, _Request.Filter.PlayId, TotalRecord, TeacherProfileId);
+                var lstPerformance = _dbContext.USP_GetUserPlayList(UserId, _Request.Filter.PlayId, TotalRecord, TeacherProfileId).ToList();
 
                 List<AdvancedPerformanceViewModel> lstPerformanceSearchResult = new List<AdvancedPerformanceViewModel>();
                 if (lstPerformance != null)
