@@ -325,11 +325,16 @@ namespace PrivoRo.DataAccessLayer
                         // On a positive ReturnId, the procedure's message goes into Error_value
                         // while Result stays 1 from the lookup. Callers therefore must judge
                         // success by Result, not by whether Error_value is present. When ReturnId
-                        // is not positive, nothing here changes the response.
+                        // is not positive, Result becomes 0 and the procedure's code and text are returned.
                         if (Convert.ToInt64(ReturnId.Value) > 0)
                         {
                             response.Error_value = new CommonCustomError();
                             response.Error_value.ErrorText = ErrorText.Value.ToString();
+                        }
+                        else
+                        {
+                            response.Result = 0;
+                            response.Error_value = new CommonCustomError { ErrorCode = Convert.ToInt32(ErrorCode.Value), ErrorText = Convert.ToString(ErrorText.Value) };
                         }
                     
                 }
