@@ -593,6 +593,12 @@ namespace PrivoRo.Services
             catch (Exception ex)
             {
                 logger.Error(ex);
+                response.Result = 0;
+                response.Error_value = new CommonCustomError()
+                {
+                    ErrorCode = 101,
+                    ErrorText = "Error in uploading media."
+                };
             }
             return response;
         }

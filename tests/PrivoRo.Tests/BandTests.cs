@@ -235,6 +235,7 @@ namespace PrivoRo.Tests
             Assert.Equal(2, _Service.GetBandImagesList(Gallery(_Other.Token, _Id)).Result_value.TotalRecords);
 
             Assert.Equal(0, _Service.AddBandImage(Form(_Other.Token, _Id, "1", "c.jpg")).Result);
+            Assert.Equal(101, _Service.AddBandImage(Accounts.Form(Encoding.ASCII.GetBytes("x"), "e.jpg", "authenticationtoken", _Owner.Token, "bandid", "first")).Error_value.ErrorCode);
             Assert.Equal(0, _Service.UpdateUserBandProfilePic(Form(_Other.Token, _Id, null, "d.png")).Result);
             Assert.Equal(0, _Service.DeleteBandImage(Id(_Other.Token, _Image.MediaId)).Result);
             Assert.True(_Service.DeleteBandImage(Id(_Owner.Token, _Image.MediaId)).Result_value);
