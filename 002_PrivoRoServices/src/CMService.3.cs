@@ -715,17 +715,16 @@ namespace PrivoRo.Services
         public CommonServiceResponse<CommonPagingResultContainer<List<AdvancedSpaceViewModel>>> GetFindSpaceListByFilter(CommonServiceRequestWithToken<CommonPagingFilterRequest<SpaceFilterViewModel>> _Request)
         {
             logger.Info("CMService: GetFindSpaceListByFilter");
-            // Filter and its UserLocation are dereferenced here before the token check. If either
-            // is null, a NullReferenceException escapes, no response object is built, and the
-            // token is never checked.
-            logger.Info(_Request.RequestParam.Filter.PostalCode);
-            logger.Info(_Request.RequestParam.Filter.Rating);
-            logger.Info(_Request.RequestParam.Filter.RentStart);
-            logger.Info(_Request.RequestParam.Filter.RentEnd);
-            logger.Info(_Request.RequestParam.Filter.CapacityStart);
-            logger.Info(_Request.RequestParam.Filter.CapacityEnd);
-            logger.Info(_Request.RequestParam.Filter.UserLocation.Latitude);
-            logger.Info(_Request.RequestParam.Filter.UserLocation.Longitude);
+            // Filter and its UserLocation are read here before the token check. Either may be
+            // null, so a missing one is logged as null.
+            logger.Info(_Request.RequestParam.Filter?.PostalCode);
+            logger.Info(_Request.RequestParam.Filter?.Rating);
+            logger.Info(_Request.RequestParam.Filter?.RentStart);
+            logger.Info(_Request.RequestParam.Filter?.RentEnd);
+            logger.Info(_Request.RequestParam.Filter?.CapacityStart);
+            logger.Info(_Request.RequestParam.Filter?.CapacityEnd);
+            logger.Info(_Request.RequestParam.Filter?.UserLocation?.Latitude);
+            logger.Info(_Request.RequestParam.Filter?.UserLocation?.Longitude);
 
             CommonServiceResponse<CommonPagingResultContainer<List<AdvancedSpaceViewModel>>> ResultResponse
                 = new CommonServiceResponse<CommonPagingResultContainer<List<AdvancedSpaceViewModel>>>();

@@ -181,6 +181,7 @@ namespace PrivoRo.Tests
             Assert.Equal(_Far, _Rated.SpaceId);
             Assert.Equal(4f, _Rated.AverageRating);
             Assert.Equal("Quiet", _Rated.UserRating.RatingTitle);
+            Assert.Equal(102, _Service.GetFindSpaceListByFilter(With(_Owner.Token, new CommonPagingFilterRequest<SpaceFilterViewModel> { PageIndex = 1 })).Error_value.ErrorCode);
         }
 
         [Fact]
