@@ -804,9 +804,8 @@ namespace PrivoRo.Services
             var TokenResult = _UserBL.IsAuthenticationTokenValid(_Request.AuthenticationToken);
             if (TokenResult.Result > 0)
             {
-                // This dereferences RequestParam.Filter, so a request without a Filter throws
-                // here. Nothing in this method catches it.
-                logger.Info(_Request.RequestParam.Filter.Skills);
+                // A request without a Filter is logged as null here.
+                logger.Info(_Request.RequestParam.Filter?.Skills);
                 return _PatronageBL.GetMyArtistList(_Request.RequestParam, TokenResult.Result_value);
             }
             else

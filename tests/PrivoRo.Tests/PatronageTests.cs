@@ -228,6 +228,7 @@ namespace PrivoRo.Tests
 
             Assert.Equal(0, _Follow(0).Result_value.FollowedId);
             Assert.Empty(_Service.GetMyArtistList(Page(_Fan.Token, 1)).Result_value.SearchResult);
+            Assert.Equal(101, _Service.GetMyArtistList(With(_Fan.Token, new CommonPagingFilterRequest<ModuleIdRequestModel> { PageIndex = 1 })).Error_value.ErrorCode);
             Assert.Equal(0, _Follow(0).Result);
             Assert.Equal(0, _Service.ArtistFollowUnFollow(With(_Owner.Token, new ArtistFollowUnFollowViewModel { ArtistProfileId = _Id, Follow = 1 })).Result);
         }
