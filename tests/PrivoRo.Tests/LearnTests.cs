@@ -633,6 +633,8 @@ namespace PrivoRo.Tests
             Assert.Equal(_Classmate.UserId, Assert.Single(_Seen.SeriestStudents.SearchResult).UserId);
             Assert.Equal(1, _Seen.SeriestStudents.LatestCount);
             Assert.Empty(_Seen.SeriestPendingStudents.SearchResult);
+            Assert.Equal(_JoinId, Assert.Single(_Service.GetSeriesStudentsWithRequestStatus(With(_Teacher.Token,
+                new SeriesStudentsRequestViewModel { SeriesId = _Teacher.SeriesId, UserJoinedSeriesId = _JoinId })).Result_value.SeriestPendingStudents.SearchResult).UserJoinedSeriesId);
             Assert.Equal(0, _Service.GetSeriesStudentsWithRequestStatus(With(Accounts.SignedIn(_Service).Token,
                 new SeriesStudentsRequestViewModel { SeriesId = _Teacher.SeriesId, UserJoinedSeriesId = _JoinId })).Result_value.SeriesRequestStatus.JoinedRequestId);
         }
