@@ -198,15 +198,15 @@ namespace PrivoRo.DataAccessLayer.Patronage
             try
             {
                 var outputResult = new System.Data.Entity.Core.Objects.ObjectParameter("Result", typeof(int));
-                var param2ErrorCode = new System.Data.Entity.Core.Objects.ObjectParameter("ErrorCode", typeof(int));
-                var param3ErrorText = new System.Data.Entity.Core.Objects.ObjectParameter("ErrorText", typeof(string));
+                var ErrorCode = new System.Data.Entity.Core.Objects.ObjectParameter("ErrorCode", typeof(int));
+                var ErrorText = new System.Data.Entity.Core.Objects.ObjectParameter("ErrorText", typeof(string));
 
                 _dbContext.USP_DeletePatronageBand(
                     _Request.ModuleId,
                     UserId,
                     outputResult,
-                    param2ErrorCode,
-                    param3ErrorText
+                    ErrorCode,
+                    ErrorText
                     );
 
                 if (Convert.ToInt32(outputResult.Value) > (int)LookupValues.ZERO)
@@ -218,7 +218,7 @@ namespace PrivoRo.DataAccessLayer.Patronage
                 else
                 {
                     _Response.Result = (int)LookupValues.ZERO;
-                    _Response.Error_value = new CommonCustomError() { ErrorCode = Convert.ToInt32(param2ErrorCode.Value), ErrorText = Convert.ToString(param3ErrorText.Value) };
+                    _Response.Error_value = new CommonCustomError() { ErrorCode = Convert.ToInt32(ErrorCode.Value), ErrorText = Convert.ToString(ErrorText.Value) };
                 }
             }
             catch (Exception exDetailed)
@@ -247,8 +247,8 @@ namespace PrivoRo.DataAccessLayer.Patronage
             try
             {
                 var outputResult = new System.Data.Entity.Core.Objects.ObjectParameter("Result", typeof(Int64));
-                var param2ErrorCode = new System.Data.Entity.Core.Objects.ObjectParameter("ErrorCode", typeof(int));
-                var param3ErrorText = new System.Data.Entity.Core.Objects.ObjectParameter("ErrorText", typeof(string));
+                var ErrorCode = new System.Data.Entity.Core.Objects.ObjectParameter("ErrorCode", typeof(int));
+                var ErrorText = new System.Data.Entity.Core.Objects.ObjectParameter("ErrorText", typeof(string));
                 logger.Info(Convert.ToBoolean(_Request.EnableMessage));
                 logger.Info(Convert.ToBoolean(_Request.EnableDonation));
                 _dbContext.USP_CreateEditUserArtistProfile(
@@ -266,8 +266,8 @@ namespace PrivoRo.DataAccessLayer.Patronage
                     _Request.Skills,
                     _Request.IPAddress,
                     outputResult,
-                    param2ErrorCode,
-                    param3ErrorText
+                    ErrorCode,
+                    ErrorText
                     );
 
                 if (Convert.ToInt64(outputResult.Value) > (int)LookupValues.ZERO)
@@ -284,7 +284,7 @@ namespace PrivoRo.DataAccessLayer.Patronage
                 else
                 {
                     _Response.Result = (int)LookupValues.ZERO;
-                    _Response.Error_value = new CommonCustomError() { ErrorCode = Convert.ToInt32(param2ErrorCode.Value), ErrorText = Convert.ToString(param3ErrorText.Value) };
+                    _Response.Error_value = new CommonCustomError() { ErrorCode = Convert.ToInt32(ErrorCode.Value), ErrorText = Convert.ToString(ErrorText.Value) };
                 }
             }
             catch (Exception exDetailed)
@@ -442,11 +442,11 @@ namespace PrivoRo.DataAccessLayer.Patronage
 
             try
             {
-                var param1 = new System.Data.Entity.Core.Objects.ObjectParameter("TeacherProfileId", typeof(Int64));
-                var param2 = new System.Data.Entity.Core.Objects.ObjectParameter("ErrorCode", typeof(int));
-                var param3 = new System.Data.Entity.Core.Objects.ObjectParameter("ErrorText", typeof(string));
+                var TeacherProfileId = new System.Data.Entity.Core.Objects.ObjectParameter("TeacherProfileId", typeof(Int64));
+                var ErrorCode = new System.Data.Entity.Core.Objects.ObjectParameter("ErrorCode", typeof(int));
+                var ErrorText = new System.Data.Entity.Core.Objects.ObjectParameter("ErrorText", typeof(string));
 
-                if (Convert.ToInt32(_dbContext.USP_EnableDisableSettings(UserId, _Request.ArtistProfileId, _Request.EnableMessage, _Request.EnableDonation, param1, param2, param3)) > (int)LookupValues.ZERO)
+                if (Convert.ToInt32(_dbContext.USP_EnableDisableSettings(UserId, _Request.ArtistProfileId, _Request.EnableMessage, _Request.EnableDonation, TeacherProfileId, ErrorCode, ErrorText)) > (int)LookupValues.ZERO)
                 {
                     // Successfully done.
                     _Response.Result = (int)LookupValues.ONE;
@@ -482,16 +482,16 @@ namespace PrivoRo.DataAccessLayer.Patronage
 
             try
             {
-                var param1 = new System.Data.Entity.Core.Objects.ObjectParameter("Result", typeof(Int64));
-                var param2 = new System.Data.Entity.Core.Objects.ObjectParameter("ErrorCode", typeof(int));
-                var param3 = new System.Data.Entity.Core.Objects.ObjectParameter("ErrorText", typeof(string));
+                var Result = new System.Data.Entity.Core.Objects.ObjectParameter("Result", typeof(Int64));
+                var ErrorCode = new System.Data.Entity.Core.Objects.ObjectParameter("ErrorCode", typeof(int));
+                var ErrorText = new System.Data.Entity.Core.Objects.ObjectParameter("ErrorText", typeof(string));
 
                 if (Convert.ToInt32(_dbContext.USP_FollowUnfollowArtist(UserId, _Request.ArtistProfileId,
-                    _Request.Follow, (int)PrivoRo.Utilities.LookupValues.ONE, "", param1, param2, param3)) > (int)LookupValues.ZERO)
+                    _Request.Follow, (int)PrivoRo.Utilities.LookupValues.ONE, "", Result, ErrorCode, ErrorText)) > (int)LookupValues.ZERO)
                 {
                     // Successfully done.
                     _Response.Result = (int)LookupValues.ONE;
-                    _Response.Result_value = Convert.ToInt64(param1.Value) ;
+                    _Response.Result_value = Convert.ToInt64(Result.Value) ;
                 }
                 else
                 {
@@ -523,16 +523,16 @@ namespace PrivoRo.DataAccessLayer.Patronage
 
             try
             {
-                var param1 = new System.Data.Entity.Core.Objects.ObjectParameter("TopicId", typeof(Int64));
-                var param2 = new System.Data.Entity.Core.Objects.ObjectParameter("ErrorCode", typeof(int));
-                var param3 = new System.Data.Entity.Core.Objects.ObjectParameter("ErrorText", typeof(string));
+                var TopicId = new System.Data.Entity.Core.Objects.ObjectParameter("TopicId", typeof(Int64));
+                var ErrorCode = new System.Data.Entity.Core.Objects.ObjectParameter("ErrorCode", typeof(int));
+                var ErrorText = new System.Data.Entity.Core.Objects.ObjectParameter("ErrorText", typeof(string));
 
                 if (Convert.ToInt32(_dbContext.USP_CreatePatronageMessageWindow(_Request.ArtistProfileId, UserId,
-                _Request.ArtistUserId, "", param1, param2, param3)) > (int)LookupValues.ZERO)
+                _Request.ArtistUserId, "", TopicId, ErrorCode, ErrorText)) > (int)LookupValues.ZERO)
                 {
                     // Successfully done.
                     _Response.Result = (int)LookupValues.ONE;
-                    _Response.Result_value = Convert.ToInt64(param1.Value);
+                    _Response.Result_value = Convert.ToInt64(TopicId.Value);
                 }
                 else
                 {
@@ -565,13 +565,13 @@ namespace PrivoRo.DataAccessLayer.Patronage
 
             try
             {
-                var param1 = new System.Data.Entity.Core.Objects.ObjectParameter("Result", typeof(Int64));
-                var param2ErrorCode = new System.Data.Entity.Core.Objects.ObjectParameter("ErrorCode", typeof(int));
-                var param3ErrorText = new System.Data.Entity.Core.Objects.ObjectParameter("ErrorText", typeof(string));
+                var Result = new System.Data.Entity.Core.Objects.ObjectParameter("Result", typeof(Int64));
+                var ErrorCode = new System.Data.Entity.Core.Objects.ObjectParameter("ErrorCode", typeof(int));
+                var ErrorText = new System.Data.Entity.Core.Objects.ObjectParameter("ErrorText", typeof(string));
 
                 if (Convert.ToInt32(_dbContext.USP_UpdateBanner(UserId, ArtistProfileId, Type, (int)_UploadMediaResult.TypeOfMedia,
-                    _UploadMediaResult.MediaURL, _UploadMediaResult.MediaURL_T, param1,
-                    param2ErrorCode, param3ErrorText)) > (int)LookupValues.ZERO)
+                    _UploadMediaResult.MediaURL, _UploadMediaResult.MediaURL_T, Result,
+                    ErrorCode, ErrorText)) > (int)LookupValues.ZERO)
                 {
                     // Successfully done.
                     _Response.Result = (int)LookupValues.ONE;
@@ -611,15 +611,15 @@ namespace PrivoRo.DataAccessLayer.Patronage
 
             try
             {
-                var param1 = new System.Data.Entity.Core.Objects.ObjectParameter("Result", typeof(Int64));
-                var param2ErrorCode = new System.Data.Entity.Core.Objects.ObjectParameter("ErrorCode", typeof(int));
-                var param3ErrorText = new System.Data.Entity.Core.Objects.ObjectParameter("ErrorText", typeof(string));
+                var Result = new System.Data.Entity.Core.Objects.ObjectParameter("Result", typeof(Int64));
+                var ErrorCode = new System.Data.Entity.Core.Objects.ObjectParameter("ErrorCode", typeof(int));
+                var ErrorText = new System.Data.Entity.Core.Objects.ObjectParameter("ErrorText", typeof(string));
 
                 _dbContext.USP_CreateEditDonationPlan(UserId, _Request.ArtistProfileId, _Request.DonationPlanId,
                     _Request.Title, _Request.Description, _Request.LutePerMonth, _Request.MinMonthSupport, _Request.AmountPerMonth,
-                    _Request.IPAddress, param1, param2ErrorCode, param3ErrorText);
+                    _Request.IPAddress, Result, ErrorCode, ErrorText);
 
-                if (Convert.ToInt64(param1.Value) > (int)LookupValues.ZERO)
+                if (Convert.ToInt64(Result.Value) > (int)LookupValues.ZERO)
                 {
                     // Successfully fetched donation plan
                     _Response = this.GetDonationPlanList(_Request.ArtistProfileId);
@@ -627,7 +627,7 @@ namespace PrivoRo.DataAccessLayer.Patronage
                 else
                 {
                     _Response.Result = (int)LookupValues.ZERO;
-                    _Response.Error_value = new CommonCustomError() { ErrorCode = Convert.ToInt32(param2ErrorCode.Value), ErrorText = Convert.ToString(param3ErrorText.Value) };
+                    _Response.Error_value = new CommonCustomError() { ErrorCode = Convert.ToInt32(ErrorCode.Value), ErrorText = Convert.ToString(ErrorText.Value) };
                 }
             }
             catch (Exception exDetailed)
@@ -745,13 +745,13 @@ namespace PrivoRo.DataAccessLayer.Patronage
 
             try
             {
-                var param1 = new System.Data.Entity.Core.Objects.ObjectParameter("Result", typeof(Int32));
-                var param2ErrorCode = new System.Data.Entity.Core.Objects.ObjectParameter("ErrorCode", typeof(int));
-                var param3ErrorText = new System.Data.Entity.Core.Objects.ObjectParameter("ErrorText", typeof(string));
+                var Result = new System.Data.Entity.Core.Objects.ObjectParameter("Result", typeof(Int32));
+                var ErrorCode = new System.Data.Entity.Core.Objects.ObjectParameter("ErrorCode", typeof(int));
+                var ErrorText = new System.Data.Entity.Core.Objects.ObjectParameter("ErrorText", typeof(string));
 
-                _dbContext.USP_DeleteDonationDetail(_Request.ModuleId, UserId, param1, param2ErrorCode, param3ErrorText);
+                _dbContext.USP_DeleteDonationDetail(_Request.ModuleId, UserId, Result, ErrorCode, ErrorText);
 
-                if (Convert.ToInt32(param1.Value) > (int)LookupValues.ZERO)
+                if (Convert.ToInt32(Result.Value) > (int)LookupValues.ZERO)
                 {
                     // Successfully deleted, get remaining plans.
                     _Response = this.GetDonationPlanList(_Request.SubModuleId);
@@ -759,7 +759,7 @@ namespace PrivoRo.DataAccessLayer.Patronage
                 else
                 {
                     _Response.Result = (int)LookupValues.ZERO;
-                    _Response.Error_value = new CommonCustomError() { ErrorCode = Convert.ToInt32(param2ErrorCode.Value), ErrorText = Convert.ToString(param3ErrorText.Value) };
+                    _Response.Error_value = new CommonCustomError() { ErrorCode = Convert.ToInt32(ErrorCode.Value), ErrorText = Convert.ToString(ErrorText.Value) };
                 }
             }
             catch (Exception exDetailed)
@@ -790,9 +790,9 @@ namespace PrivoRo.DataAccessLayer.Patronage
             try
             {
                 List<ArtistProfileViewModel> lstRetResult = new List<ArtistProfileViewModel>();
-                var p0 = new System.Data.Entity.Core.Objects.ObjectParameter("PageSize", typeof(Int32));
-                var p1 = new System.Data.Entity.Core.Objects.ObjectParameter("TotalRecords", typeof(Int32));
-                var result = _dbContext.USP_GetFindArtistList(UserId, _Request.Filter.Skills, _Request.Filter.SearchText, default(decimal), default(decimal), _Request.PageIndex, p0, p1);
+                var PageSize = new System.Data.Entity.Core.Objects.ObjectParameter("PageSize", typeof(Int32));
+                var TotalRecords = new System.Data.Entity.Core.Objects.ObjectParameter("TotalRecords", typeof(Int32));
+                var result = _dbContext.USP_GetFindArtistList(UserId, _Request.Filter.Skills, _Request.Filter.SearchText, default(decimal), default(decimal), _Request.PageIndex, PageSize, TotalRecords);
 
                 if (result != null)
                 {
@@ -870,8 +870,8 @@ namespace PrivoRo.DataAccessLayer.Patronage
                     _Response.Result_value = new CommonPagingResultContainer<List<ArtistProfileViewModel>>();
                     _Response.Result_value.PageIndex = _Request.PageIndex;
                     _Response.Result_value.SearchResult = lstRetResult;
-                    _Response.Result_value.RecordsPerPage = Convert.ToInt32(p0.Value);
-                    _Response.Result_value.TotalRecords = Convert.ToInt32(p1.Value);
+                    _Response.Result_value.RecordsPerPage = Convert.ToInt32(PageSize.Value);
+                    _Response.Result_value.TotalRecords = Convert.ToInt32(TotalRecords.Value);
                 }
                 else
                 {
@@ -902,9 +902,9 @@ namespace PrivoRo.DataAccessLayer.Patronage
             try
             {
                 List<ArtistProfileViewModel> lstRetResult = new List<ArtistProfileViewModel>();
-                var p0 = new System.Data.Entity.Core.Objects.ObjectParameter("PageSize", typeof(Int32));
-                var p1 = new System.Data.Entity.Core.Objects.ObjectParameter("TotalRecords", typeof(Int32));
-                var result = _dbContext.USP_GetMyArtistList(UserId, _Request.Filter.Skills, _Request.Filter.SearchText, default(decimal), default(decimal), _Request.PageIndex, p0, p1);
+                var PageSize = new System.Data.Entity.Core.Objects.ObjectParameter("PageSize", typeof(Int32));
+                var TotalRecords = new System.Data.Entity.Core.Objects.ObjectParameter("TotalRecords", typeof(Int32));
+                var result = _dbContext.USP_GetMyArtistList(UserId, _Request.Filter.Skills, _Request.Filter.SearchText, default(decimal), default(decimal), _Request.PageIndex, PageSize, TotalRecords);
 
                 if (result != null)
                 {
@@ -982,8 +982,8 @@ namespace PrivoRo.DataAccessLayer.Patronage
                     _Response.Result_value = new CommonPagingResultContainer<List<ArtistProfileViewModel>>();
                     _Response.Result_value.PageIndex = _Request.PageIndex;
                     _Response.Result_value.SearchResult = lstRetResult;
-                    _Response.Result_value.RecordsPerPage = Convert.ToInt32(p0.Value);
-                    _Response.Result_value.TotalRecords = Convert.ToInt32(p1.Value);
+                    _Response.Result_value.RecordsPerPage = Convert.ToInt32(PageSize.Value);
+                    _Response.Result_value.TotalRecords = Convert.ToInt32(TotalRecords.Value);
                 }
                 else
                 {
@@ -1015,9 +1015,9 @@ namespace PrivoRo.DataAccessLayer.Patronage
             try
             {
                 List<PatronViewModel> lstRetResult = new List<PatronViewModel>();
-                var p0 = new System.Data.Entity.Core.Objects.ObjectParameter("PageSize", typeof(Int32));
-                var p1 = new System.Data.Entity.Core.Objects.ObjectParameter("TotalRecords", typeof(Int32));
-                var result = _dbContext.USP_GetPatronageList(UserId, _Request.Filter.SearchText,_Request.Filter.SubModuleId, _Request.PageIndex, p0, p1);
+                var PageSize = new System.Data.Entity.Core.Objects.ObjectParameter("PageSize", typeof(Int32));
+                var TotalRecords = new System.Data.Entity.Core.Objects.ObjectParameter("TotalRecords", typeof(Int32));
+                var result = _dbContext.USP_GetPatronageList(UserId, _Request.Filter.SearchText,_Request.Filter.SubModuleId, _Request.PageIndex, PageSize, TotalRecords);
 
                 if (result != null)
                 {
@@ -1056,8 +1056,8 @@ namespace PrivoRo.DataAccessLayer.Patronage
                     _Response.Result_value = new CommonPagingResultContainer<List<PatronViewModel>>();
                     _Response.Result_value.PageIndex = _Request.PageIndex;
                     _Response.Result_value.SearchResult = lstRetResult;
-                    _Response.Result_value.RecordsPerPage = Convert.ToInt32(p0.Value);
-                    _Response.Result_value.TotalRecords = Convert.ToInt32(p1.Value);
+                    _Response.Result_value.RecordsPerPage = Convert.ToInt32(PageSize.Value);
+                    _Response.Result_value.TotalRecords = Convert.ToInt32(TotalRecords.Value);
                 }
                 else
                 {
@@ -1089,9 +1089,9 @@ namespace PrivoRo.DataAccessLayer.Patronage
             try
             {
                 List<ArtistProfileViewModel> lstRetResult = new List<ArtistProfileViewModel>();
-                var p0 = new System.Data.Entity.Core.Objects.ObjectParameter("PageSize", typeof(Int32));
-                var p1 = new System.Data.Entity.Core.Objects.ObjectParameter("TotalRecords", typeof(Int32));
-                var result = _dbContext.USP_GetRecentArtistList(UserId, _Request.PageIndex, p0, p1);
+                var PageSize = new System.Data.Entity.Core.Objects.ObjectParameter("PageSize", typeof(Int32));
+                var TotalRecords = new System.Data.Entity.Core.Objects.ObjectParameter("TotalRecords", typeof(Int32));
+                var result = _dbContext.USP_GetRecentArtistList(UserId, _Request.PageIndex, PageSize, TotalRecords);
 
                 if (result != null)
                 {
@@ -1169,8 +1169,8 @@ namespace PrivoRo.DataAccessLayer.Patronage
                     _Response.Result_value = new CommonPagingResultContainer<List<ArtistProfileViewModel>>();
                     _Response.Result_value.PageIndex = _Request.PageIndex;
                     _Response.Result_value.SearchResult = lstRetResult;
-                    _Response.Result_value.RecordsPerPage = Convert.ToInt32(p0.Value);
-                    _Response.Result_value.TotalRecords = Convert.ToInt32(p1.Value);
+                    _Response.Result_value.RecordsPerPage = Convert.ToInt32(PageSize.Value);
+                    _Response.Result_value.TotalRecords = Convert.ToInt32(TotalRecords.Value);
                 }
                 else
                 {
@@ -1202,9 +1202,9 @@ namespace PrivoRo.DataAccessLayer.Patronage
             try
             {
                 List<AdvancedTopicViewModel> lstRetResult = new List<AdvancedTopicViewModel>();
-                var p0 = new System.Data.Entity.Core.Objects.ObjectParameter("PageSize", typeof(Int32));
-                var p1 = new System.Data.Entity.Core.Objects.ObjectParameter("TotalRecords", typeof(Int32));
-                var result = _dbContext.USP_GetMessageWindowList(UserId, _Request.Filter.ModuleId, _Request.Filter.SubModuleId, _Request.Filter.SearchText, _Request.PageIndex, p0, p1);
+                var PageSize = new System.Data.Entity.Core.Objects.ObjectParameter("PageSize", typeof(Int32));
+                var TotalRecords = new System.Data.Entity.Core.Objects.ObjectParameter("TotalRecords", typeof(Int32));
+                var result = _dbContext.USP_GetMessageWindowList(UserId, _Request.Filter.ModuleId, _Request.Filter.SubModuleId, _Request.Filter.SearchText, _Request.PageIndex, PageSize, TotalRecords);
                 if (result != null)
                 {
                     foreach (var item in result)
@@ -1255,8 +1255,8 @@ namespace PrivoRo.DataAccessLayer.Patronage
                     _Response.Result_value = new CommonPagingResultContainer<List<AdvancedTopicViewModel>>();
                     _Response.Result_value.PageIndex = _Request.PageIndex;
                     _Response.Result_value.SearchResult = lstRetResult;
-                    _Response.Result_value.RecordsPerPage = Convert.ToInt32(p0.Value);
-                    _Response.Result_value.TotalRecords = Convert.ToInt32(p1.Value);
+                    _Response.Result_value.RecordsPerPage = Convert.ToInt32(PageSize.Value);
+                    _Response.Result_value.TotalRecords = Convert.ToInt32(TotalRecords.Value);
                 }
                 else
                 {
@@ -1288,24 +1288,24 @@ namespace PrivoRo.DataAccessLayer.Patronage
 
             try
             {
-                var param1 = new System.Data.Entity.Core.Objects.ObjectParameter("Result", typeof(Int64));
-                var param2ErrorCode = new System.Data.Entity.Core.Objects.ObjectParameter("ErrorCode", typeof(int));
-                var param3ErrorText = new System.Data.Entity.Core.Objects.ObjectParameter("ErrorText", typeof(string));
+                var Result = new System.Data.Entity.Core.Objects.ObjectParameter("Result", typeof(Int64));
+                var ErrorCode = new System.Data.Entity.Core.Objects.ObjectParameter("ErrorCode", typeof(int));
+                var ErrorText = new System.Data.Entity.Core.Objects.ObjectParameter("ErrorText", typeof(string));
 
                 _dbContext.USP_Book_Donation(UserId, (int)_Request.Module, _Request.ModuleId, _Request.BookingNote,
                     _Request.StartDate, _Request.EndDate, _Request.IsEndDateEntered,
-                    param1, param2ErrorCode, param3ErrorText);
+                    Result, ErrorCode, ErrorText);
 
-                if (Convert.ToInt32(param1.Value) > (int)LookupValues.ZERO)
+                if (Convert.ToInt32(Result.Value) > (int)LookupValues.ZERO)
                 {
                     // Successfully done.
                     _Response.Result = (int)LookupValues.ONE;
-                    _Response.Result_value = Convert.ToString(param1.Value);
+                    _Response.Result_value = Convert.ToString(Result.Value);
                 }
                 else
                 {
                     _Response.Result = (int)LookupValues.ZERO;
-                    _Response.Error_value = new CommonCustomError() { ErrorCode = Convert.ToInt32(param2ErrorCode.Value), ErrorText = Convert.ToString(param3ErrorText.Value) };
+                    _Response.Error_value = new CommonCustomError() { ErrorCode = Convert.ToInt32(ErrorCode.Value), ErrorText = Convert.ToString(ErrorText.Value) };
                 }
             }
             catch (Exception exDetailed)
@@ -1331,23 +1331,23 @@ namespace PrivoRo.DataAccessLayer.Patronage
 
             try
             {
-                var param1 = new System.Data.Entity.Core.Objects.ObjectParameter("Result", typeof(Int64));
-                var param2ErrorCode = new System.Data.Entity.Core.Objects.ObjectParameter("ErrorCode", typeof(int));
-                var param3ErrorText = new System.Data.Entity.Core.Objects.ObjectParameter("ErrorText", typeof(string));
+                var Result = new System.Data.Entity.Core.Objects.ObjectParameter("Result", typeof(Int64));
+                var ErrorCode = new System.Data.Entity.Core.Objects.ObjectParameter("ErrorCode", typeof(int));
+                var ErrorText = new System.Data.Entity.Core.Objects.ObjectParameter("ErrorText", typeof(string));
 
                 _dbContext.USP_CreateBandMemberRequest(UserId, _Request.ArtistId, _Request.Skills, _Request.Description,
-                    _Request.BandMemberSince, param1, param2ErrorCode, param3ErrorText);
+                    _Request.BandMemberSince, Result, ErrorCode, ErrorText);
 
-                if (Convert.ToInt64(param1.Value) > (int)LookupValues.ZERO)
+                if (Convert.ToInt64(Result.Value) > (int)LookupValues.ZERO)
                 {
                     // Successfully done.
                     _Response.Result = (int)LookupValues.ONE;
-                    _Response.Result_value = Convert.ToInt64(param1.Value);
+                    _Response.Result_value = Convert.ToInt64(Result.Value);
                 }
                 else
                 {
                     _Response.Result = (int)LookupValues.ZERO;
-                    _Response.Error_value = new CommonCustomError() { ErrorCode = Convert.ToInt32(param2ErrorCode.Value), ErrorText = Convert.ToString(param3ErrorText.Value) };
+                    _Response.Error_value = new CommonCustomError() { ErrorCode = Convert.ToInt32(ErrorCode.Value), ErrorText = Convert.ToString(ErrorText.Value) };
                 }
             }
             catch (Exception exDetailed)
@@ -1373,22 +1373,22 @@ namespace PrivoRo.DataAccessLayer.Patronage
 
             try
             {
-                var param1 = new System.Data.Entity.Core.Objects.ObjectParameter("Result", typeof(Int64));
-                var param2ErrorCode = new System.Data.Entity.Core.Objects.ObjectParameter("ErrorCode", typeof(int));
-                var param3ErrorText = new System.Data.Entity.Core.Objects.ObjectParameter("ErrorText", typeof(string));
+                var Result = new System.Data.Entity.Core.Objects.ObjectParameter("Result", typeof(Int64));
+                var ErrorCode = new System.Data.Entity.Core.Objects.ObjectParameter("ErrorCode", typeof(int));
+                var ErrorText = new System.Data.Entity.Core.Objects.ObjectParameter("ErrorText", typeof(string));
 
-                _dbContext.USP_ResponseToBandMemberRequest(UserId, _Request.ArtistId, _Request.Id, _Request.Status, param1, param2ErrorCode, param3ErrorText);
+                _dbContext.USP_ResponseToBandMemberRequest(UserId, _Request.ArtistId, _Request.Id, _Request.Status, Result, ErrorCode, ErrorText);
 
-                if (Convert.ToInt64(param1.Value) > (int)LookupValues.ZERO)
+                if (Convert.ToInt64(Result.Value) > (int)LookupValues.ZERO)
                 {
                     // Successfully done.
                     _Response.Result = (int)LookupValues.ONE;
-                    _Response.Result_value = Convert.ToInt64(param1.Value);
+                    _Response.Result_value = Convert.ToInt64(Result.Value);
                 }
                 else
                 {
                     _Response.Result = (int)LookupValues.ZERO;
-                    _Response.Error_value = new CommonCustomError() { ErrorCode = Convert.ToInt32(param2ErrorCode.Value), ErrorText = Convert.ToString(param3ErrorText.Value) };
+                    _Response.Error_value = new CommonCustomError() { ErrorCode = Convert.ToInt32(ErrorCode.Value), ErrorText = Convert.ToString(ErrorText.Value) };
                 }
             }
             catch (Exception exDetailed)
