@@ -357,7 +357,7 @@ namespace PrivoRo.Services
                 logger.Info("ContentType: " + contentType);
                 // ToString on a byte array gives its type name, so this line logs the array's type
                 // and not its contents.
-                logger.Info("File Content: " + (fileContent == null ? (String)null : fileContent.ToString()));
+                logger.Info("File Content: " + (fileContent == null ? null : fileContent.ToString()));
                 logger.Info("File Name: " + fileName);
 
                 CommonServiceResponse<long> currentUser = _UserBL.IsAuthenticationTokenValid(_AuthenticationToken);
@@ -367,15 +367,15 @@ namespace PrivoRo.Services
                     UploadMediaRequest _MediaRequest = new UploadMediaRequest();
                     _MediaRequest.FileName = fileName;
                     _MediaRequest.FileContents = fileContent;
-                    _MediaRequest.Module = (CMModules)CMModules.BAND;
+                    _MediaRequest.Module = CMModules.BAND;
                     // A profile image goes into the PROFILE gallery as a single image, and
                     // UpdateSingleMediaType is called, unlike the gallery upload below.
-                    _MediaRequest.GalleryType = (GalleryType)GalleryType.PROFILE;
+                    _MediaRequest.GalleryType = GalleryType.PROFILE;
                     // Convert.ToInt64 turns a missing (null) band id into 0. Non-numeric text or a
                     // value outside the long range throws, and the catch turns that into error
                     // 101.
                     _MediaRequest.ModuleId = Convert.ToInt64(_BandId);
-                    _MediaRequest.TypeOfMedia = (MediaType)MediaType.IMAGE;
+                    _MediaRequest.TypeOfMedia = MediaType.IMAGE;
                     _MediaRequest.ContentType = contentType;
 
                     response = this._MediaBL.UpdateSingleMediaType(_MediaRequest, currentUser.Result_value);
@@ -513,7 +513,7 @@ namespace PrivoRo.Services
         {
             logger.Info("Mobile Service AddBandImage function called.");
             // For a stream this logs the stream's type name, not the uploaded data.
-            logger.Info("Image Content: " + (_Request == null ? (String)null : _Request.ToString()));
+            logger.Info("Image Content: " + (_Request == null ? null : _Request.ToString()));
             CommonServiceResponse<MediaViewModel> response =
                 new CommonServiceResponse<MediaViewModel>();
             try
@@ -543,7 +543,7 @@ namespace PrivoRo.Services
                 Byte[] fileContent = this.ToByteArray(data);
                 logger.Info("8");
                 logger.Info("ContentType: " + contentType);
-                logger.Info("File Content: " + (fileContent == null ? (String)null : fileContent.ToString()));
+                logger.Info("File Content: " + (fileContent == null ? null : fileContent.ToString()));
                 logger.Info("File Name: " + fileName);
 
                 CommonServiceResponse<long> currentUser = _UserBL.IsAuthenticationTokenValid(_AuthenticationToken);
@@ -553,8 +553,8 @@ namespace PrivoRo.Services
                     UploadMediaRequest _MediaRequest = new UploadMediaRequest();
                     _MediaRequest.FileName = fileName;
                     _MediaRequest.FileContents = fileContent;
-                    _MediaRequest.Module = (CMModules)CMModules.BAND;
-                    _MediaRequest.GalleryType = (GalleryType)GalleryType.GALLERY;
+                    _MediaRequest.Module = CMModules.BAND;
+                    _MediaRequest.GalleryType = GalleryType.GALLERY;
                     // As in the profile upload, a null band id becomes 0, and non-numeric text
                     // throws into the catch block.
                     _MediaRequest.ModuleId = Convert.ToInt64(_BandId);
@@ -564,15 +564,15 @@ namespace PrivoRo.Services
                     switch (_MediaType)
                     {
                         case "1":
-                            _MediaRequest.TypeOfMedia = (MediaType)MediaType.IMAGE;
+                            _MediaRequest.TypeOfMedia = MediaType.IMAGE;
                             break;
 
                         case "2":
-                            _MediaRequest.TypeOfMedia = (MediaType)MediaType.AUDIO;
+                            _MediaRequest.TypeOfMedia = MediaType.AUDIO;
                             break;
 
                         case "3":
-                            _MediaRequest.TypeOfMedia = (MediaType)MediaType.VIDEO;
+                            _MediaRequest.TypeOfMedia = MediaType.VIDEO;
                             break;
                     }
                     _MediaRequest.ContentType = contentType;

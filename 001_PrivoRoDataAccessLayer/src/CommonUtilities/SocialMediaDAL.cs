@@ -565,19 +565,19 @@ namespace PrivoRo.DataAccessLayer.CommonUtilities
                         // default value, and the row is still added.
                         if (item.ModuleType == (int)Enums.CMModules.Projects)
                         {
-                            _SoundCloudTrackViewModel.Module = (CMModules)CMModules.Projects;
+                            _SoundCloudTrackViewModel.Module = CMModules.Projects;
                         }
                         else if (item.ModuleType == (int)Enums.CMModules.Collaborators)
                         {
-                            _SoundCloudTrackViewModel.Module = (CMModules)CMModules.Collaborators;
+                            _SoundCloudTrackViewModel.Module = CMModules.Collaborators;
                         }
                         else if (item.ModuleType == (int)Enums.CMModules.Rappers)
                         {
-                            _SoundCloudTrackViewModel.Module = (CMModules)CMModules.Rappers;
+                            _SoundCloudTrackViewModel.Module = CMModules.Rappers;
                         }
                         else if (item.ModuleType == (int)Enums.CMModules.Producers)
                         {
-                            _SoundCloudTrackViewModel.Module = (CMModules)CMModules.Producers;
+                            _SoundCloudTrackViewModel.Module = CMModules.Producers;
                         }
                         _SoundCloudTrackViewModel.AddedDate = item.AddedDate;
                         List_SoundCloudTrackViewModel.Add(_SoundCloudTrackViewModel);
@@ -660,19 +660,19 @@ namespace PrivoRo.DataAccessLayer.CommonUtilities
                         // other ModuleType keeps the default Module value and is still included.
                         if (item.ModuleType == (int)Enums.CMModules.Projects)
                         {
-                            _YouTubeVideoViewModel.Module = (CMModules)CMModules.Projects;
+                            _YouTubeVideoViewModel.Module = CMModules.Projects;
                         }
                         else if (item.ModuleType == (int)Enums.CMModules.Collaborators)
                         {
-                            _YouTubeVideoViewModel.Module = (CMModules)CMModules.Collaborators;
+                            _YouTubeVideoViewModel.Module = CMModules.Collaborators;
                         }
                         else if (item.ModuleType == (int)Enums.CMModules.Rappers)
                         {
-                            _YouTubeVideoViewModel.Module = (CMModules)CMModules.Rappers;
+                            _YouTubeVideoViewModel.Module = CMModules.Rappers;
                         }
                         else if (item.ModuleType == (int)Enums.CMModules.Producers)
                         {
-                            _YouTubeVideoViewModel.Module = (CMModules)CMModules.Producers;
+                            _YouTubeVideoViewModel.Module = CMModules.Producers;
                         }
                         _YouTubeVideoViewModel.AddedDate = item.AddedDate;
                         List_YouTubeVideoViewModel.Add(_YouTubeVideoViewModel);
