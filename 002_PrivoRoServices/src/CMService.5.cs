@@ -101,7 +101,7 @@ namespace PrivoRo.Services
                 CommonServiceResponse<long> _Response = _UserBL.IsAuthenticationTokenValid(_AuthenticationToken);
                 if (_Response.Result > 0)
                 {
-                    CreateUpdateTeacherProfileViewModel _t = new CreateUpdateTeacherProfileViewModel
+                    CreateUpdateTeacherProfileViewModel _TeacherProfile = new CreateUpdateTeacherProfileViewModel
                     {
                         TeacherName = _TeacherName,
                         Brief = _Description,
@@ -113,12 +113,12 @@ namespace PrivoRo.Services
                     // ContactEmailId and ContactPhoneId are set only when present, and otherwise
                     // keep the view model's default.
                     if (string.IsNullOrEmpty(_ContactEmailId) == false)
-                        _t.ContactEmailId = Convert.ToInt64(_ContactEmailId);
+                        _TeacherProfile.ContactEmailId = Convert.ToInt64(_ContactEmailId);
                     if (string.IsNullOrEmpty(_ContactPhoneId) == false)
-                        _t.ContactPhoneId = Convert.ToInt64(_ContactPhoneId);
+                        _TeacherProfile.ContactPhoneId = Convert.ToInt64(_ContactPhoneId);
                     if (string.IsNullOrEmpty(_Skills) == false)
                     {
-                        _t.Skills = new List<TeacherSkillViewModel>();
+                        _TeacherProfile.Skills = new List<TeacherSkillViewModel>();
                         // Skills must be "categoryId:subCategoryId" pairs separated by commas,
                         // e.g. "3:12,5:40" yields two skills (3,12) and (5,40). An entry without a
                         // colon throws IndexOutOfRangeException. An empty entry, such as one left
@@ -126,14 +126,14 @@ namespace PrivoRo.Services
                         // the generic 101 error.
                         foreach (var obj in _Skills.Split(','))
                         {
-                            _t.Skills.Add(new TeacherSkillViewModel() { CategoryId = Convert.ToInt32(obj.Split(':')[0]), SubCategoryId = Convert.ToInt32(obj.Split(':')[1]) });
+                            _TeacherProfile.Skills.Add(new TeacherSkillViewModel() { CategoryId = Convert.ToInt32(obj.Split(':')[0]), SubCategoryId = Convert.ToInt32(obj.Split(':')[1]) });
                         }
                     }
-                    _t.IPAddress = GetClientAddress();
+                    _TeacherProfile.IPAddress = GetClientAddress();
                     // Validation runs before any upload, so a rejected request stores no image. An
                     // empty message means valid. Any other message goes back unchanged under error
                     // code 102.
-                    string _Message = _LearnBL.ValidateCreateTeacherProfileRequest(_t);
+                    string _Message = _LearnBL.ValidateCreateTeacherProfileRequest(_TeacherProfile);
                     if (_Message != string.Empty)
                     {
                         _Result.Result = 0;
@@ -144,7 +144,7 @@ namespace PrivoRo.Services
                     // file, the profile is created with UseProfilePic No and no ProfilePicURL.
                     if (Convert.ToInt32(_UseProfilePic) == 0)
                     {
-                        _t.UseProfilePic = IsYesNo.No;
+                        _TeacherProfile.UseProfilePic = IsYesNo.No;
                         if (_FileContents != null)
                         {
                             //upload the image
@@ -161,8 +161,8 @@ namespace PrivoRo.Services
                             UploadMediaResult _MediaResult = _MediaBL.UploadMedia(_UImg, _Response.Result_value);
                             if (_MediaResult.Result == true)
                             {
-                                _t.ProfilePicURL = _MediaResult.MediaURL;
-                                _t.ProfilePicURL_T = _MediaResult.MediaURL_T;
+                                _TeacherProfile.ProfilePicURL = _MediaResult.MediaURL;
+                                _TeacherProfile.ProfilePicURL_T = _MediaResult.MediaURL_T;
                             }
                             else
                             {
@@ -174,9 +174,9 @@ namespace PrivoRo.Services
                     }
                     else
                     {
-                        _t.UseProfilePic = IsYesNo.Yes;//use profile pic
+                        _TeacherProfile.UseProfilePic = IsYesNo.Yes;//use profile pic
                     }
-                    _Result = _LearnBL.CreateTeacherProfile(_t, _Response.Result_value);
+                    _Result = _LearnBL.CreateTeacherProfile(_TeacherProfile, _Response.Result_value);
                 }
                 else
                 {
@@ -259,7 +259,7 @@ namespace PrivoRo.Services
                 CommonServiceResponse<long> _Response = _UserBL.IsAuthenticationTokenValid(_AuthenticationToken);
                 if (_Response.Result > 0)
                 {
-                    CreateUpdateTeacherProfileViewModel _t = new CreateUpdateTeacherProfileViewModel
+                    CreateUpdateTeacherProfileViewModel _TeacherProfile = new CreateUpdateTeacherProfileViewModel
                     {
                         TeacherProfileId = Convert.ToInt64(_TeacherId),
                         TeacherName = _TeacherName,
@@ -270,24 +270,24 @@ namespace PrivoRo.Services
                         IsOpenForPrivateLesson = (Convert.ToInt32(_IsOpenForPrivateLesson) == 1 ? IsYesNo.Yes : IsYesNo.No)
                     };
                     if (string.IsNullOrEmpty(_ContactEmailId) == false)
-                        _t.ContactEmailId = Convert.ToInt64(_ContactEmailId);
+                        _TeacherProfile.ContactEmailId = Convert.ToInt64(_ContactEmailId);
                     if (string.IsNullOrEmpty(_ContactPhoneId) == false)
-                        _t.ContactPhoneId = Convert.ToInt64(_ContactPhoneId);
+                        _TeacherProfile.ContactPhoneId = Convert.ToInt64(_ContactPhoneId);
                     if (string.IsNullOrEmpty(_Skills) == false)
                     {
-                        _t.Skills = new List<TeacherSkillViewModel>();
+                        _TeacherProfile.Skills = new List<TeacherSkillViewModel>();
                         foreach (var obj in _Skills.Split(','))
                         {
                             // The skills format is the same as in create:
                             // "categoryId:subCategoryId" pairs separated by commas. A malformed
                             // entry fails the whole update with 101.
-                            _t.Skills.Add(new TeacherSkillViewModel() { CategoryId = Convert.ToInt32(obj.Split(':')[0]), SubCategoryId = Convert.ToInt32(obj.Split(':')[1]) });
+                            _TeacherProfile.Skills.Add(new TeacherSkillViewModel() { CategoryId = Convert.ToInt32(obj.Split(':')[0]), SubCategoryId = Convert.ToInt32(obj.Split(':')[1]) });
                         }
                     }
-                    _t.IPAddress = GetClientAddress();
+                    _TeacherProfile.IPAddress = GetClientAddress();
                     // As in create, validation runs before the upload, and a non-empty message
                     // returns error 102.
-                    string _Message = _LearnBL.ValidateUpdateTeacherProfileRequest(_t);
+                    string _Message = _LearnBL.ValidateUpdateTeacherProfileRequest(_TeacherProfile);
                     if (_Message != string.Empty)
                     {
                         _Result.Result = 0;
@@ -313,8 +313,8 @@ namespace PrivoRo.Services
                             UploadMediaResult _MediaResult = _MediaBL.UploadMedia(_UImg, _Response.Result_value);
                             if (_MediaResult.Result == true)
                             {
-                                _t.ProfilePicURL = _MediaResult.MediaURL;
-                                _t.ProfilePicURL_T = _MediaResult.MediaURL_T;
+                                _TeacherProfile.ProfilePicURL = _MediaResult.MediaURL;
+                                _TeacherProfile.ProfilePicURL_T = _MediaResult.MediaURL_T;
                             }
                             else
                             {
@@ -324,7 +324,7 @@ namespace PrivoRo.Services
                             }
                         }
                     }
-                    _Result = _LearnBL.UpdateTeacherProfile(_t, _Response.Result_value);
+                    _Result = _LearnBL.UpdateTeacherProfile(_TeacherProfile, _Response.Result_value);
                 }
                 else
                 {
@@ -436,7 +436,7 @@ namespace PrivoRo.Services
                 {
                     // A missing CategoryId, LevelId, GroupId or IsLessonPrivate becomes 0 rather
                     // than failing. IsLessonPrivate is Yes only for exactly 1.
-                    CreateUpdateLessonViewModel _le = new CreateUpdateLessonViewModel
+                    CreateUpdateLessonViewModel _Lesson = new CreateUpdateLessonViewModel
                     {
                         LessonName = _LessonName,
                         Description = _Description,
@@ -447,11 +447,11 @@ namespace PrivoRo.Services
                     };
                     // SubCategoryId is optional and is set only when present.
                     if (string.IsNullOrEmpty(_SubCategoryId) == false)
-                        _le.SubCategoryId = Convert.ToInt32(_SubCategoryId);
+                        _Lesson.SubCategoryId = Convert.ToInt32(_SubCategoryId);
                     // StartDate, EndDate, TimingFrom and TimingEnd are taken as plain integers and
                     // are not converted to dates or times here. All seven day flags start as No,
                     // so only the days listed in ClassesDays become Yes.
-                    SeriesViewModel _se = new SeriesViewModel
+                    SeriesViewModel _Series = new SeriesViewModel
                     {
                         SeriesName = _SeriesName,
                         LocationId = Convert.ToInt64(_LocationId),
@@ -477,50 +477,50 @@ namespace PrivoRo.Services
                         foreach (string obj in _ClassesDays.Split(','))
                         {
                             if (Convert.ToInt32(obj) == 1)
-                                _se.SunClass = IsYesNo.Yes;
+                                _Series.SunClass = IsYesNo.Yes;
                             if (Convert.ToInt32(obj) == 2)
-                                _se.MonClass = IsYesNo.Yes;
+                                _Series.MonClass = IsYesNo.Yes;
                             if (Convert.ToInt32(obj) == 3)
-                                _se.TueClass = IsYesNo.Yes;
+                                _Series.TueClass = IsYesNo.Yes;
                             if (Convert.ToInt32(obj) == 4)
-                                _se.WedClass = IsYesNo.Yes;
+                                _Series.WedClass = IsYesNo.Yes;
                             if (Convert.ToInt32(obj) == 5)
-                                _se.ThuClass = IsYesNo.Yes;
+                                _Series.ThuClass = IsYesNo.Yes;
                             if (Convert.ToInt32(obj) == 6)
-                                _se.FriClass = IsYesNo.Yes;
+                                _Series.FriClass = IsYesNo.Yes;
                             if (Convert.ToInt32(obj) == 7)
-                                _se.SatClass = IsYesNo.Yes;
+                                _Series.SatClass = IsYesNo.Yes;
                         }
                     }
                     // The raw ClassesDays string is stored as well, even when it is null or empty.
-                    _se.DaysPreference = _ClassesDays;
-                    _se.CostPerClass = (float)Convert.ToDouble(_CostPerClass);
-                    _se.SeriesCost = (float)Convert.ToDouble(_SeriesCost);
-                    _se.CurrencyId = Convert.ToInt32(_CurrencyId);
-                    _se.Discount = (float)Convert.ToDouble(_Discount);
+                    _Series.DaysPreference = _ClassesDays;
+                    _Series.CostPerClass = (float)Convert.ToDouble(_CostPerClass);
+                    _Series.SeriesCost = (float)Convert.ToDouble(_SeriesCost);
+                    _Series.CurrencyId = Convert.ToInt32(_CurrencyId);
+                    _Series.Discount = (float)Convert.ToDouble(_Discount);
                     // TotalClass is taken as sent and is not derived here from the dates or the
                     // chosen days.
-                    _se.TotalClass = Convert.ToInt32(_TotalClass);
+                    _Series.TotalClass = Convert.ToInt32(_TotalClass);
                     // BeatsForClasses and BeatsPerClass are read only when BeatsAccepted is
                     // exactly 1. Otherwise they keep their defaults, even if the form sends them.
                     if (Convert.ToInt32(_BeatsAccepted) == 1)
                     {
-                        _se.BeatsAccepted = IsYesNo.Yes;
-                        _se.BeatsForClasses = Convert.ToInt32(_BeatsForClasses);
-                        _se.BeatsPerClass = (float)Convert.ToDouble(_BeatsPerClass);
+                        _Series.BeatsAccepted = IsYesNo.Yes;
+                        _Series.BeatsForClasses = Convert.ToInt32(_BeatsForClasses);
+                        _Series.BeatsPerClass = (float)Convert.ToDouble(_BeatsPerClass);
                     }
                     else
                     {
-                        _se.BeatsAccepted = IsYesNo.No;
+                        _Series.BeatsAccepted = IsYesNo.No;
                     }
-                    _le.IPAddress = GetClientAddress();
+                    _Lesson.IPAddress = GetClientAddress();
                     // AddLesson always creates exactly one series. Further series go through
                     // AddSeries.
-                    _le.SeriesDetail = new List<SeriesViewModel>();
-                    _le.SeriesDetail.Add(_se);
+                    _Lesson.SeriesDetail = new List<SeriesViewModel>();
+                    _Lesson.SeriesDetail.Add(_Series);
                     // Validation sees the lesson together with its series and runs before the
                     // image upload.
-                    string _Message = _LearnBL.ValidateAddLessonRequest(_le);
+                    string _Message = _LearnBL.ValidateAddLessonRequest(_Lesson);
                     if (_Message != string.Empty)
                     {
                         _Result.Result = 0;
@@ -542,8 +542,8 @@ namespace PrivoRo.Services
                         UploadMediaResult _MediaResult = _MediaBL.UploadMedia(_UImg, _Response.Result_value);
                         if (_MediaResult.Result == true)
                         {
-                            _le.LessonPicURL = _MediaResult.MediaURL;
-                            _le.LessonPicURL_T = _MediaResult.MediaURL_T;
+                            _Lesson.LessonPicURL = _MediaResult.MediaURL;
+                            _Lesson.LessonPicURL_T = _MediaResult.MediaURL_T;
                         }
                         else
                         {
@@ -552,7 +552,7 @@ namespace PrivoRo.Services
                             return _Result;
                         }
                     }
-                    _Result = _LearnBL.AddLesson(_le, _Response.Result_value);
+                    _Result = _LearnBL.AddLesson(_Lesson, _Response.Result_value);
                 }
                 else
                 {
