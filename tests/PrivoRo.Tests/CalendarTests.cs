@@ -48,7 +48,7 @@ namespace PrivoRo.Tests
             var _Teacher = TeacherWithLesson(_Service);
             var _Student = ApprovedStudent(_Service, _Teacher.Token, _Teacher.SeriesId);
             Assert.True(_Service.AddSeries(With(_Teacher.Token, new SeriesViewModel { LessionId = _Teacher.LessonId, SeriesName = "Second",
-                StartDate = Today + 86400, EndDate = Today + 20 * 86400, TimingFrom = 1, TimingEnd = 2, MonClass = IsYesNo.Yes, TotalClass = 3 })).Result_value);
+                StartDate = Today + 86400, EndDate = Today + 21 * 86400, TimingFrom = 1, TimingEnd = 2, MonClass = IsYesNo.Yes, TotalClass = 3 })).Result_value);
             long _Second = Manage(_Service, _Teacher.Token, _Teacher.LessonId).SeriesList.Single(s => s.SeriesName == "Second").SeriesId;
             Assert.Equal(2, Approve(_Service, _Teacher.Token, Join(_Service, _Student.Token, _Second).Result_value.JoinedRequestId).Result_value.RequestStatus);
 
