@@ -244,9 +244,10 @@ namespace PrivoRo.Services
             CommonServiceResponse<long> _AuthTokenResponse = _UserBL.IsAuthenticationTokenValid(_Request.AuthenticationToken);
             if (_AuthTokenResponse.Result > 0)
             {
-                // Type is forced to 1 (live libraries) whatever the client sent. Filter must be
-                // non-null, or this assignment throws.
-                _Request.RequestParam.Filter.Type = 1;// 1: Live librarys
+                // Type is forced to 1 (live libraries) whatever the client sent. A missing Filter
+                // is left to the data-access layer, which answers it.
+                if (_Request.RequestParam.Filter != null)
+                    _Request.RequestParam.Filter.Type = 1;// 1: Live librarys
                 return _LearnBL.GetUserLearningLessonList(_Request.RequestParam);
             }
             else

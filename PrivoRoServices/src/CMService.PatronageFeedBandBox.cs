@@ -337,14 +337,16 @@ namespace PrivoRo.Services
                     {
                         topic.IsPicChanged = Convert.ToInt32(isPicChanged);
                         // The feed detail is reloaded only when the update reports Result > 0.
-                        // Otherwise the response stays as built at the start, with Result unset
-                        // and no error value, and is returned as-is.
-                        if (this._DiscussBL.UpdateTopic(topic, tokenResponse.Result_value).Result > 0)
+                        // Otherwise the update's error is handed on.
+                        CommonServiceResponse<bool> updateResponse = this._DiscussBL.UpdateTopic(topic, tokenResponse.Result_value);
+                        if (updateResponse.Result > 0)
                         {
                             ModuleIdRequestModel moduleIdReq = new ModuleIdRequestModel();
                             moduleIdReq.ModuleId = topic.TopicId;
                             serviceResponse = this.GetFeedDetail(moduleIdReq, tokenResponse.Result_value);
                         }
+                        else
+                            serviceResponse.Error_value = updateResponse.Error_value;
                     }
                     else
                     {
@@ -352,14 +354,15 @@ namespace PrivoRo.Services
                         // The new topic id comes back in Result_value, and that id is used to
                         // reload the detail.
                         CommonServiceResponse<long> createResponse = this._DiscussBL.CreateTopic(topic, tokenResponse.Result_value, this.GetClientAddress());
-                        // A failed create falls through with an empty response carrying no error
-                        // value, just like a failed update.
+                        // A failed create hands its error on, just like a failed update.
                         if (createResponse.Result > 0)
                         {
                             ModuleIdRequestModel moduleIdReq = new ModuleIdRequestModel();
                             moduleIdReq.ModuleId = createResponse.Result_value;
                             serviceResponse = this.GetFeedDetail(moduleIdReq, tokenResponse.Result_value);
                         }
+                        else
+                            serviceResponse.Error_value = createResponse.Error_value;
                     }
                 }
                 else
@@ -427,9 +430,8 @@ namespace PrivoRo.Services
             }
             else
             {
-                // Dereferences Filter before delegating, so a request with a null Filter throws
-                // here instead of returning an error response.
-                logger.Info(_Request.RequestParam.Filter.SubModuleId);
+                // A missing Filter is logged as null; the data-access layer answers it.
+                logger.Info(_Request.RequestParam.Filter?.SubModuleId);
                 return this._DiscussBL.GetUserTopicList(_Request.RequestParam, tokenResponse.Result_value);
             }
         }

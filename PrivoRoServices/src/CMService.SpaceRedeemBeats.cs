@@ -332,11 +332,10 @@ namespace PrivoRo.Services
             CommonServiceResponse<long> tokenValidationResponse = _UserBL.IsAuthenticationTokenValid(_Request.AuthenticationToken);
             if (tokenValidationResponse.Result > 0)
             {
-                // ModuleType is overwritten with Listen regardless of what the client sent, so
-                // this list is always looked up under that module. RequestParam.Filter must not be
-                // null here, or a NullReferenceException escapes, since this method has no try
-                // block.
-                _Request.RequestParam.Filter.ModuleType = CMModules.Listen;
+                // ModuleType, the Filter's only field, is set to Listen regardless of what the
+                // client sent, so this list is always looked up under that module, with or
+                // without a Filter in the request.
+                _Request.RequestParam.Filter = new PromoteSongVideoRequestViewModel { ModuleType = CMModules.Listen };
                 return _SocialMediaBL.GetAllSoundCloudTrackList_RedeemBeat(_Request.RequestParam, tokenValidationResponse.Result_value);
             }
             response.Result = 0;
@@ -351,8 +350,8 @@ namespace PrivoRo.Services
             if (tokenValidationResponse.Result > 0)
             {
                 // Same override as the SoundCloud list: videos for redemption are always looked up
-                // under the Listen module, and Filter must be present.
-                _Request.RequestParam.Filter.ModuleType = CMModules.Listen;
+                // under the Listen module.
+                _Request.RequestParam.Filter = new PromoteSongVideoRequestViewModel { ModuleType = CMModules.Listen };
                 return _SocialMediaBL.GetAllTubeVideoList_RedeemBeat(_Request.RequestParam, tokenValidationResponse.Result_value);
             }
             response.Result = 0;

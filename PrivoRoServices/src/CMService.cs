@@ -289,9 +289,6 @@ namespace PrivoRo.Services
             CommonServiceResponse<long> tokenResult = _UserBL.IsAuthenticationTokenValid(_Request.AuthenticationToken);
             logger.Info("1");
             logger.Info(tokenResult.Result);
-            // The catch below reuses tokenResult.Error_value; when the token was valid that error
-            // may be empty, so the code and text sent back are only as good as what the token
-            // check filled in.
             try
             {
                 if (tokenResult.Result > 0)
@@ -315,7 +312,7 @@ namespace PrivoRo.Services
             {
                 logger.Error(ex);
                 response.Result = 0;
-                response.Error_value = new CommonCustomError { ErrorCode = tokenResult.Error_value.ErrorCode, ErrorText = tokenResult.Error_value.ErrorText };
+                response.Error_value = new CommonCustomError { ErrorCode = 101, ErrorText = "Error in updating user profile." };
                 return response;
             }
         }

@@ -59,11 +59,10 @@ namespace PrivoRo.Services
                 ct = string.Empty;
                 byte[] file1 = null;
 
-                // Any positive flag value reads the first file part. If the flag is set but no
-                // file part was sent, First() throws and the catch block replies with error 101. A
-                // missing or empty flag converts to 0 and skips the file. A non-numeric flag
-                // throws and also ends in error 101.
-                if (Convert.ToInt32(IsLessonPicChanged) > 0 && parser.Files != null && parser.Files.First().Data.Length > 0)
+                // Any positive flag value reads the first file part, when one was sent; a set flag
+                // without a file part takes the picture away. A missing or empty flag converts to
+                // 0 and skips the file. A non-numeric flag throws and ends in error 101.
+                if (Convert.ToInt32(IsLessonPicChanged) > 0 && parser.Files != null && parser.Files.Count > 0 && parser.Files.First().Data.Length > 0)
                 {
                     FilePart part1;
                     part1 = parser.Files.First();
@@ -420,9 +419,9 @@ namespace PrivoRo.Services
             CommonServiceResponse<long> resultUserId = _UserBL.IsAuthenticationTokenValid(_Request.AuthenticationToken);
             if (resultUserId.Result > 0)
             {
-                // A rating above zero is required before the task is touched. Zero or a negative
-                // rating is refused with code 102 and nothing is stored.
-                if (_Request.RequestParam.Rating.Rating>0)
+                // A rating above zero is required before the task is touched. A missing, zero or
+                // negative rating is refused with code 102 and nothing is stored.
+                if (_Request.RequestParam.Rating != null && _Request.RequestParam.Rating.Rating>0)
                 {
                     // Only the rating description and task id are passed on to close the task. The
                     // numeric rating goes to the rating store instead.

@@ -42,6 +42,7 @@ namespace PrivoRo.Tests
             }
             Assert.Equal(1, _Service.SignupVerification(new VerificationViewModel { UserId = _User.UserID, VerificationToken = _SecondCode }).Result);
             Assert.Equal(_User.UserID, new UserBL().IsAuthenticationTokenValid(_Token).Result_value);
+            Assert.Equal(110, _Service.ResendSignupVerificationToken(new UserBasicInfoViewModel { UserName = _UserName, AccountType = UserAccountType.Email }).Error_value.ErrorCode);
         }
 
         [Fact]

@@ -247,6 +247,7 @@ namespace PrivoRo.Tests
             Assert.Equal("Busy", _Detail.TopicDetail.Title);
             Assert.Equal(7, _Detail.TopicCommentsDetail.LatestCount);
             Assert.Equal(5, _Detail.TopicCommentsDetail.TotalRecords);
+            Assert.Equal(101, _Service.GetTopicLatestCommentList(With(_Owner.Token, new CommonPagingFilterRequest<TopicCommentsRequestViewModel> { PageIndex = 1 })).Error_value.ErrorCode);
         }
 
         [Fact]
@@ -312,6 +313,7 @@ namespace PrivoRo.Tests
             Assert.Equal(1, _Detail.TopicCommentsDetail.LatestCount);
             Assert.True(_Deleted.Result_value);
             Assert.Equal(103, _Service.GetFeedDetail(With(_Artist.Token, new ModuleIdRequestModel { ModuleId = _FeedId })).Error_value.ErrorCode);
+            Assert.Equal(101, _Service.GetArtistFeedList(With(_Artist.Token, new CommonPagingFilterRequest<ModuleIdRequestModel> { PageIndex = 1 })).Error_value.ErrorCode);
         }
 
         [Fact]
@@ -321,10 +323,13 @@ namespace PrivoRo.Tests
             var _Other = Accounts.SignedIn(_Service);
             string _Band = new BandTests().Add(_Owner.Token, BandTests.Band("Ours")).ToString();
             string _Artist = new PatronageTests().NewArtist(_Owner.Token, "Solo").ToString();
-            Func<string, string, string, long> _Feed = (Token, Type, ModuleId) => _Service.CreateEditFeed(Form(null, null, "AuthenticationToken", Token, "TopicId", "0",
-                "Title", "News", "Detail", "Text", "TopicType", Type, "ModuleId", ModuleId, "TopicMediaType", "0", "IsPicChanged", "0")).Result;
+            Func<string, string, string, string, CommonServiceResponse<LastVisitViewModel>> _Feed = (Token, TopicId, Type, ModuleId) => _Service.CreateEditFeed(Form(null, null, "AuthenticationToken", Token, "TopicId", TopicId,
+                "Title", "News", "Detail", "Text", "TopicType", Type, "ModuleId", ModuleId, "TopicMediaType", "0", "IsPicChanged", "0"));
 
-            Assert.Equal(new long[] { 0, 0, 1, 1 }, new[] { _Feed(_Other.Token, "5", _Band), _Feed(_Other.Token, "4", _Artist), _Feed(_Owner.Token, "5", _Band), _Feed(_Owner.Token, "4", _Artist) });
+            var _Feeds = new[] { _Feed(_Other.Token, "0", "5", _Band), _Feed(_Other.Token, "0", "4", _Artist), _Feed(_Owner.Token, "0", "5", _Band), _Feed(_Owner.Token, "0", "4", _Artist) };
+            Assert.Equal(new long[] { 0, 0, 1, 1 }, _Feeds.Select(f => f.Result));
+            Assert.Equal(105, _Feeds[0].Error_value.ErrorCode);
+            Assert.Equal(105, _Feed(_Other.Token, _Feeds[2].Result_value.TopicDetail.TopicId.ToString(), "5", _Band).Error_value.ErrorCode);
         }
     }
 }

@@ -258,6 +258,9 @@ namespace PrivoRo.Tests
             Assert.Equal(new[] { 2, 5, 3, 1 }, new[] { _Lesson.CategoryId, _Lesson.SubCategoryId, _Lesson.LevelId, _Lesson.GroupId });
             Assert.NotNull(_Lesson.LessonPicURL);
             Assert.StartsWith(MediaBaseUrl, _Lesson.LessonPicURL);
+            Assert.True(_Service.UpdateLesson(Form(null, null, "AuthenticationToken", _User.Token, "LessonId", _Id.ToString(), "LessonName", "Bare",
+                "Description", "New text", "CategoryId", "2", "SubCategoryId", "5", "LevelId", "3", "GroupId", "1", "IsLessonPicChanged", "1")).Result_value);
+            Assert.Null(Manage(_Service, _User.Token, _Id).LessonPicURL);
         }
 
         [Fact]
@@ -294,6 +297,7 @@ namespace PrivoRo.Tests
             Assert.True(_Service.AddSeries(With(_Teacher.Token, new SeriesViewModel { LessionId = _Teacher.LessonId, SeriesName = "Autumn",
                 StartDate = Today, EndDate = Today + 86400, TimingFrom = 900, TimingEnd = 960, MonClass = IsYesNo.Yes })).Result_value);
             var _Viewer = Accounts.SignedIn(_Service);
+            _Service.AddModuleRating(With(_Viewer.Token, new RatingViewModel { Rating = 4, Module = CMModules.LearnLesson, ModuleId = _Teacher.LessonId }));
 
             TeacherLessonsResponseViewModel _Detail = _Service.GetTeacherLessonDetail(With(_Viewer.Token, _Teacher.UserId)).Result_value;
             CommonPagingResultContainer<List<AdvancedLessonViewModel>> _PrivatePage = _Service.GetTeacherLessonList(Page(_Viewer.Token, 1,
@@ -302,6 +306,7 @@ namespace PrivoRo.Tests
             AdvancedLessonViewModel _Group = Assert.Single(_Detail.GroupLessons.SearchResult);
             Assert.Equal(new[] { "Spring", "Autumn" }, _Group.SeriesList.Select(s => s.SeriesName));
             Assert.Equal(IsYesNo.No, _Group.SeriesList[1].SunClass);
+            Assert.Equal(new object[] { 4f, "Teacher T" }, new object[] { _Group.AvgRating, _Group.TeacherName });
             Assert.Equal(_Private, Assert.Single(_Detail.PrivateLessons.SearchResult).LessonId);
             Assert.Equal(IsYesNo.Yes, _PrivatePage.SearchResult[0].IsLessonPrivate);
             Assert.Equal(10, _PrivatePage.RecordsPerPage);
@@ -656,6 +661,8 @@ namespace PrivoRo.Tests
             Assert.Equal(_JoinId, _ForStudent.SeriesList[0].SeriesRequestStatus.JoinedRequestId);
             Assert.Equal(_Teacher.UserId, _ForStudent.TeacherUserId);
             Assert.Equal(112, _Service.GetSeriesRequestStatusDetail(With(Accounts.SignedIn(_Service).Token, _Notice)).Error_value.ErrorCode);
+            Assert.True(_Service.DeleteLesson(With(_Teacher.Token, new ModuleIdRequestModel { ModuleId = _Teacher.LessonId })).Result_value);
+            Assert.True(_Service.GetSeriesRequestStatusDetail(With(_Student.Token, new PromoteLessonNotificationViewModel { SeriesId = _Teacher.SeriesId })).Result_value.IsDeleted);
         }
 
         [Fact]
@@ -683,6 +690,7 @@ namespace PrivoRo.Tests
             Assert.Equal(new[] { 1, 2 }, _All.SearchResult.Select(l => l.SeriesList[0].SeriesRequestStatus.RequestStatus).OrderBy(s => s));
             Assert.Equal("Approved lesson", Assert.Single(_Learning.SearchResult).LessonName);
             Assert.Empty(_Detail.MyTasks.SearchResult);
+            Assert.Equal(101, _Service.GetUserLearningLessonList(With(_Student.Token, new CommonPagingFilterRequest<UserLessonDetailViewModel> { PageIndex = 1 })).Error_value.ErrorCode);
         }
 
         [Fact]
@@ -741,6 +749,7 @@ namespace PrivoRo.Tests
                 _List(_Teacher.Token, "").Error_value.ErrorCode,
                 _List(_Outsider.Token, _Student.UserId.ToString()).Error_value.ErrorCode,
                 _NoRating.Error_value.ErrorCode,
+                _Service.CloseTask(With(_Teacher.Token, new CloseTaskViewModel { TaskId = _TaskId })).Error_value.ErrorCode,
                 _CloseByStudent.Error_value.ErrorCode,
                 _Service.SubmitTask(With(_Student.Token, new TaskReplyViewModel { TaskId = _TaskId, Comment = "Late" })).Error_value.ErrorCode,
                 _Service.SubmitTask(With(_Outsider.Token, new TaskReplyViewModel { TaskId = _TaskId, Comment = "Me" })).Error_value.ErrorCode,
@@ -748,7 +757,7 @@ namespace PrivoRo.Tests
                 _Service.DeleteTask(With(_Student.Token, new ModuleIdRequestModel { ModuleId = _TaskId })).Error_value.ErrorCode
             };
 
-            Assert.Equal(new[] { 102, 102, 105, 102, 105, 106, 105, 106, 105 }, _Codes);
+            Assert.Equal(new[] { 102, 102, 105, 102, 102, 105, 106, 105, 106, 105 }, _Codes);
             Assert.Equal(0, _Service.GetTaskDetail(With(_Outsider.Token, new TaskFilterViewModel { TaskId = _TaskId })).Result_value.TaskId);
             Assert.Equal("Task", _Service.GetTaskDetail(With(_Student.Token, new TaskFilterViewModel { TaskId = _TaskId })).Result_value.Title);
         }

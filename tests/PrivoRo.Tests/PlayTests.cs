@@ -225,7 +225,8 @@ namespace PrivoRo.Tests
             var _Owner = Accounts.SignedIn(_Service);
             var _Fan = Accounts.SignedIn(_Service);
             long _ArtistId = _Service.CreateArtistProfile(Form(null, null, "AuthenticationToken", _Owner.Token, "ArtistProfileId", "0", "Title", "The Artist")).Result_value.ArtistProfileId;
-            PerformanceViewModel _Play = Play("Artist show", Now + 2 * Day);
+            int _Day = FarDay();
+            PerformanceViewModel _Play = Play("Artist show", _Day);
             _Play.ModuleType = (int)CMModules.ARTIST;
             _Play.ModuleId = _ArtistId;
             long _PlayId = Add(_Owner.Token, _Play);
@@ -236,6 +237,8 @@ namespace PrivoRo.Tests
             Assert.Equal("The Artist", _Shown.ModuleName);
             Assert.Equal(4f, _Shown.AverageRating);
             Assert.Equal(4, _Shown.UserRating.Rating);
+            Assert.Equal(4, FindOn(_Fan.Token, _Day).Single(p => p.PlayId == _PlayId).UserRating.Rating);
+            Assert.Equal(4, _Service.GetLastVisitPerformance(Id(_Fan.Token, _PlayId)).Result_value.UserRating.Rating);
         }
 
         [Fact]

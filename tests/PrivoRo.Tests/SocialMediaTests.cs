@@ -96,7 +96,7 @@ namespace PrivoRo.Tests
             _Service.AddSounCloudTrackList(With(_Ann.Token, new List<SoundCloudTrackViewModel> { Track(_Ann.UserId, "x"), Track(_Ann.UserId, "y") }));
             _Service.AddYouTubeVideoList(With(_Ann.Token, new List<YouTubeVideoViewModel> { Video(_Ann.UserId, "z") }));
             _Service.AddSounCloudTrackList(With(_Bob.Token, new List<SoundCloudTrackViewModel> { Track(_Bob.UserId, "q") }));
-            var _Paging = new CommonPagingFilterRequest<PromoteSongVideoRequestViewModel> { PageIndex = 1, Filter = new PromoteSongVideoRequestViewModel() };
+            var _Paging = new CommonPagingFilterRequest<PromoteSongVideoRequestViewModel> { PageIndex = 1 };
 
             var _Tracks = _Service.GetAllSoundCloudTrackList_RedeemBeat(With(_Ann.Token, _Paging)).Result_value;
             var _Videos = _Service.GetAllTubeVideoList_RedeemBeat(With(_Ann.Token, _Paging)).Result_value;

@@ -60,6 +60,7 @@ namespace PrivoRo.Tests
             Assert.Equal(new DateTime(1990, 3, 5), DateTime.Parse(_Profile.Birthday, System.Globalization.CultureInfo.InvariantCulture));
             Assert.Equal(Gender.Female, _Profile.Gender);
             Assert.True(_Profile.UserCode > 0);
+            Assert.Equal(101, _Service.UpdateUserProfileDetail(With<UserBasicInfoViewModel>(_User.Token, null)).Error_value.ErrorCode);
         }
 
         [Fact]

@@ -468,7 +468,7 @@ namespace PrivoRo.DataAccessLayer.Discuss
         public CommonServiceResponse<CommonPagingResultContainer<List<TopicCommentViewModel>>> GetTopicLatestCommentList(CommonPagingFilterRequest<TopicCommentsRequestViewModel> _Request, Int64 UserId)
         {
             logger.Info("Data Access Layer: GetTopicLatestCommentList function called.");
-            logger.Info("Topic Id - " + _Request.Filter.TopicId);
+            logger.Info("Topic Id - " + _Request.Filter?.TopicId);
 
             CommonServiceResponse<CommonPagingResultContainer<List<TopicCommentViewModel>>> _Response = new CommonServiceResponse<CommonPagingResultContainer<List<TopicCommentViewModel>>>();
             try

@@ -351,6 +351,8 @@ namespace PrivoRo.DataAccessLayer.Learn
                             _AdvancedLessonViewModel.LessonPicURL = item.LessonPicUrl;
                             _AdvancedLessonViewModel.LessonPicURL_T = item.LessonPicUrl_T;
                             _AdvancedLessonViewModel.Published = Convert.ToBoolean(item.LDPublish);
+                            _AdvancedLessonViewModel.TeacherName = item.TeacherName;
+                            _AdvancedLessonViewModel.AvgRating = Convert.ToSingle(item.AvgRating);
                             logger.Info("3");
                             _AdvancedLessonViewModel.SeriesList = new List<AdvancedSeriesViewModel>();
                             #endregion
@@ -3202,6 +3204,7 @@ namespace PrivoRo.DataAccessLayer.Learn
                         _MyLessonViewModel.LessonPicURL = LessonDetail.LessonPicUrl;
                         _MyLessonViewModel.LessonPicURL_T = LessonDetail.LessonPicUrl_T;
                         _MyLessonViewModel.Published = (bool)(LessonDetail.LDPublish);
+                        _MyLessonViewModel.IsDeleted = (bool)(LessonDetail.LDIsDeleted);
                         _MyLessonViewModel.TeacherUserId = (long)(LessonDetail.UserId);
                         _MyLessonViewModel.TeacherId = (long)(LessonDetail.TeacherProfileId);
                         _MyLessonViewModel.TeacherName = LessonDetail.TeacherName;

@@ -98,20 +98,11 @@ namespace PrivoRo.DataAccessLayer.Play
                     objPerformance.BookingLink = _item.BookingLink;
                     // A null average rating becomes 0f.
                     objPerformance.AverageRating = Convert.ToSingle(_item.AvgRating);
-                    // This procedure returns no per-user rating, so a placeholder with zero ids
-                    // and the ARTIST module is attached. Callers can then read UserRating without
-                    // a null check.
-                    objPerformance.UserRating = new RatingViewModel
+                    // The viewer's own rating comes as an XML list; only its first element is used.
+                    if (_item.UserRating != null)
                     {
-                        RatingId = 0,
-                        Rating = 0,
-                        RatingTitle = string.Empty,
-                        Module = PrivoRo.Models.Common.CMModules.ARTIST,
-                        RatingDescription = string.Empty,
-                        ModuleId = 0,
-                        CreatedDate = 0,
-                        ModifiedDate = 0
-                    };
+                        objPerformance.UserRating = GenericSerializer.XMLDeserializer<List<RatingViewModel>>(Convert.ToString(_item.UserRating))[0];
+                    }
 
                     // Latitude.Value and Logitude.Value throw if either coordinate is null while
                     // LocationId is set. The catch below turns that into error 101 for the whole
@@ -280,19 +271,11 @@ namespace PrivoRo.DataAccessLayer.Play
                         objPerformance.LocationId = Convert.ToInt64(_item.LocationId);
                         objPerformance.BookingLink = _item.BookingLink;
                         objPerformance.AverageRating = Convert.ToSingle(_item.AvgRating);
-                        // No per-user rating is returned by this procedure, so the same zeroed
-                        // ARTIST placeholder as in GetLastVisitPerformance is attached.
-                        objPerformance.UserRating = new RatingViewModel
+                        // The viewer's own rating, as in GetLastVisitPerformance.
+                        if (_item.UserRating != null)
                         {
-                            RatingId = 0,
-                            Rating = 0,
-                            RatingTitle = string.Empty,
-                            Module = PrivoRo.Models.Common.CMModules.ARTIST,
-                            RatingDescription = string.Empty,
-                            ModuleId = 0,
-                            CreatedDate = 0,
-                            ModifiedDate = 0
-                        };
+                            objPerformance.UserRating = GenericSerializer.XMLDeserializer<List<RatingViewModel>>(Convert.ToString(_item.UserRating))[0];
+                        }
 
                         if (_item.LocationId != null)
                         {

@@ -357,7 +357,7 @@ namespace PrivoRo.DataAccessLayer.User
                     Response.Result = 0;
                     Response.Error_value = new CommonCustomError
                     {
-                        ErrorCode = Convert.ToInt32(Result.Value),
+                        ErrorCode = Convert.ToInt32(ErrorCode.Value),
                         ErrorText = Convert.ToString(ErrorText.Value)
                     };
                 }
