@@ -6,6 +6,7 @@ using PrivoRo.Models.Record;
 using HttpMultipartParser;
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Linq;
 using System.IO;
 
@@ -183,12 +184,22 @@ namespace PrivoRo.Services
             }
         }
 
+        /// <summary>
+        /// True when the token is the NFC writer's, the "NFCWriterToken" setting; never when that
+        /// setting is missing.
+        /// </summary>
+        private static bool IsNFCWriterToken(string _Token)
+        {
+            string _WriterToken = ConfigurationManager.AppSettings["NFCWriterToken"];
+            return !String.IsNullOrEmpty(_WriterToken) && _Token == _WriterToken;
+        }
+
         public CommonServiceResponse<long> SaveSongCardUID(CommonServiceRequestWithToken<NFCCardVeiwModel> _Request)
         {
-            // These NFC writer endpoints compare the token to a fixed string instead of validating
-            // it through _UserBL. A mismatch returns a freshly constructed response with no
-            // Error_value set, so clients get no error code or text.
-            if (_Request.AuthenticationToken == "NFC_WRITER_TOKEN_PLACEHOLDER")
+            // These NFC writer endpoints compare the token to the NFCWriterToken setting instead
+            // of validating it through _UserBL. A mismatch returns a freshly constructed response
+            // with no Error_value set, so clients get no error code or text.
+            if (IsNFCWriterToken(_Request.AuthenticationToken))
             {
                 return _QRCodeAlbumBL.SaveSongCardUID(_Request.RequestParam.NFCUID);
             }
@@ -201,7 +212,7 @@ namespace PrivoRo.Services
 
         public CommonServiceResponse<List<AlbumViewModel>> GetAlbumList_ToWriteNFC(CommonServiceRequestWithToken<NFCCardVeiwModel> _Request)
         {
-            if (_Request.AuthenticationToken == "NFC_WRITER_TOKEN_PLACEHOLDER")
+            if (IsNFCWriterToken(_Request.AuthenticationToken))
             {
                 return _QRCodeAlbumBL.GetAlbumList_ToWriteNFC();
             }
@@ -213,7 +224,7 @@ namespace PrivoRo.Services
 
         public CommonServiceResponse<long> SaveNFCAlbumLinkDetail(CommonServiceRequestWithToken<NFCAlbumLinkViewModel> _Request)
         {
-            if (_Request.AuthenticationToken == "NFC_WRITER_TOKEN_PLACEHOLDER")
+            if (IsNFCWriterToken(_Request.AuthenticationToken))
             {
                 return _QRCodeAlbumBL.SaveNFCAlbumLinkDetail(_Request.RequestParam);
             }

@@ -16,7 +16,7 @@ namespace PrivoRo.Tests
     /// </summary>
     public class QRCodeAlbumTests
     {
-        private const string WriterToken = "NFC_WRITER_TOKEN_PLACEHOLDER";
+        private const string WriterToken = "nfc-writer-test";
         private readonly CMService _Service = new CMService();
 
         private static string Fresh()
@@ -123,7 +123,7 @@ namespace PrivoRo.Tests
             CommonServiceResponse<long> _First = _Service.SaveSongCardUID(With(WriterToken, new NFCCardVeiwModel { NFCUID = _Uid }));
             CommonServiceResponse<long> _Second = _Service.SaveSongCardUID(With(WriterToken, new NFCCardVeiwModel { NFCUID = _Uid }));
             CommonServiceResponse<long> _Blank = _Service.SaveSongCardUID(With(WriterToken, new NFCCardVeiwModel { NFCUID = " " }));
-            CommonServiceResponse<long> _NotWriter = _Service.SaveSongCardUID(With("other", new NFCCardVeiwModel { NFCUID = Fresh() }));
+            CommonServiceResponse<long> _NotWriter = _Service.SaveSongCardUID(With("NFC_WRITER_TOKEN_PLACEHOLDER", new NFCCardVeiwModel { NFCUID = Fresh() }));
 
             Assert.Equal(1, _First.Result);
             Assert.True(_First.Result_value > 0);

@@ -87,6 +87,9 @@ namespace PrivoRo.Tests
             UserViewModel _Profile = Profile(_User.Token);
             Assert.Equal(_Url, _Profile.ProfilePic);
             Assert.NotNull(_Profile.ProfilePicUpdatedDate);
+            DeleteMediaRequest _Old;
+            new PrivoRo.DataAccessLayer.Media.MediaDAL().UpdateSingleMediaType(new UploadMediaRequest { Module = CMModules.User, ModuleId = _User.UserId, TypeOfMedia = MediaType.Image, MediaURL = "next.png" }, _User.UserId, out _Old);
+            Assert.Equal(_Url, _Old.MediaURL);
         }
 
         [Fact]

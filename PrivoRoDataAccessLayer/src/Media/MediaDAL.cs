@@ -19,8 +19,8 @@ namespace PrivoRo.DataAccessLayer.Media
         }
 
         /// <summary>
-        /// On success the returned URLs are absolute, and _OldMedia carries the module and user of
-        /// the replaced media; on failure _OldMedia is left as an empty request.
+        /// On success the returned URLs are absolute, and _OldMedia carries the module, user and
+        /// URLs of the replaced media; on failure _OldMedia is left as an empty request.
         /// </summary>
         public PrivoRo.Models.Common.CommonServiceResponse<MediaViewModel> UpdateSingleMediaType(UploadMediaRequest _Request, long UserId, 
             out DeleteMediaRequest _OldMedia)
@@ -57,10 +57,12 @@ namespace PrivoRo.DataAccessLayer.Media
                         MediaURL_S = Convert.ToString(CDN_URL.Value) + _Request.MediaURL_S
                     };
 
-                    // Only Module and UserId are copied into _OldMedia; the old URLs returned by
-                    // the procedure are not copied.
+                    // _OldMedia carries the URLs of the replaced media that the procedure returns.
                     _OldMedia.Module = _Request.Module;
                     _OldMedia.UserId = UserId;
+                    _OldMedia.MediaURL = Convert.ToString(OldURL.Value);
+                    _OldMedia.MediaURL_T = Convert.ToString(OldURL_T.Value);
+                    _OldMedia.MediaURL_S = Convert.ToString(OldURL_S.Value);
                 }
                 else
                 {
